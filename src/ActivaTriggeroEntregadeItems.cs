@@ -473,7 +473,7 @@ public class ActivaTriggeroEntregadeItems : MonoBehaviour
 												moduloscomunes
 													.SustituyeEtiquetasTextoCarta(
 														VariablesGlobales
-															.NPCTEXTODIALOGO);
+															.NPCTEXTODIALOGO, myNPCs3.nombre, 0, "", 0, 0);
 											Debug.Log("dialogo: " +
 											          VariablesGlobales
 												          .NPCTEXTODIALOGO);
@@ -508,7 +508,7 @@ public class ActivaTriggeroEntregadeItems : MonoBehaviour
 											moduloscomunes
 												.SustituyeEtiquetasTextoCarta(
 													VariablesGlobales
-														.NPCTEXTODIALOGO);
+														.NPCTEXTODIALOGO, myNPCs3.nombre, 0, "", 0, 0);
 										Debug.Log("dialogo: " +
 										          VariablesGlobales
 											          .NPCTEXTODIALOGO);
@@ -533,7 +533,7 @@ public class ActivaTriggeroEntregadeItems : MonoBehaviour
 											moduloscomunes
 												.SustituyeEtiquetasTextoCarta(
 													VariablesGlobales
-														.NPCTEXTODIALOGO);
+														.NPCTEXTODIALOGO, myNPCs3.nombre, 0, "", 0, 0);
 										Debug.Log("dialogo: " +
 										          VariablesGlobales
 											          .NPCTEXTODIALOGO);
@@ -592,7 +592,7 @@ public class ActivaTriggeroEntregadeItems : MonoBehaviour
 			.idTextoPresentacion];
 		VariablesGlobales.NPCTEXTODIALOGO =
 			moduloscomunes.SustituyeEtiquetasTextoCarta(VariablesGlobales
-				.NPCTEXTODIALOGO);
+				.NPCTEXTODIALOGO, minpc.nombre, 0, "", 0, 0);
 		SumaNPCConocido(minpc);
 	}
 

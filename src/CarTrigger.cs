@@ -16,6 +16,7 @@ using UnityStandardAssets.Cameras;
 using Devdog.InventoryPro.Demo.Example08;
 using static Devdog.InventoryPro.DatabaseGenerator;
 using UnityStandardAssets.Vehicles.Car;
+using UnityStandardAssets.Characters.ThirdPerson;
 
 /// <summary>
 /// Attached to a vehicle with a trigger collider: shows the enter prompt while the player is inside

@@ -51,7 +51,7 @@ public static class  ExtensionMetods {
 	}
 
 
-	public static float Distancia2d(Vector3 obj1, Vector3 obj2){
+	public static float Distancia2d(this Vector3 obj1, Vector3 obj2){
 		// Drops y, so two points stacked vertically have distance 0.
 		return Vector2.Distance (new Vector2(obj1.x,obj1.z),new Vector2(obj2.x,obj2.z));
 	}

@@ -262,7 +262,7 @@ public class SettingsManager : MonoBehaviour
 
     public void NavegacionBotonClose()
     {
-        Navigation nav = botonExit.navigation;
+        UnityEngine.UI.Navigation nav = botonExit.navigation;
         // On the Controls tab the Close button gets no automatic navigation so gamepad focus
         // cannot move off it; on the other tabs it navigates vertically. Navigation is a struct,
         // so it must be assigned back to take effect.

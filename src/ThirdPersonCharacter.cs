@@ -17,6 +17,7 @@ using Devdog.General.UI;
 using Devdog.General;
 using Devdog.General.ThirdParty.UniLinq;
 using Obi;
+using UnityStandardAssets.Characters.ThirdPerson;
 
 [RequireComponent(typeof(Rigidbody))]
 [RequireComponent(typeof(CapsuleCollider))]

@@ -12,7 +12,6 @@ using Random = UnityEngine.Random;
 
 public partial class moduloscomunes : MonoBehaviour
 {
-    public static GameObject THISMODULOSCOMUNES;
 
     public void InicializaEventosCalendario()
     {

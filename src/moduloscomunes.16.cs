@@ -38,7 +38,7 @@ public partial class moduloscomunes : MonoBehaviour
             {
                 VariablesGlobales.MOUSESENSITIVITY = float.Parse(VariablesGlobales.datosficherosavetodaslaspartidas[3]);
                 // Mouse sensitivity is applied straight away, and only when slot 3 holds a value.
-                moduloscomunes.AsignaSensibilidadMouse();
+                moduloscomunes.AsignaSensibilidadMouse(VariablesGlobales.numerodecontroladoresconectados);
             }
             VariablesGlobales.SPACEINVADERSscore = VariablesGlobales.datosficherosavetodaslaspartidas[4];
             VariablesGlobales.SPACEINVADERSplayername = VariablesGlobales.datosficherosavetodaslaspartidas[5];

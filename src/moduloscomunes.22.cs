@@ -16,7 +16,6 @@ using MalbersAnimations.HAP;
 
 public partial class moduloscomunes : MonoBehaviour
 {
-    public static GameObject THISMODULOSCOMUNES;
 
     public static void LoadAnimalReader(BinaryReader reader, string filefullname)
     {

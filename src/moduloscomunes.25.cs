@@ -14,7 +14,6 @@ using UnityEngine.SceneManagement;
 
 public partial class moduloscomunes : MonoBehaviour
 {
-	public static GameObject THISMODULOSCOMUNES;
 
 	/// <summary>
 	/// Rebuilds a chest from the current record. CARGADO is set before LoadNameandTransform so the

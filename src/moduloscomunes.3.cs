@@ -20,6 +20,7 @@ using UnityStandardAssets.Cross.Character;
 using Devdog.InventoryPro.LifeSkill;
 using LoadSaveDLL;
 using System.Globalization;
+using UnityStandardAssets.Characters.ThirdPerson;
 
 public partial class moduloscomunes : MonoBehaviour
 {

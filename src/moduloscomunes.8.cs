@@ -42,7 +42,6 @@ using vSimpleGatherSystem.Demo_Scripts.ThirdPerson;
 public partial class moduloscomunes : MonoBehaviour
 {
 
-    public static GameObject THISMODULOSCOMUNES;
 
     //Funciones ESTRUCTURAS y TERRENO DE LABRANZA
 

@@ -594,7 +594,7 @@ namespace WaypointsFree
         {
             if (!POSICIONAYORIENTAENTERRAIN) { return; }
             //posiciona
-            transform.position = new Vector3(transform.position.x, moduloscomunes.DevuelvePosicionYTerrain(transform.position), transform.position.z);
+            transform.position = new Vector3(transform.position.x, moduloscomunes.DevuelvePosicionYTerrain(transform.position, false), transform.position.z);
             //orienta
             actua = 1 - actua;
             if (actua >= 0)

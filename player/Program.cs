@@ -1,0 +1,145 @@
+// The host's part of the game, as Unity plays it: sets the data folder, builds scenes 0-2 with the objects that
+// their start scripts read, loads scene 0 and runs the frame loop with the player's input read from standard input.
+// Scene content (art, world, prefabs) is not here: only the objects and inspector fields the start classes read.
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.InputSystem;
+using UnityEngine.UI;
+
+public static class Player
+{
+    public static int Main(string[] args)
+    {
+        if (args.Length > 0) EngineHost.DataPath = Path.GetFullPath(args[0]);
+        Scenes.Register();
+        EngineHost.LoadScene(0);
+        string line;
+        while ((line = Console.ReadLine()) != null && !EngineHost.QuitRequested)
+        {
+            if (!Run(line.Trim())) break;
+        }
+        EngineHost.Shutdown();
+        return 0;
+    }
+
+    /// <summary>One input line: a number of frames, "key K", "action A", "click NAME", "quit".</summary>
+    public static bool Run(string line)
+    {
+        var parts = line.Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
+        if (parts.Length == 0) return true;
+        var arg = parts.Length > 1 ? parts[1] : "";
+        switch (parts[0].ToLowerInvariant())
+        {
+            case "quit": return false;
+            case "key": EngineHost.PressKey(Enum.Parse<KeyCode>(arg, true)); break;
+            case "action": InputAction.HostPress(arg); break;
+            case "click":
+                var button = UnityEngine.Object.FindObjectsOfType<Button>().FirstOrDefault(b => b.gameObject.name == arg);
+                if (button == null) Console.WriteLine("no button " + arg);
+                else button.onClick.Invoke();
+                break;
+            default:
+                if (int.TryParse(parts[0], out var frames)) EngineHost.Step(frames);
+                else Console.WriteLine("unknown input: " + line);
+                return true;
+        }
+        EngineHost.Step(1);
+        return true;
+    }
+}
+
+/// <summary>The builders of scenes 0 (splash), 1 (main menu) and 2 (the farm).</summary>
+public static class Scenes
+{
+    public const string Splash = "SplashScreen", Menu = "MenuPrincipal", Farm = "HarvestDays";
+
+    public static void Register()
+    {
+        EngineHost.RegisterScene(0, Splash, BuildSplash);
+        EngineHost.RegisterScene(1, Menu, BuildMenu);
+        EngineHost.RegisterScene(2, Farm, BuildFarm);
+    }
+
+    public static void BuildSplash()
+    {
+        Make("SplashScreen").AddComponent<SplashScreen>().escena = Menu;
+    }
+
+    public static void BuildMenu()
+    {
+        Make("EventSystem").AddComponent<EventSystem>();
+        Make("TEXTOINICIAL").AddComponent<ActualizaMenuTEXTOINICIAL>();
+        var level = Make("LevelControl");
+        level.AddComponent<moduloscomunes>();
+        level.AddComponent<CargaTextosIdiomas>();
+        Make("FBPP").AddComponent<FBPPInitializationManager>();
+        var common = Make("CommonManager").AddComponent<CommonManager>();
+        Wire(common);
+        var menu = Make("MENUPRINCIPAL").AddComponent<MenuPrincipal>();
+        Wire(menu);
+        var manager = Make("MainMenuGeneralManager").AddComponent<MainMenuGeneralManager>();
+        manager.commonManager = common;
+        Wire(manager);
+        // The save slot buttons: each picks its slot and loads the farm, as the scene's buttons do.
+        for (int slot = 1; slot <= 3; slot++)
+        {
+            int n = slot;
+            var button = Make("Slot" + n, manager.gameSlotsMenu.transform).AddComponent<Button>();
+            button.onClick.AddListener(() =>
+            {
+                level.GetComponent<moduloscomunes>().EligeNumerodePartida(n);
+                menu.LoadLevel(Farm);
+            });
+        }
+    }
+
+    public static void BuildFarm()
+    {
+        Make("EventSystem").AddComponent<EventSystem>();
+        var level = Make("LevelControl");
+        level.AddComponent<moduloscomunes>();
+        level.AddComponent<CargaTextosIdiomas>();
+        level.AddComponent<LevelControl>();
+    }
+
+    /// <summary>A GameObject at a "A/B/C" path, making the missing parents.</summary>
+    public static GameObject Make(string path, Transform parent = null)
+    {
+        GameObject go = null;
+        foreach (var name in path.Split('/'))
+        {
+            var found = parent != null ? parent.Find(name) : GameObject.Find(name)?.transform;
+            go = found != null ? found.gameObject : new GameObject(name);
+            if (found == null && parent != null) go.transform.SetParent(parent, false);
+            parent = go.transform;
+        }
+        return go;
+    }
+
+    /// <summary>
+    /// Fills the inspector fields of a scene component that the scene wires: every unset GameObject, UI or
+    /// scene-component field gets a child object of that name (an existing component of the type is used when
+    /// the scene already holds one); unset arrays become empty, as Unity serializes them.
+    /// </summary>
+    public static void Wire(Component component)
+    {
+        foreach (var field in component.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+        {
+            if (field.GetValue(component) is object value && !(value is UnityEngine.Object o && o == null)) continue;
+            var type = field.FieldType;
+            if (type.IsArray) { field.SetValue(component, Array.CreateInstance(type.GetElementType(), 0)); continue; }
+            if (type == typeof(GameObject))
+                field.SetValue(component, Make(field.Name, component.transform));
+            else if (typeof(Component).IsAssignableFrom(type) && !type.IsAbstract)
+            {
+                var existing = typeof(MonoBehaviour).IsAssignableFrom(type) && type.Assembly != typeof(Graphic).Assembly
+                    ? UnityEngine.Object.FindObjectOfType(type) as Component : null;
+                field.SetValue(component, existing ?? Make(field.Name, component.transform).AddComponent(type));
+            }
+        }
+    }
+}

@@ -1,0 +1,87 @@
+// Stand-in for Unity's physics (Collider family, Rigidbody, Physics, Ray, RaycastHit ...): stores what is set, simulates nothing; written from the callers in src.
+namespace UnityEngine
+{
+    public enum ForceMode { Force = 0, Impulse = 1, VelocityChange = 2 }
+    public enum QueryTriggerInteraction { UseGlobal = 0, Ignore = 1, Collide = 2 }
+    public enum PrimitiveType { Cube = 3 }
+
+    [System.Flags]
+    public enum RigidbodyConstraints
+    {
+        None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8,
+        FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64,
+        FreezePosition = 14, FreezeRotation = 112, FreezeAll = 126
+    }
+
+    public class Collider : Component
+    {
+        public bool enabled { get; set; } = true;
+        public Bounds bounds { get; set; }
+    }
+
+    public class BoxCollider : Collider { }
+
+    public class SphereCollider : Collider
+    {
+        public float radius { get; set; } = 0.5f;
+    }
+
+    public class CapsuleCollider : Collider
+    {
+        public Vector3 center { get; set; }
+        public float height { get; set; } = 2f;
+        public float radius { get; set; } = 0.5f;
+    }
+
+    public class Collider2D : Behaviour { }
+
+    public class PolygonCollider2D : Collider2D
+    {
+        readonly System.Collections.Generic.Dictionary<int, Vector2[]> paths = new System.Collections.Generic.Dictionary<int, Vector2[]>();
+        public void SetPath(int index, Vector2[] points) => paths[index] = points;
+    }
+
+    // Forces and torques are not integrated: velocities change only when set.
+    public class Rigidbody : Component
+    {
+        public Vector3 velocity { get; set; }
+        public Vector3 angularVelocity { get; set; }
+        public RigidbodyConstraints constraints { get; set; }
+        public bool detectCollisions { get; set; } = true;
+        public bool isKinematic { get; set; }
+        public bool useGravity { get; set; } = true;
+        public float maxAngularVelocity { get; set; } = 7f;
+        public Vector3 position { get => transform.position; set => transform.position = value; }
+        public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force) { }
+        public void AddTorque(Vector3 torque, ForceMode mode = ForceMode.Force) { }
+        public void AddRelativeTorque(Vector3 torque, ForceMode mode = ForceMode.Force) { }
+        public void ResetInertiaTensor() { }
+    }
+
+    public struct Ray
+    {
+        public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
+        public Vector3 origin { get; set; }
+        public Vector3 direction { get; set; }
+    }
+
+    public struct RaycastHit
+    {
+        public Vector3 point { get; set; }
+        public Vector3 normal { get; set; }
+    }
+
+    // There are no physics shapes: casts hit nothing and overlaps find nothing.
+    public class Physics
+    {
+        public static Vector3 gravity { get; set; } = new Vector3(0f, -9.81f, 0f);
+
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = ~0)
+        { hitInfo = default; return false; }
+        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = ~0)
+        { hitInfo = default; return false; }
+        public static bool SphereCast(Ray ray, float radius, float maxDistance, int layerMask, QueryTriggerInteraction queryTriggerInteraction) => false;
+        public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask = ~0) => new Collider[0];
+        public static Collider[] OverlapBox(Vector3 center, Vector3 halfExtents, Quaternion orientation) => new Collider[0];
+    }
+}
