@@ -26,7 +26,7 @@ public static class Player
         return 0;
     }
 
-    /// <summary>One input line: a number of frames, "key K", "action A", "click NAME", "quit".</summary>
+    /// <summary>One input line: a number of frames, "key K", "action A", "click NAME", "texts" (the UI texts on screen), "quit".</summary>
     public static bool Run(string line)
     {
         var parts = line.Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
@@ -37,6 +37,10 @@ public static class Player
             case "quit": return false;
             case "key": EngineHost.PressKey(Enum.Parse<KeyCode>(arg, true)); break;
             case "action": InputAction.HostPress(arg); break;
+            case "texts":
+                foreach (var text in UnityEngine.Object.FindObjectsOfType<Text>())
+                    Console.WriteLine(text.gameObject.name + ": " + text.text);
+                return true;
             case "click":
                 var button = UnityEngine.Object.FindObjectsOfType<Button>().FirstOrDefault(b => b.gameObject.name == arg);
                 if (button == null) Console.WriteLine("no button " + arg);
@@ -72,7 +76,7 @@ public static class Scenes
     public static void BuildMenu()
     {
         Make("EventSystem").AddComponent<EventSystem>();
-        Make("TEXTOINICIAL").AddComponent<ActualizaMenuTEXTOINICIAL>();
+        Wire(Make("TEXTOINICIAL").AddComponent<ActualizaMenuTEXTOINICIAL>());
         var level = Make("LevelControl");
         level.AddComponent<moduloscomunes>();
         level.AddComponent<CargaTextosIdiomas>();
@@ -84,6 +88,7 @@ public static class Scenes
         var manager = Make("MainMenuGeneralManager").AddComponent<MainMenuGeneralManager>();
         manager.commonManager = common;
         Wire(manager);
+        Make("Text", manager.loadingText.transform).AddComponent<Text>();
         // The save slot buttons: each picks its slot and loads the farm, as the scene's buttons do.
         for (int slot = 1; slot <= 3; slot++)
         {
@@ -104,6 +109,12 @@ public static class Scenes
         level.AddComponent<moduloscomunes>();
         level.AddComponent<CargaTextosIdiomas>();
         level.AddComponent<LevelControl>();
+        Make("EVENTOS");
+        foreach (var path in new[] { "NOMONEY", "NOESTRUCTURA", "COMPRA ACEPTADA" })
+            Make("Canvas/ComprarGallinasWindow/" + path).AddComponent<Text>();
+        foreach (var path in new[] { "BookCanvas", "ReportaBug", "AceleradorTiempo", "ModoFoto", "Skillbar",
+                     "PlayerInfoRancher", "UI", "PREALFA" })
+            Make("Canvas/" + path);
     }
 
     /// <summary>A GameObject at a "A/B/C" path, making the missing parents.</summary>

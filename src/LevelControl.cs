@@ -117,6 +117,7 @@ public class LevelControl : MonoBehaviour {
     void Awake()
     {
         Debug.Log("intenta encontrar al protagonista");
+        GetComponent<moduloscomunes>().CargaSkillBar();
         // The cursor is hidden on level load only when the start menu is not running.
         if (!VariablesGlobales.MENUINICIALENMARCHA)  {
             //ocultamos el cursor

@@ -16,4 +16,15 @@ public class StartTests : GameTest
         Assert.Equal(Scenes.Menu, SceneManager.GetActiveScene().name);
         Assert.Equal("TEXT 100", Object.FindObjectOfType<MenuPrincipal>().textoplay.text);
     }
+
+    [Fact]
+    public void Start_SlotOneStartsANewGameOnTheFarm()
+    {
+        EngineHost.LoadScene(0);
+        foreach (var line in new[] { "200", "click Slot1", "60" }) Player.Run(line);
+        Assert.Equal(Scenes.Farm, SceneManager.GetActiveScene().name);
+        Assert.Equal(1, VariablesGlobales.IDPARTIDA);
+        Assert.True(VariablesGlobales.NUEVAPARTIDA);
+        Assert.Equal("TEXT 113", VariablesGlobales.VENTANAcomprarGallinaWindowCOMPRA.GetComponent<Text>().text);
+    }
 }
