@@ -5,6 +5,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using Lean.Gui;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.InputSystem;
@@ -83,18 +84,33 @@ public static class Scenes
         Make("FBPP").AddComponent<FBPPInitializationManager>();
         var common = Make("CommonManager").AddComponent<CommonManager>();
         Wire(common);
-        var menu = Make("MENUPRINCIPAL").AddComponent<MenuPrincipal>();
+        var principal = Make("MENUPRINCIPAL");
+        var menu = principal.AddComponent<MenuPrincipal>();
         Wire(menu);
+        principal.AddComponent<moduloscomunes>();
         var manager = Make("MainMenuGeneralManager").AddComponent<MainMenuGeneralManager>();
         manager.commonManager = common;
         Wire(manager);
         Make("Text", manager.loadingText.transform).AddComponent<Text>();
-        // The save slot buttons: each picks its slot and loads the farm, as the scene's buttons do.
-        for (int slot = 1; slot <= 3; slot++)
+        manager.firstSelectedDeGameSlotsMenu.AddComponent<LeanButton>();
+        Make("Play").AddComponent<Button>().onClick.AddListener(manager.ActivateGameSlotsMenu);
+        // The save slots (backup n of slot s is number s*10+n); each picks its slot and loads the farm, as the
+        // scene's slot buttons do.
+        var slots = new[] { manager.gameSlots1, manager.gameSlots2, manager.gameSlots3 };
+        for (int s = 1; s <= 3; s++)
         {
-            int n = slot;
-            var button = Make("Slot" + n, manager.gameSlotsMenu.transform).AddComponent<Button>();
-            button.onClick.AddListener(() =>
+            int n = s;
+            var slot = slots[s - 1].AddComponent<CargaTextoBotonPlayLoad>();
+            slot.indiceslot = s;
+            Wire(slot);
+            for (int b = 1; b <= 9; b++)
+            {
+                var field = typeof(CargaTextoBotonPlayLoad).GetField("slotbackup" + b);
+                var backup = ((GameObject)field.GetValue(slot)).AddComponent<CargaTextoBotonPlayLoadBackup>();
+                backup.indiceslotbackup = s * 10 + b;
+                Wire(backup);
+            }
+            Make("Slot" + n, manager.gameSlotsMenu.transform).AddComponent<Button>().onClick.AddListener(() =>
             {
                 level.GetComponent<moduloscomunes>().EligeNumerodePartida(n);
                 menu.LoadLevel(Farm);

@@ -119,6 +119,13 @@ public class ActualizaMenuComprarMejoraEstructura : MonoBehaviour
 	}
 
 	/// <summary>
+	/// The buy button: buys the upgrade of the structure at the trigger the window was opened from.
+	/// </summary>
+	public void ComprasMejoraEstructura()
+	{
+		moduloscomunes.ComprarMejoraEstructura();
+	}
+	/// <summary>
 	/// Each call starts its own coroutine. If two messages come within the delay, the earlier timer
 	/// hides the box early.
 	/// </summary>

@@ -157,4 +157,9 @@ public class ActualizaMenuComprarParcela : MonoBehaviour
 		VariablesGlobales.PARCELAactiva = VariablesGlobales.SELECTEDTRIGGERRANGERHANDLER;
 		VariablesGlobales.PARCELAactiva.GetComponent<Parcela>().ActualizarMenuconDatosCasa(idmodelocasa);
 	}
+
+	public void ComprasParcela()
+	{
+		moduloscomunes.ComprarParcela();
+	}
 }

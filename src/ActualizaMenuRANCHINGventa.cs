@@ -210,7 +210,7 @@ public class ActualizaMenuRANCHINGventa : MonoBehaviour
                     //elimina fichero
                     DirectoryInfo di = new DirectoryInfo(moduloscomunes.pathForDocumentsFile(""));
                     // The save prefix is the game id padded to two digits. For example, IDPARTIDA
-                    // 3 and name "CABALLO1" give "03-CABALLO1.*", while 12 gives "12-CABALLO1.*".
+                    // 3 and name "CABALLO1" give "03-CABALLO1*", while 12 gives "12-CABALLO1*".
                     string numeropartida = "";
                     if (VariablesGlobales.IDPARTIDA < 10)
                     {
@@ -220,7 +220,7 @@ public class ActualizaMenuRANCHINGventa : MonoBehaviour
                     {
                         numeropartida = "" + VariablesGlobales.IDPARTIDA;
                     }
-                    numeropartida = numeropartida + "-" + nombreanimal + ".*";
+                    numeropartida = numeropartida + "-" + nombreanimal + "*";
 
                     Debug.Log("intentará buscar archivos: " + numeropartida + ".*");
                     // Every file matching the pattern is deleted, whatever its extension. If

@@ -353,9 +353,7 @@ VenderVehiculoDatosBoton textos = newEntry.GetComponent<VenderVehiculoDatosBoton
         preciovehiculo=50000;
       }
 
-       // This compares against "Cyber car" with a space, unlike the "CyberCar" check used in the
-       // listing.
-       if (nombrevehicle.Contains("Cyber car"))
+       if (nombrevehicle.Contains("CyberCar"))
       {
         preciovehiculo=250000;
       }

@@ -33,8 +33,9 @@ public class GeneradordeMinas : MonoBehaviour
 	/// &lt;door&gt;", one module name per kept piece, and "PUERTAFINAL". The last entry is
 	/// "ASCENSOR nn". indicesave is pre-incremented, so it must start at 0.
 	/// </summary>
-	private void GeneraNiveldeMinas(int nivel, bool LoGuarda = true)
+	public void GeneraNiveldeMinas(int nivel, bool LoGuarda = true)
 	{
+		ReiniciaMatrizSave();
 		// puertasfinales is not reset here, so end doors from an earlier call on the same object
 		// remain and are counted by CierraPasadizosyColocaAscensor.
 		this.InicializaMatrizpuertasabiertas();

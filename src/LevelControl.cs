@@ -125,6 +125,7 @@ public class LevelControl : MonoBehaviour {
         }
 
         VariablesGlobales.MENUPRINCIPALACTIVADO = false;
+        GetComponent<moduloscomunes>().CargaColeccionInventario();
     }
 
 
@@ -167,6 +168,8 @@ public class LevelControl : MonoBehaviour {
 
     private void Start()
     {
+        // A continued slot (EligeNumerodePartida found its save) loads it as the farm starts.
+        if (!VariablesGlobales.NUEVAPARTIDA) moduloscomunes.CargarPartida();
 
         StartCoroutine(ActualizadiaINICIO());
 

@@ -319,9 +319,9 @@ public class Mascota : MonoBehaviour {
         else {
             stringidpartida = VariablesGlobales.IDPARTIDA.ToString();
         }
-        stringidpartida = stringidpartida + "-" + this.gameObject.name + ".*";
+        stringidpartida = stringidpartida + "-" + this.gameObject.name + "*";
         Debug.Log("intentará buscar archivos: " + stringidpartida);
-        foreach (FileInfo file in directorio.GetFiles(stringidpartida + ".*")) {
+        foreach (FileInfo file in directorio.GetFiles(stringidpartida)) {
             Debug.Log("fichero borrado de animal guardado " + file.FullName);
             file.Delete();
         }

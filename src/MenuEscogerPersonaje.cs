@@ -262,7 +262,7 @@ public class MenuEscogerPersonaje : MonoBehaviour
 
         canvasvideoimagenes.SetActive(false);
         StartCoroutine(OcultaCursoralSkip());
-        moduloscomunes.OcultaCursorRetardo();
+        StartCoroutine(moduloscomunes.OcultaCursorRetardo());
         if (VariablesGlobales.ERESHOMBRE)
         {
             moduloscomunes.IniciaHombre();
@@ -282,7 +282,7 @@ public class MenuEscogerPersonaje : MonoBehaviour
         yield return new WaitForSeconds(1f);
         Debug.Log("orden de ocultar el cursor al skip video");
         moduloscomunes.ResumeGame(false);
-        moduloscomunes.OcultaCursorRetardo();
+        StartCoroutine(moduloscomunes.OcultaCursorRetardo());
     }
 
     static void OnMovieFinished(VideoPlayer player)

@@ -439,6 +439,7 @@ public class ThirdPersonCharacter : MonoBehaviour
 
     public void ReduceStatSedPlayer(float valor)
     {
+        ThirstStat.ChangeCurrentValueRaw(valor, true);
     }
 
     //---HUNGER--------
@@ -798,6 +799,7 @@ public class ThirdPersonCharacter : MonoBehaviour
     public void Move(Vector3 move, bool crouch, bool jump, bool fire1 = false)
     {
         contadorimpacto -= Time.deltaTime;
+        VariablesGlobales.contadorbloqueoejecucionskillbar -= Time.deltaTime;
 
         if (m_IsGrounded)
         {
@@ -2293,6 +2295,7 @@ public class ThirdPersonCharacter : MonoBehaviour
         {
             return;
         }
+        VariablesGlobales.NIVELrastrillo = NivelHerramienta(idherramienta);
         switch (VariablesGlobales.NIVELrastrillo)
         {
             case 1:
@@ -2319,6 +2322,7 @@ public class ThirdPersonCharacter : MonoBehaviour
         {
             return;
         }
+        VariablesGlobales.NIVELhazada = NivelHerramienta(idherramienta);
         switch (VariablesGlobales.NIVELhazada)
         {
             case 1:
@@ -2392,10 +2396,10 @@ public class ThirdPersonCharacter : MonoBehaviour
         {
             return;
         }
-        // The item and its contents are stored before tier selection. A watering-can tier outside
-        // 1–5 shows nothing, but still replaces the stored item.
+        // The item and its contents are stored before tier selection.
         contenidoitem = contenido;
         itemregadera = itemregader;
+        VariablesGlobales.NIVELregadera = NivelHerramienta(idherramienta);
         switch (VariablesGlobales.NIVELregadera)
         {
             case 1:
@@ -2476,6 +2480,7 @@ public class ThirdPersonCharacter : MonoBehaviour
         {
             return;
         }
+        VariablesGlobales.NIVELhacha = NivelHerramienta(idherramienta);
         switch (VariablesGlobales.NIVELhacha)
         {
             case 1:
@@ -2494,6 +2499,13 @@ public class ThirdPersonCharacter : MonoBehaviour
                 mostrarHerramientaNivelSeleccionado(hachanivel5, idherramienta);
                 break;
         }
+    }
+
+    // The level of the tool in hand from its id: the base tools (1-5) are level 1, the upgrades 418-437 levels 2-5,
+    // five ids a level (hoe, rake, pick, axe, watering can).
+    static int NivelHerramienta(uint idherramienta)
+    {
+        return idherramienta < 418 ? 1 : (int)(idherramienta - 418) / 5 + 2;
     }
 
     public void mostrarHerramientaNivelSeleccionado(GameObject herramient, uint idherramienta)
@@ -2527,6 +2539,7 @@ public class ThirdPersonCharacter : MonoBehaviour
         {
             return;
         }
+        VariablesGlobales.NIVELpico = NivelHerramienta(idherramienta);
         switch (VariablesGlobales.NIVELpico)
         {
             case 1:

@@ -16,6 +16,7 @@ public class VolumeValueChanger : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		mislider=GetComponent<Slider>();
+		VariablesGlobales.audioMixerMain = masterMixer;
 		// The listener volume is the stored value times INCREMENTADORGLOBALDEVOLUMEN, while the
 		// slider shows the unscaled value; AudioListenerVolume keeps the same split.
 		AudioListener.volume = VariablesGlobales.VOLUMEGLOBAL*VariablesGlobales.INCREMENTADORGLOBALDEVOLUMEN;

@@ -259,6 +259,7 @@ public partial class moduloscomunes : MonoBehaviour {
     // Clearing the nearby-tree reference keeps AutoOrientaaArbol from using yesterday's tree
     // before a new one is set.
     VariablesGlobales.CERCADEUNARBOL = null;
+    SumaDineroAcumuladoyCompruebaAchievement(VariablesGlobales.DINERODIARIO);
     VariablesGlobales.DINERODIARIO = 0;
     VariablesGlobales.MOSTRADOSLATIDOSHOY = false;
     VariablesGlobales.REGADOSCAMPOSHOY = false;  // No importa que varias veces haya hecho el trabajo, sólo cuenta una vez por la misión.

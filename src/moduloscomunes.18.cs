@@ -325,6 +325,8 @@ public partial class moduloscomunes : MonoBehaviour
         // The argument must have two digits.
         string PartidaBackup1 = numerodepartida.ToString().Substring(0, 1);
         PartidaBackup1 = PartidaBackup1 + "1";
+        // Backup 1 chosen itself: it is already backup 1, and emptying it below would lose the files to copy.
+        if (PartidaBackup1 == numerodepartida.ToString()) return;
 
         string currentpatchto = VariablesGlobales.PATHMASTER + "/Resources/savebackup/" + numerodepartida.ToString() + "/";
         DirectoryInfo info = new DirectoryInfo(currentpatchto);

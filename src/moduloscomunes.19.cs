@@ -117,7 +117,7 @@ public partial class moduloscomunes : MonoBehaviour
             strnum = "00" + numerodenivelminas;
         }
 
-        var filename = "NIVELMINA" + strnum;
+        var filename = DevuelvePartida2Digitos() + "-NIVELMINA" + strnum + ".txt";
         Debug.Log("intenta cargar: " + filename);
         var path = pathForDocumentsFile(filename);
         Debug.Log("intenta cargar: " + path);
@@ -162,7 +162,7 @@ public partial class moduloscomunes : MonoBehaviour
                 // must come before them. Otherwise PUERTADESALIDA2 is still null.
                 if (BUSCA.Contains("PUERTAFINAL"))
                 {
-                    PUERTACERRADAMINAS2 = Resources.Load<GameObject>("PUERTACERRADAMINAS");
+                    PUERTACERRADAMINAS2 = Instantiate(Resources.Load<GameObject>("PUERTACERRADAMINAS"));
                     PUERTACERRADAMINAS2.transform.position = PUERTADESALIDA2.transform.position;
                     PUERTACERRADAMINAS2.transform.rotation = PUERTADESALIDA2.transform.rotation;
                 }
@@ -175,6 +175,7 @@ public partial class moduloscomunes : MonoBehaviour
                     var cargab = Resources.Load<GameObject>(BUSCA);
                     if (cargab != null)
                     {
+                        cargab = Instantiate(cargab);
                         cargab.transform.position = PUERTADESALIDA2.transform.position;
                         cargab.transform.rotation = PUERTADESALIDA2.transform.rotation;
                         PUERTADESALIDA2 = cargab.transform.Find("PUERTASALIDA").gameObject;
@@ -195,7 +196,7 @@ public partial class moduloscomunes : MonoBehaviour
                         Destroy(PUERTACERRADAMINAS2);
                     }
 
-                    var ASCENSOR = Resources.Load<GameObject>("ASCENSORANIVELINFERIOR");
+                    var ASCENSOR = Instantiate(Resources.Load<GameObject>("ASCENSORANIVELINFERIOR"));
                     ASCENSOR.transform.position = PUERTADESALIDA2.transform.position;
                     ASCENSOR.transform.rotation = PUERTADESALIDA2.transform.rotation;
 
@@ -650,6 +651,9 @@ public partial class moduloscomunes : MonoBehaviour
                                                 break;
                                             case "ATRAC":
                                                 LoadCARTA();
+                                                break;
+                                            case "ATRACSAVED":
+                                                LoadCARTASGUARDADAS();
                                                 break;
 
                                             case "NOISIM":

@@ -331,9 +331,9 @@ public partial class moduloscomunes : MonoBehaviour
             
             writer.Write(objeto.name); // 2
 
-            // An animal that has a coop is saved at that coop's exit point rather than where it
+            // An animal whose coop has an exit point is saved at that point rather than where it
             // stands, so it starts beside its coop on load.
-            if (objeto.GetComponent<Mascota>().migallinero != null) //3 4 5
+            if (objeto.GetComponent<Mascota>().migallinero != null && objeto.GetComponent<Mascota>().migallinero.GetComponent<Gallinero>().puntodesalida != null) //3 4 5
             {
                 Transform puntodetecho = objeto.GetComponent<Mascota>().migallinero.GetComponent<Gallinero>().puntodesalida;
                 if (puntodetecho != null)
@@ -726,6 +726,7 @@ public partial class moduloscomunes : MonoBehaviour
             if (nombrevehicle.Contains("Fertilizador")) { writer.Write(VariablesGlobales.TEXT[2890]); }
             if (nombrevehicle.Contains("QuadG")) { writer.Write(VariablesGlobales.TEXT[2908]); }
             if (nombrevehicle.Contains("QuadP")) { writer.Write(VariablesGlobales.TEXT[2910]); }
+            if (nombrevehicle.Contains("CyberCar")) { writer.Write(VariablesGlobales.TEXT[2912]); }
 
 
 

@@ -260,6 +260,8 @@ public partial class moduloscomunes : MonoBehaviour
     /// <summary>
     /// Advances by one the active task named nombretask of the quest with this ID. Nothing happens
     /// when the quest has no such active task (the quest is not active, or the task is done).
+    /// A task that completes becomes TaskActiva for the completed-task notice, and the quest's
+    /// next open task is activated (ActiveTaskConRetraso).
     /// </summary>
     public static void IntentaCumplirTaskenMision(int idquest, string nombretask)
     {
@@ -319,6 +321,16 @@ public partial class moduloscomunes : MonoBehaviour
             {
                 Debug.Log("cumple task " + nombretask + " de quest id " + quest.ID);
                 task.ChangeProgress(1f);
+                if (task.isCompleted)
+                {
+                    VariablesGlobales.TaskActiva = task;
+                    MuestraVENTANACOMPLETEDTASK();
+                    foreach (var siguiente in quest.GetTasks(TaskFilter.NotCompleted))
+                    {
+                        ActiveTaskConRetraso(siguiente);
+                        break;
+                    }
+                }
                 return true;
             }
         }

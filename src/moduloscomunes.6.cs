@@ -635,6 +635,7 @@ public partial class moduloscomunes : MonoBehaviour
         try
         {
             GuardaMatrizCARTAS();
+            GuardaCARTASGUARDADAS();
 
             Debug.Log("Guarda Fase 5");
         }

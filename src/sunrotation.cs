@@ -55,6 +55,7 @@ float cg;
 float cb;
 	// Use this for initialization
 	void Start () {
+	VariablesGlobales.LUZSOLAR=gameObject;
 	objetosol=transform.Find("sol").gameObject; 
 	sol = objetosol.transform.GetComponent<Light>();
 	moon = transform.Find("moon").gameObject; 

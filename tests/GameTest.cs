@@ -1,7 +1,9 @@
 // Test host: each test starts the engine afresh on a temporary copy of the data folder, with the game's statics
-// back at their initial values, and the scenes of the player registered.
+// back at the values they had before the first test, and the scenes of the player registered.
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -9,14 +11,23 @@ using Xunit;
 
 public abstract class GameTest : IDisposable
 {
+    static List<(FieldInfo f, object v)> initial;
+    static object Copy(object v) => v is Array a ? a.Clone() : v;
     static readonly string Assets = EngineHost.DataPath;
     protected readonly string DataPath;
 
     protected GameTest()
     {
         EngineHost.Reset();
-        foreach (var type in typeof(VariablesGlobales).Assembly.GetTypes())
-            if (!type.ContainsGenericParameters) type.TypeInitializer?.Invoke(null, null);
+        if (initial == null)
+        {
+            initial = new List<(FieldInfo, object)>();
+            foreach (var type in typeof(VariablesGlobales).Assembly.GetTypes())
+                if (!type.ContainsGenericParameters)
+                    foreach (var f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                        if (!f.IsLiteral && !f.IsInitOnly) initial.Add((f, Copy(f.GetValue(null))));
+        }
+        else foreach (var (f, v) in initial) f.SetValue(null, Copy(v));
         DataPath = Path.Combine(Path.GetTempPath(), "farmtest-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(Path.Combine(DataPath, "Resources"));
         foreach (var file in Directory.GetFiles(Path.Combine(Assets, "Resources"), "*.txt"))

@@ -97,6 +97,7 @@ namespace Devdog.InventoryPro
                 uint id = U("ID");
                 var go = NewPrefab(V("name"));
                 var item = go.AddComponent<InventoryItemBase>();
+                go.AddComponent<Rigidbody>(); go.AddComponent<SphereCollider>(); go.AddComponent<ItemTrigger>();   // an item's world body and pick-up trigger, as the item prefabs hold them
                 item.ID = id;
                 item.description = V("description");
                 item.icon = icon;

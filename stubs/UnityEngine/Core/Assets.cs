@@ -10,7 +10,7 @@ namespace UnityEngine
 {
     public static class PlayerPrefs
     {
-        const string FileName = "playerprefs.txt";
+        const string FileName = "00-PlayerPrefs.txt"; // the save folder's names start with their slot (00: shared), as the game's own files do
         static Dictionary<string, (char kind, string value)> values;
         static string loadedFrom;
 

@@ -123,6 +123,9 @@ namespace UnityEngine
         }
 
         // ---------------------------------------------------------------- components and activation
+        // A script with no parameterless constructor is still made, its constructors not run, as Unity makes it.
+        static object NewComponent(Type type) => type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+            ? Activator.CreateInstance(type, true) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
         internal static Component AddComponent(GameObject g, Type type)
         {
             if (type == null || !typeof(Component).IsAssignableFrom(type) || type.IsAbstract)
@@ -135,7 +138,7 @@ namespace UnityEngine
             foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
                 foreach (var req in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
                     if (req != null && g.GetComponent(req) == null) AddComponent(g, req);
-            var c = (Component)Activator.CreateInstance(type, true);
+            var c = (Component)NewComponent(type);
             c.go = g;
             g.components.Add(c);
             if (c is MonoBehaviour mb && !g.isAsset)
@@ -387,7 +390,7 @@ namespace UnityEngine
                     map[st] = g.tr;
                     continue;
                 }
-                var nc = (Component)Activator.CreateInstance(c.GetType(), true);
+                var nc = (Component)NewComponent(c.GetType());
                 nc.go = g;
                 if (nc is Behaviour nb) nb.enabledFlag = ((Behaviour)c).enabledFlag;
                 g.components.Add(nc);

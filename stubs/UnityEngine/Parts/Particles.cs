@@ -21,7 +21,13 @@ namespace UnityEngine
         public void Stop(bool withChildren, ParticleSystemStopBehavior stopBehavior = ParticleSystemStopBehavior.StopEmitting) => isPlaying = false;
         public void Clear() { }
         public void Simulate(float t, bool withChildren, bool restart) { }
-        public int GetCollisionEvents(GameObject go, List<ParticleCollisionEvent> collisionEvents) { collisionEvents.Clear(); return 0; }
+        // Called from OnParticleCollision, which the host sends for a collision: that collision is one event.
+        public int GetCollisionEvents(GameObject go, List<ParticleCollisionEvent> collisionEvents)
+        {
+            collisionEvents.Clear();
+            collisionEvents.Add(new ParticleCollisionEvent());
+            return collisionEvents.Count;
+        }
 
         // A view on its system, as in Unity: setting a member of a copy changes the system.
         public struct EmissionModule

@@ -71,7 +71,8 @@ namespace UnityEngine
         public Vector3 normal { get; set; }
     }
 
-    // There are no physics shapes: casts hit nothing and overlaps find nothing.
+    // There are no physics shapes: casts hit nothing; a sphere or box overlap finds the enabled colliders whose
+    // object's position lies inside it.
     public class Physics
     {
         public static Vector3 gravity { get; set; } = new Vector3(0f, -9.81f, 0f);
@@ -81,7 +82,22 @@ namespace UnityEngine
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = ~0)
         { hitInfo = default; return false; }
         public static bool SphereCast(Ray ray, float radius, float maxDistance, int layerMask, QueryTriggerInteraction queryTriggerInteraction) => false;
-        public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask = ~0) => new Collider[0];
-        public static Collider[] OverlapBox(Vector3 center, Vector3 halfExtents, Quaternion orientation) => new Collider[0];
+        public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask = ~0)
+        {
+            var hits = new System.Collections.Generic.List<Collider>();
+            foreach (var c in Object.FindObjectsOfType<Collider>())
+                if (c.enabled && Vector3.Distance(c.transform.position, position) <= radius) hits.Add(c);
+            return hits.ToArray();
+        }
+        public static Collider[] OverlapBox(Vector3 center, Vector3 halfExtents, Quaternion orientation)
+        {
+            var hits = new System.Collections.Generic.List<Collider>();
+            foreach (var c in Object.FindObjectsOfType<Collider>())
+            {
+                var d = Quaternion.Inverse(orientation) * (c.transform.position - center);
+                if (c.enabled && Mathf.Abs(d.x) <= halfExtents.x && Mathf.Abs(d.y) <= halfExtents.y && Mathf.Abs(d.z) <= halfExtents.z) hits.Add(c);
+            }
+            return hits.ToArray();
+        }
     }
 }

@@ -1,0 +1,384 @@
+using System.IO;
+using Devdog.General.UI;
+using Devdog.InventoryPro;
+using Lean.Gui;
+using UnityEngine;
+using UnityEngine.Audio;
+using UnityEngine.EventSystems;
+using UnityEngine.InputSystem;
+using UnityEngine.UI;
+using UnityStandardAssets.Cameras;
+using Xunit;
+
+public class MenuSettingsTests : GameTest
+{
+    /// <summary>The main menu with its settings window, as the menu scene holds them.</summary>
+    static CommonManager MainMenuWithSettings()
+    {
+        CommonManager common = null;
+        EngineHost.Build(() =>
+        {
+            Scenes.Make("EventSystem").AddComponent<EventSystem>();
+            Scenes.Make("LevelControl").AddComponent<moduloscomunes>();
+            Scenes.Make("MENUPRINCIPAL").AddComponent<moduloscomunes>();
+            common = Scenes.Make("CommonManager").AddComponent<CommonManager>();
+            var settings = Scenes.Make("SettingsManager").AddComponent<SettingsManager>();
+            settings.gameObject.AddComponent<bl_AllOptionsPro>();
+            common.settingsManager = settings.gameObject;
+            Scenes.Wire(common);
+            Scenes.Wire(settings);
+            common.settingsMenu.SetActive(false);
+            foreach (var slider in settings.GetComponentsInChildren<Slider>())
+                Scenes.Make("Text", slider.transform).AddComponent<Text>();
+            var menu = Scenes.Make("MainMenuGeneralManager").AddComponent<MainMenuGeneralManager>();
+            menu.commonManager = common;
+            Scenes.Wire(menu);
+            menu.firstSelectedDeMainMenu.AddComponent<LeanButton>();
+            Scenes.Make("Text", menu.loadingText.transform).AddComponent<Text>();
+        });
+        EngineHost.Step(1);
+        return common;
+    }
+
+    [Fact]
+    public void A7_SettingsChangedAndKeptForEveryGame()
+    {
+        var common = MainMenuWithSettings();
+        var settings = common.settingsManager.GetComponent<SettingsManager>();
+        // The sound tab's volume sliders and the general tab's day length, wired as in the scene.
+        var master = settings.sliderSoundSoundVolume;
+        var changer = master.gameObject.AddComponent<VolumeValueChanger>();
+        changer.masterMixer = new AudioMixer();
+        master.onValueChanged.AddListener(v => changer.AudioListenerVolume());
+        var music = settings.sliderSoundMusicVolume.gameObject.AddComponent<SliderPAU>();
+        settings.sliderSoundMusicVolume.onValueChanged.AddListener(v => music.AsignarVolumenMusicaaMixer());
+        var dayText = Scenes.Make("DayDuration", settings.settingsGeneral.transform);
+        dayText.AddComponent<Text>();
+        var days = dayText.AddComponent<ShowValueDayDuration>();
+
+        common.ActivateSettingsMenu();
+        Assert.True(common.settingsMenu.activeSelf);
+        Assert.True(settings.settingsGeneral.activeSelf);
+        days.TextUpdate(2);
+        Assert.Equal("50 TEXT 3414", days.DurationText.text);
+        Assert.Equal(2, VariablesGlobales.DURACIONDIA);
+
+        settings.OnTabRight();
+        EngineHost.RunSeconds(0.3f);
+        settings.OnTabRight();
+        Assert.True(settings.settingsSound.activeSelf);
+        Assert.False(settings.settingsGeneral.activeSelf);
+        EngineHost.Step(1);
+        master.value = 0.4f;
+        settings.sliderSoundMusicVolume.value = 0.5f;
+        Assert.Equal(0.4f, VariablesGlobales.VOLUMEGLOBAL);
+
+        common.DeactivateSettingsMenu();
+        Assert.False(common.settingsMenu.activeSelf);
+        Assert.True(File.Exists(Path.Combine(DataPath, "Resources/save/00-CONFIGb")));
+        VariablesGlobales.VOLUMEGLOBAL = 1f;
+        moduloscomunes.CargadoDeVariablesGlobalesTodaslasPartidas();
+        Assert.Equal(0.4f, VariablesGlobales.VOLUMEGLOBAL);
+    }
+
+    [Fact]
+    public void A8_GamepadPluggedInChosenThenUnplugged()
+    {
+        CommonManager common = null;
+        TecladoControllerManager keyboard = null;
+        EngineHost.Build(() =>
+        {
+            Scenes.Make("EventSystem").AddComponent<EventSystem>();
+            Scenes.Make("LevelControl").AddComponent<moduloscomunes>();
+            var selectMenu = Scenes.Make("SelectKeyboardOrGamepadMenu");
+            selectMenu.AddComponent<SelectYourControlsManager>();
+            common = Scenes.Make("CommonManager").AddComponent<CommonManager>();
+            common.selectKeyboardOrGamepadMenu = selectMenu;
+            Scenes.Wire(common);
+            var manager = Scenes.Make("ControllerManager");
+            Scenes.Make("Cursor", manager.transform);
+            Scenes.Make("INFOgamepad", manager.transform).AddComponent<UIWindow>();
+            manager.AddComponent<ControllerManager>();
+            keyboard = Scenes.Make("NameEntry").AddComponent<TecladoControllerManager>();
+            Scenes.Wire(keyboard);
+        });
+        EngineHost.RunSeconds(0.3f);
+        // No pad at start: keyboard and mouse, no prompt, no on-screen keyboard.
+        Assert.True(common.playerIsUsingKeyboardAndMouse);
+        Assert.False(common.selectKeyboardOrGamepadMenu.activeSelf);
+        Assert.False(keyboard.teclado.activeSelf);
+
+        InputSystem.HostConnectGamepad("XInputControllerWindows");
+        Assert.True(common.selectKeyboardOrGamepadMenu.activeSelf);
+        Assert.Equal("TEXT 120", common.TextControls.text);
+        // The prompt's gamepad button.
+        common.EscogesControllerMode();
+        common.DeactivateSelectKeyboardOrGamepadMenuNoReturn();
+        EngineHost.Step(1);
+        Assert.False(common.selectKeyboardOrGamepadMenu.activeSelf);
+        Assert.True(VariablesGlobales.CONTROLLERACTIVADO);
+        Assert.True(common.playerIsUsingXboxController);
+        Assert.False(common.playerIsUsingKeyboardAndMouse);
+        Assert.Equal("TEXT 865", VariablesGlobales.INFOgamepad);
+        Assert.True(VariablesGlobales.VENTANAINFOgamepad.activeSelf);
+        Assert.False(Cursor.visible);
+        Assert.True(keyboard.teclado.activeSelf);
+
+        InputSystem.HostDisconnectGamepad();
+        EngineHost.Step(1);
+        Assert.False(VariablesGlobales.CONTROLLERACTIVADO);
+        Assert.True(common.playerIsUsingKeyboardAndMouse);
+        Assert.Equal("TEXT 866", VariablesGlobales.INFOgamepad);
+        Assert.False(keyboard.teclado.activeSelf);
+    }
+
+    static CodigosSecretos RedeemCodes()
+    {
+        CodigosSecretos codes = null;
+        EngineHost.Build(() =>
+        {
+            Scenes.Make("LevelControl").AddComponent<moduloscomunes>();
+            codes = Scenes.Make("RedeemCodes").AddComponent<CodigosSecretos>();
+            Scenes.Wire(codes);
+        });
+        return codes;
+    }
+
+    static void Type(CodigosSecretos codes, string code)
+    {
+        foreach (var key in code) codes.EscribeCodigoSecreto(key.ToString());
+        codes.MuestraResultadoCodigoSecreto();
+    }
+
+    [Fact]
+    public void A9_SecretCodeUnlocksTheExclusiveOutfit()
+    {
+        var codes = RedeemCodes();
+        codes.botonRedeemCode.SetActive(false);
+        codes.ReiniciaCodigoSecreto();
+        Type(codes, "07111973");
+        Assert.Equal("TEXT 860", codes.textoresultadocodigo.text);
+        Assert.True(VariablesGlobales.EXCLUSIVEOUTFIT);
+        Assert.False(VariablesGlobales.LEGENDARYPETS);
+        EngineHost.RunSeconds(2.1f);
+        Assert.Equal("", codes.textoresultadocodigo.text);
+        Assert.True(codes.botonRedeemCode.activeSelf);
+        Assert.False(codes.teclado.activeSelf);
+    }
+
+    [Fact]
+    public void A9_WrongOrUnresetCodeUnlocksNothing()
+    {
+        var codes = RedeemCodes();
+        codes.ReiniciaCodigoSecreto();
+        Type(codes, "0311973");
+        Assert.Equal("TEXT 2860", codes.textoresultadocodigo.text);
+        // Digits left from the failed try stay in front of the right code until the code is reset.
+        Type(codes, "03071999");
+        Assert.Equal("TEXT 2860", codes.textoresultadocodigo.text);
+        Assert.False(VariablesGlobales.LEGENDARYPETS);
+        codes.ReiniciaCodigoSecreto();
+        Type(codes, "03071999");
+        Assert.True(VariablesGlobales.LEGENDARYPETS);
+    }
+
+    static T Scene<T>(string path) where T : Component
+    {
+        var go = Scenes.Make(path);
+        return go.GetComponent<T>() ?? go.AddComponent<T>();
+    }
+
+    [Fact]
+    public void A11_PauseResumeAndExit()
+    {
+        CommonManager common = null;
+        HarvestDaysGeneralManager manager = null;
+        EngineHost.Build(() =>
+        {
+            Scenes.BuildFarm();
+            common = Scene<CommonManager>("CommonManager");
+            Scenes.Wire(common);
+            manager = Scene<HarvestDaysGeneralManager>("HarvestDaysGeneralManager");
+            Scenes.Wire(manager);
+            manager.pauseMenu.SetActive(false);
+            manager.exitMessage.SetActive(false);
+        });
+        EngineHost.Step(1);
+        // Escape while playing (ThirdPersonUserControl hands it on) pauses, a second one resumes.
+        manager.PausaHarvestDaysGeneralManager(true);
+        Assert.True(manager.pauseMenu.activeSelf);
+        Assert.True(common.optionSelectedIsPause);
+        Assert.Equal(0f, Time.timeScale);
+        Assert.Equal("TEXT 2856", manager.TextContinue.text);
+        manager.PausaHarvestDaysGeneralManager(true);
+        Assert.False(manager.pauseMenu.activeSelf);
+        Assert.True(common.optionSelectedIsPlay);
+        Assert.Equal(1f, Time.timeScale);
+        EngineHost.RunSeconds(0.3f);
+        Assert.True(VariablesGlobales.CURSOROCULTO);
+        Assert.False(Cursor.visible);
+
+        // Pause, Exit, then the message's yes button.
+        manager.PausaHarvestDaysGeneralManager(true);
+        manager.ActivateExitMessage();
+        Assert.True(manager.exitMessage.activeSelf);
+        common.ExitGame();
+        Assert.True(EngineHost.QuitRequested);
+    }
+
+    /// <summary>
+    /// An empty save slot picked in the main menu, then the farm scene with its character menu, intro slides and
+    /// character editor (the editor's styles, colours and materials are placeholders of the sizes its ids use).
+    /// </summary>
+    static HarvestDaysGeneralManager NewGameOnTheFarm()
+    {
+        EngineHost.Build(() =>
+        {
+            Scenes.Make("MENUPRINCIPAL").AddComponent<moduloscomunes>();
+            Scenes.Make("SelectKeyboardOrGamepadMenu");
+            Scene<UIWindow>("ControllerManager/INFOgamepad");
+            Scene<ControllerManager>("ControllerManager");
+        });
+        Object.FindObjectOfType<moduloscomunes>().EligeNumerodePartida(1);
+        var protagonist = EngineHost.CreatePrefab("Protagonista");
+        protagonist.AddComponent<Animator>();
+        protagonist.AddComponent<Rigidbody>();
+        protagonist.AddComponent<CapsuleCollider>();
+        protagonist.AddComponent<InventoryPlayer>();
+        Scenes.Wire(protagonist.AddComponent<ThirdPersonCharacter>());
+        protagonist.AddComponent<hilodepescarPlayer>();
+        protagonist.AddComponent<UnityStandardAssets.Characters.ThirdPerson.ThirdPersonUserControl>();
+        EngineHost.RegisterPrefab("Protagonista", protagonist);
+        EngineHost.RegisterScene(2, Scenes.Farm, () =>
+        {
+            Scenes.BuildFarm();
+            Scenes.Wire(Object.FindObjectOfType<moduloscomunes>());
+            var camera = Scenes.Make("FreeLookCameraRig/Pivot/Main Camera");
+            camera.tag = "MainCamera";
+            camera.AddComponent<Camera>();
+            var rig = Scenes.Make("FreeLookCameraRig");
+            rig.AddComponent<Rigidbody>();
+            rig.AddComponent<FreeLookCamRancher>();
+            rig.AddComponent<ProtectCameraFromWallClip>();
+            Scene<SkillbarUI>("Canvas/Skillbar");
+            Scene<Text>("Canvas/UI/MARCADOR/Timer/TextSCRIPT");
+            Scenes.Wire(Scene<Clock>("Canvas/UI/MARCADOR/Timer/TextSCRIPT"));
+            foreach (var ambience in new[] { "FX sonido ambiente", "FX sonido ambiente nocturno" })
+                Scene<AudioSource>(ambience);
+            var seasons = Scene<GestordeEstaciones>("GestordeEstaciones");
+            seasons.Materials = new Material[12];
+            for (int i = 0; i < 12; i++) seasons.Materials[i] = new Material();
+            Scene<EscogeSexo>("Protagonista Rider AC Riding Only HombreMujer");
+            Scenes.Make("Protagonista Rider AC Riding Only HombreMujer/ProtagonistaRider");
+            Scenes.Make("Protagonista Rider AC Riding Only HombreMujer/ProtagonistaFemeninaRider");
+            foreach (var window in new[] { "NombreCartelWindow", "ComprarAnimalesRanch", "AdoptarMascotaWindow", "INFOWindowBABY", "CebodePescar" })
+                Scene<UIWindow>("Canvas/" + window);
+            var common = Scene<CommonManager>("CommonManager");
+            common.mainCamera = rig;
+            Scenes.Wire(common);
+            var manager = Scene<HarvestDaysGeneralManager>("HarvestDaysGeneralManager");
+            manager.characterCustomizationMenu = Scenes.Make("CharacterCustomizationMenu");
+            Scenes.Wire(manager);
+            manager.iconoGenderMale.AddComponent<Image>();
+            manager.iconoGenderFemale.AddComponent<Image>();
+            var intro = Scenes.Make("3DCanvasVideoIntro");
+            intro.AddComponent<AudioSource>();
+            var slides = intro.AddComponent<ActualizaVideoIntroImagenes>();
+            slides.textos = new Text[9];
+            for (int i = 0; i < 9; i++) slides.textos[i] = Scenes.Make("Text" + i, intro.transform).AddComponent<Text>();
+            slides.diapositiva = new[] { Scenes.Make("Slide", intro.transform) };
+            Scenes.Wire(slides);
+            var editor = Scene<EditorPersonajeManager>("CharacterCustomizationMenu/Editor");
+            GameObject[] Styles(int n)
+            {
+                var styles = new GameObject[n];
+                for (int i = 0; i < n; i++) styles[i] = Scenes.Make("Style" + i, editor.transform);
+                return styles;
+            }
+            editor.estilosDePelo = Styles(44);
+            editor.estilosDeCejas = editor.estilosDeOjos = editor.estilosDeVellosFaciales = editor.estilosDeBoca = Styles(20);
+            editor.coloresDePelo = editor.coloresDePiel = editor.coloresDeOjos = editor.coloresDeCejas = editor.coloresDeVelloFacial = new Color[12];
+            editor.coloresDeRopaFemale = new Color[9];
+            editor.texturasDeRopaMale = new Texture[9];
+            editor.colorDePiel = editor.colorDePelo = editor.colorDeOjos = editor.colorDeCejas = editor.colorDeVelloFacial = new Material();
+            editor.colorDeRopaMale = editor.colorDeRopaFemale = new Material();
+            Scenes.Wire(editor);
+            Scenes.Wire(Scene<MenuEscogerPersonaje>("MenuEscogerPersonaje"));
+        });
+        EngineHost.LoadScene(2);
+        EngineHost.Step(2);
+        return Object.FindObjectOfType<HarvestDaysGeneralManager>();
+    }
+
+    [Fact]
+    public void A12_NewGameCreatesTheProtagonistAndStartsDayOne()
+    {
+        var manager = NewGameOnTheFarm();
+        Assert.True(manager.characterCustomizationMenu.activeSelf);
+        manager.inputfieldTextPlayerName.text = "Ana";
+        manager.PlayButtonCharacterCustomizationMenu();
+        // The intro's slides, then its end.
+        Assert.True(VariablesGlobales.REPRODUCIENDOVIDEO);
+        EngineHost.RunSeconds(10f);
+        Assert.NotNull(VariablesGlobales.protagonista);
+        Assert.False(manager.characterCustomizationMenu.activeSelf);
+        Assert.Equal(1, VariablesGlobales.DIAGAME);
+    }
+
+    [Fact]
+    public void A12_EmptyPlayerNameKeepsTheCharacterMenu()
+    {
+        var manager = NewGameOnTheFarm();
+        Assert.True(manager.characterCustomizationMenu.activeSelf);
+        manager.inputfieldTextPlayerName.text = "";
+        manager.PlayButtonCharacterCustomizationMenu();
+        EngineHost.Step(1);
+        Assert.True(Object.FindObjectOfType<CommonManager>().fxError.isPlaying);
+        Assert.True(manager.characterCustomizationMenu.activeSelf);
+        Assert.Null(VariablesGlobales.protagonista);
+        Assert.False(VariablesGlobales.REPRODUCIENDOVIDEO);
+    }
+
+    [Fact]
+    public void A10_MoneyAchievementWithoutSteam()
+    {
+        ActualizaMenuAchievements popup = null;
+        EngineHost.Build(() =>
+        {
+            Scenes.BuildFarm();
+            Scene<SteamScript>("SteamManager");
+            popup = Scene<ActualizaMenuAchievements>("Canvas/Achievement");
+            popup.gameObject.AddComponent<UIWindow>();
+            Scenes.Wire(popup);
+        });
+        EngineHost.Step(1);
+        Assert.False(VariablesGlobales.STEAMINICIALIZADO);
+        // The day's takings reach the running total when the next day starts.
+        moduloscomunes.SumaDineroAcumuladoyCompruebaAchievement(6000f);
+        Assert.Equal('0', VariablesGlobales.ACHIEVEMENTS[52]);
+        moduloscomunes.SumaDineroAcumuladoyCompruebaAchievement(6000f);
+        Assert.Equal('1', VariablesGlobales.ACHIEVEMENTS[52]);
+        Assert.Equal('0', VariablesGlobales.ACHIEVEMENTS[53]);
+        Assert.Equal("TEXT 3249", popup.nameachievement.text);
+        popup.gameObject.SetActive(false);
+        // The popup waits for the cursor to be hidden (play resumed).
+        moduloscomunes.OcultaCursorConRetardo();
+        EngineHost.RunSeconds(0.5f);
+        Assert.True(popup.gameObject.activeSelf);
+
+        // The main menu's achievements list shows it earned.
+        var common = MainMenuWithSettings();
+        var menu = Object.FindObjectOfType<MainMenuGeneralManager>();
+        menu.lineasachievements = new GameObject[53];
+        for (int i = 0; i < 53; i++)
+        {
+            menu.lineasachievements[i] = Scenes.Make("Line" + i, menu.AchievementsMenu.transform);
+            Scenes.Make("Text", menu.lineasachievements[i].transform).AddComponent<Text>();
+            Scenes.Make("cross", menu.lineasachievements[i].transform);
+        }
+        menu.ActivateAchievementsMenu();
+        Assert.Equal("TEXT 3400 1 / 53", menu.achievementsTitle.text);
+        Assert.True(menu.lineasachievements[52].transform.Find("cross").gameObject.activeSelf);
+        Assert.False(menu.lineasachievements[51].transform.Find("cross").gameObject.activeSelf);
+    }
+}

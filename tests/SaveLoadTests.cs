@@ -1,0 +1,272 @@
+// Jobs C1-C3: the settings shared by every slot, saving a game and continuing a slot, run from their entries on the
+// stand-in engine with the objects of the menu and farm scenes that the save and load code looks up.
+using System;
+using System.IO;
+using System.Reflection;
+using System.Reflection.Emit;
+using System.Linq;
+using Devdog.General.UI;
+using Devdog.InventoryPro;
+using Devdog.QuestSystemPro;
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+using UnityStandardAssets.Vehicles.Car;
+using Xunit;
+using Object = UnityEngine.Object;
+
+public class SaveLoadTests : GameTest
+{
+    string Save(string name) => Path.Combine(DataPath, "Resources", "save", name);
+
+    /// <summary>A new run of the program: the engine afresh and every static of the game as a new process has it (zeroed,
+    /// then its initializer run again through a call: TypeInitializer.Invoke does not re-run one that has run).</summary>
+    static void Restart()
+    {
+        EngineHost.Reset();
+        foreach (var type in typeof(VariablesGlobales).Assembly.GetTypes())
+        {
+            if (type.ContainsGenericParameters) continue;
+            foreach (var f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+            if (type.TypeInitializer == null) continue;
+            var rerun = new DynamicMethod("cctor", null, Type.EmptyTypes, typeof(SaveLoadTests).Module, true);
+            var il = rerun.GetILGenerator();
+            il.Emit(OpCodes.Ldc_I8, (long)type.TypeInitializer.MethodHandle.GetFunctionPointer());
+            il.Emit(OpCodes.Conv_I);
+            il.EmitCalli(OpCodes.Calli, CallingConventions.Standard, null, Type.EmptyTypes, null);
+            il.Emit(OpCodes.Ret);
+            rerun.Invoke(null, null);
+        }
+    }
+
+    // ---- scene pieces ----
+    /// <summary>The farm scene as the save and load code finds it: LevelControl (with the farm-name labels), the windows
+    /// CargaSkillBar and the calendar look up, the saving notice, the quest window, the inventory and skill bar.</summary>
+    static void Farm()
+    {
+        var level = Scenes.Make("LevelControl");
+        var game = level.AddComponent<moduloscomunes>();
+        game.textoFARMname = Scenes.Make("FARMNAME", level.transform).AddComponent<TextMeshPro>();
+        game.textoFARMname2 = Scenes.Make("FARMNAME2", level.transform).AddComponent<TextMeshPro>();
+        game.textoFARMname3 = Scenes.Make("FARMNAME3", level.transform).AddComponent<TextMeshPro>();
+        game.textoYOURNAME = Scenes.Make("YOURNAME", level.transform).AddComponent<TextMeshPro>();
+        level.AddComponent<CargaTextosIdiomas>();
+        level.AddComponent<LevelControl>();
+        Scenes.Make("EVENTOS");
+        foreach (var path in new[] { "NOMONEY", "NOESTRUCTURA", "COMPRA ACEPTADA" })
+            Scenes.Make("Canvas/ComprarGallinasWindow/" + path).AddComponent<Text>();
+        foreach (var path in new[] { "BookCanvas", "ReportaBug", "AceleradorTiempo", "ModoFoto", "PlayerInfoRancher", "UI", "PREALFA" })
+            Scenes.Make("Canvas/" + path);
+        Scenes.Make("Canvas/INFOsaving").AddComponent<UIWindow>();
+        Scenes.Make("Canvas/DetailedQuestWindow_PFB").AddComponent<SaveLoadManager>();
+        var inv = Scenes.Make("Canvas/InventoryWindowPlayer");
+        inv.AddComponent<InventoryUI>(); inv.AddComponent<UIWindow>(); inv.AddComponent<PlayerPrefsCollectionSaverLoader>();
+        var bar = Scenes.Make("Canvas/Skillbar");
+        bar.AddComponent<SkillbarUI>(); bar.AddComponent<PlayerPrefsCollectionSaverLoader>();
+    }
+
+    /// <summary>The prefabs of what a game places and the loader instantiates: a coop (sign, feeder, trough), a hen
+    /// and the cyber car (plate).</summary>
+    static void Prefabs()
+    {
+        var coop = EngineHost.CreatePrefab("Coop");
+        var gallinero = coop.AddComponent<Gallinero>();
+        gallinero.tipoestructura = "COOP";
+        gallinero.EspaciosTransitables = new GameObject[0];
+        coop.AddComponent<SAVEobject>().tipoobjeto = "COOP";
+        var sign = Scenes.Make("Cartel", coop.transform).AddComponent<Cartel>();
+        sign.textocartel = Scenes.Make("Cartel/Texto", coop.transform).AddComponent<TextMeshPro>();
+        sign.textocartel2 = Scenes.Make("Cartel/Texto2", coop.transform).AddComponent<TextMeshPro>();
+        foreach (var trough in new[] { "Food container", "Water container" })
+            Scenes.Wire(Scenes.Make(trough, coop.transform).AddComponent<Alimentador>());
+        EngineHost.RegisterPrefab("Coop", coop);
+
+        var hen = EngineHost.CreatePrefab("Toon Chickenita");
+        hen.AddComponent<Animator>(); hen.AddComponent<UnityEngine.AI.NavMeshAgent>();
+        hen.AddComponent<Mascota>().especie = "GALLINA";
+        hen.AddComponent<SAVEobject>().tipoobjeto = "ANIMAL";
+        EngineHost.RegisterPrefab("Toon Chickenita", hen);
+
+        var car = EngineHost.CreatePrefab("CyberCar");
+        car.AddComponent<SAVEobject>().tipoobjeto = "VEHICLE";
+        car.AddComponent<Rigidbody>(); car.AddComponent<CarController>(); car.AddComponent<CarAudio>();
+        Scenes.Make("Asiento", car.transform);
+        car.AddComponent<CarTrigger>().objetosactivables = new GameObject[0];
+        Scenes.Make("Matricula", car.transform).AddComponent<Cartel>().textocartel =
+            Scenes.Make("Matricula/Texto", car.transform).AddComponent<TextMeshPro>();
+        EngineHost.RegisterPrefab("CyberCar", car);
+    }
+
+    static GameObject Place(string prefab, Vector3 at)
+    {
+        var go = (GameObject)Object.Instantiate(Resources.Load(prefab));
+        go.transform.position = at;
+        return go;
+    }
+
+    /// <summary>The protagonist whose stats the CONFIG record holds (its scripts do not run here).</summary>
+    static void Protagonist()
+    {
+        var body = new GameObject("Protagonista");
+        body.AddComponent<SAVEobject>().tipoobjeto = "PLAYER";
+        var hero = body.AddComponent<ThirdPersonCharacter>();
+        hero.enabled = false;
+        var stat = new StatsCollection().Get("Default", "Hunger");
+        hero.WCStat = hero.HungerStat = hero.ThirstStat = hero.StaminaStat = hero.PlayerLevelStat = hero.FarmingStat =
+            hero.GatheringStat = hero.FishingStat = hero.MiningStat = hero.WoodcuttingStat = hero.CraftingStat =
+            hero.RecyclingStat = hero.CookingStat = hero.MerchantingStat = stat;
+        VariablesGlobales.protagonista = body;
+    }
+
+    /// <summary>A day played in slot 1: money, the calendar, names, a coop with a hen, the cyber car, a kept letter; then
+    /// the game saves. Returns the names the coop and the hen were given.</summary>
+    (string coop, string hen) PlayAndSave()
+    {
+        VariablesGlobales.IDPARTIDA = 1;
+        VariablesGlobales.MENUPRINCIPALACTIVADO = false;
+        Prefabs();
+        EngineHost.Build(Farm);
+        EngineHost.Step();
+        GameObject coop = null, hen = null;
+        EngineHost.Build(() =>
+        {
+            Protagonist();
+            coop = Place("Coop", new Vector3(10, 0, 5));
+            hen = Place("Toon Chickenita", new Vector3(12, 0, 7));
+            hen.GetComponent<Mascota>().migallinero = coop;
+            hen.GetComponent<Mascota>().NOMBREMASCOTA = "Clucky";
+            var car = Place("CyberCar", new Vector3(-4, 0, 2));
+            car.name = "CyberCar";
+        });
+        EngineHost.Step(2);
+        coop.GetComponentInChildren<Cartel>().textocartel.text = "Hens";
+        GameObject.Find("CyberCar").GetComponentInChildren<Cartel>().textocartel.text = "ANA-01";
+        GameObject.Find("CyberCar").GetComponent<CarTrigger>().idSEMILLA = 5;
+        GameObject.Find("CyberCar").GetComponent<CarTrigger>().cantidadSEMILLAS = 20;
+        InventoryManager.AddCurrency(1, 1234.5f);
+        VariablesGlobales.DIAGAME = 12;
+        VariablesGlobales.ESTACIONGAME = 3;
+        VariablesGlobales.YEARGAME = 2;
+        VariablesGlobales.FARMNAME = "Sunny Farm";
+        VariablesGlobales.PLAYERNAME = "Ana";
+        VariablesGlobales.ERESHOMBRE = false;
+        moduloscomunes.CreaCartaenMatrizCartasGuardadas("CartaMarcus", "Marcus: 7, Autumn (2)");
+
+        moduloscomunes.GuardarPartida();
+        return (coop.name, hen.name);
+    }
+
+    /// <summary>The next run: the main menu, the slot's button (EligeNumerodePartida, then the farm scene) and two seconds.</summary>
+    static void Continue(int slot)
+    {
+        Restart();
+        EngineHost.RegisterScene(2, Scenes.Farm, Farm);
+        EngineHost.LoadScene(1);
+        Object.FindObjectsOfType<Button>().First(b => b.name == "Slot" + slot).onClick.Invoke();
+        EngineHost.RunSeconds(2);
+    }
+
+    [Fact]
+    public void C1_SharedSettingsReadBackFromBinaryThenText()
+    {
+        EngineHost.LoadScene(1);
+        VariablesGlobales.VOLUMEGLOBAL = 0.25f;
+        VariablesGlobales.MOUSESENSITIVITY = 3.5f;
+        VariablesGlobales.EJEYINVERTIDO = true;
+        VariablesGlobales.SPACEINVADERSplayername = "ANA";
+        VariablesGlobales.ACHIEVEMENTS = "0101";
+        VariablesGlobales.MADERASRECOGIDAS = 42;
+        GameObject.Find("LevelControl").GetComponent<moduloscomunes>().GuardaVariablesGlobalesaTodaslasPartidas();
+
+        foreach (var binary in new[] { true, false })
+        {
+            if (!binary) File.Delete(Save("00-CONFIGb"));
+            Restart();
+            EngineHost.LoadScene(1);
+            Assert.Equal(0.25f, VariablesGlobales.VOLUMEGLOBAL);
+            Assert.Equal(3.5f, VariablesGlobales.MOUSESENSITIVITY);
+            Assert.True(VariablesGlobales.EJEYINVERTIDO);
+            Assert.Equal("ANA", VariablesGlobales.SPACEINVADERSplayername);
+            Assert.Equal("0101", VariablesGlobales.ACHIEVEMENTS);
+            Assert.Equal(42, VariablesGlobales.MADERASRECOGIDAS);
+        }
+    }
+
+    [Fact]
+    public void C1_MissingOrUnreadableSettingsKeepTheDefaults()
+    {
+        Restart();
+        float volume = VariablesGlobales.VOLUMEGLOBAL;
+        EngineHost.LoadScene(1);                                   // no shared file yet
+        Assert.Equal(volume, VariablesGlobales.VOLUMEGLOBAL);
+
+        File.WriteAllText(Save("00-CONFIG.txt"), "CONFIGTODASLASPARTIDAS\n0.1\n0\n");
+        File.WriteAllText(Save("00-CONFIGb"), "");                // an empty binary file wins and fails: no text fallback
+        Restart();
+        EngineHost.LoadScene(1);
+        EngineHost.Step();
+        Assert.Equal(volume, VariablesGlobales.VOLUMEGLOBAL);
+        Assert.Equal("TEXT 100", Object.FindObjectOfType<MenuPrincipal>().textoplay.text);
+    }
+
+    [Fact]
+    public void C2_SavingWritesTheSlotFiles()
+    {
+        var (coop, hen) = PlayAndSave();
+
+        foreach (var file in new[] { "01-CONFIGbinary", "01-Protagonistabinary", "01-" + coop + "binary", "01-" + hen + "binary",
+                     "01-CyberCarbinary", "01-ATRACSAVED.txt", "00-CONFIGb" })
+            Assert.True(File.Exists(Save(file)), file);
+        Assert.True(FBPP.HasKey("01-InventoryPro_Collection_inventorywindowplayer"));
+    }
+
+    [Fact]
+    public void C3_ContinuingTheSlotLoadsWhatWasSaved()
+    {
+        var (coop, hen) = PlayAndSave();
+
+        Continue(1);
+
+        Assert.False(VariablesGlobales.NUEVAPARTIDA);
+        Assert.Equal(1234.5f, InventoryManager.GetCurrencyCount(1));
+        Assert.Equal(11, VariablesGlobales.DIAGAME);            // the loader steps the saved day back one
+        Assert.Equal(3, VariablesGlobales.ESTACIONGAME);
+        Assert.Equal(2, VariablesGlobales.YEARGAME);
+        Assert.Equal("Sunny Farm", VariablesGlobales.FARMNAME);
+        Assert.Equal("Ana", VariablesGlobales.PLAYERNAME);
+        Assert.Equal("Sunny Farm", Object.FindObjectOfType<moduloscomunes>().textoFARMname.text);
+        Assert.False(VariablesGlobales.ERESHOMBRE);
+        Assert.Equal("CartaMarcus", VariablesGlobales.CARTASGUARDADAS[0, 0]);
+        var coopGo = GameObject.Find(coop);
+        Assert.Equal(new Vector3(10, 0, 5), coopGo.transform.position);
+        Assert.Equal("Hens", coopGo.GetComponentInChildren<Cartel>().textocartel.text);
+        var henGo = GameObject.Find(hen);
+        Assert.Equal(new Vector3(12, 0, 7), henGo.transform.position);
+        Assert.Equal("Clucky", henGo.GetComponent<Mascota>().NOMBREMASCOTA);
+        Assert.Equal(coopGo, henGo.GetComponent<Mascota>().migallinero);
+        var car = GameObject.Find("CyberCar");
+        Assert.Equal(new Vector3(-4, 0, 2), car.transform.position);
+        Assert.Equal("ANA-01", car.GetComponentInChildren<Cartel>().textocartel.text);
+        Assert.Equal((5, 20), (car.GetComponent<CarTrigger>().idSEMILLA, car.GetComponent<CarTrigger>().cantidadSEMILLAS));
+    }
+
+    [Fact]
+    public void C3_ABrokenOrStaleRecordIsSkippedAndAnEmptySlotStartsNew()
+    {
+        var (coop, _) = PlayAndSave();
+        File.WriteAllBytes(Save("01-CyberCarbinary"), new byte[0]);
+        File.SetLastWriteTime(Save("01-ATRACSAVED.txt"), File.GetLastWriteTime(Save("01-CONFIGbinary")).AddDays(-1));
+        Continue(1);
+
+        Assert.NotNull(GameObject.Find(coop));
+        Assert.Null(GameObject.Find("CyberCar"));
+        Assert.Equal("", VariablesGlobales.CARTASGUARDADAS[0, 0]);
+        Assert.False(File.Exists(Save("01-ATRACSAVED.txt")));      // a text record from another day is deleted
+
+        Continue(2);                                               // a slot without a save is a new game
+        Assert.True(VariablesGlobales.NUEVAPARTIDA);
+        Assert.NotEqual("Sunny Farm", VariablesGlobales.FARMNAME);
+        Assert.Null(GameObject.Find(coop));
+    }
+}
