@@ -5,7 +5,11 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using Devdog.General.UI;
+using Devdog.InventoryPro;
+using Devdog.QuestSystemPro;
 using Lean.Gui;
+using TMPro;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.InputSystem;
@@ -122,15 +126,27 @@ public static class Scenes
     {
         Make("EventSystem").AddComponent<EventSystem>();
         var level = Make("LevelControl");
-        level.AddComponent<moduloscomunes>();
+        var game = level.AddComponent<moduloscomunes>();
+        game.textoFARMname = Make("FARMNAME", level.transform).AddComponent<TextMeshPro>();
+        game.textoFARMname2 = Make("FARMNAME2", level.transform).AddComponent<TextMeshPro>();
+        game.textoFARMname3 = Make("FARMNAME3", level.transform).AddComponent<TextMeshPro>();
+        game.textoYOURNAME = Make("YOURNAME", level.transform).AddComponent<TextMeshPro>();
         level.AddComponent<CargaTextosIdiomas>();
         level.AddComponent<LevelControl>();
         Make("EVENTOS");
         foreach (var path in new[] { "NOMONEY", "NOESTRUCTURA", "COMPRA ACEPTADA" })
             Make("Canvas/ComprarGallinasWindow/" + path).AddComponent<Text>();
-        foreach (var path in new[] { "BookCanvas", "ReportaBug", "AceleradorTiempo", "ModoFoto", "Skillbar",
-                     "PlayerInfoRancher", "UI", "PREALFA" })
+        foreach (var path in new[] { "BookCanvas", "ReportaBug", "AceleradorTiempo", "ModoFoto", "PlayerInfoRancher", "UI", "PREALFA" })
             Make("Canvas/" + path);
+        Make("Canvas/INFOsaving").AddComponent<UIWindow>();
+        Make("Canvas/DetailedQuestWindow_PFB").AddComponent<SaveLoadManager>();
+        var inventory = Make("Canvas/InventoryWindowPlayer");
+        inventory.AddComponent<InventoryUI>();
+        inventory.AddComponent<UIWindow>();
+        inventory.AddComponent<PlayerPrefsCollectionSaverLoader>();
+        var skillbar = Make("Canvas/Skillbar");
+        skillbar.AddComponent<SkillbarUI>();
+        skillbar.AddComponent<PlayerPrefsCollectionSaverLoader>();
     }
 
     /// <summary>A GameObject at a "A/B/C" path, making the missing parents.</summary>

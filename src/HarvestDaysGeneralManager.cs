@@ -573,7 +573,7 @@ public class HarvestDaysGeneralManager : MonoBehaviour
 
     public void ActualizaNombrePlayeryGranja()
     {
-        VariablesGlobales.PLAYERNAME = VariablesGlobales.NOMBREMASCOTA;
+        VariablesGlobales.PLAYERNAME = textPlayerName;
         GeneraNombreDeGranjaAPartirDeNombrePlayer();
     }
 

@@ -20,6 +20,9 @@ public partial class moduloscomunes : MonoBehaviour
         VariablesGlobales.FXSONIDOAMBIENTEpueblonoche = GameObject.Find("FX sonido ambiente nocturno");
         VariablesGlobales.FXSONIDOAMBIENTEplaya = GameObject.Find("FX sonido ambiente playa");
         VariablesGlobales.FXSONIDOAMBIENTEdesierto = GameObject.Find("FX sonido ambiente desierto");
+        VariablesGlobales.FXSONIDOAMBIENTEbosque = GameObject.Find("FX sonido ambiente bosque");
+        VariablesGlobales.FXSONIDOAMBIENTEmina = GameObject.Find("FX sonido ambiente mina");
+        VariablesGlobales.FXSONIDOAMBIENTEatrezzo = GameObject.Find("FX sonido ambiente atrezzo");
         // The town ambience is the default active ambience until something switches it.
         VariablesGlobales.FXSONIDOAMBIENTE = VariablesGlobales.FXSONIDOAMBIENTEpueblo;
         VariablesGlobales.FXMUSICAJUEGO = GameObject.Find("FX musica juego");

@@ -97,8 +97,8 @@ public partial class moduloscomunes : MonoBehaviour
     }
 
     /// <summary>
-    /// Rebuilds a mine level from its saved layout file. The level number is zero-padded to three
-    /// digits: 7 gives NIVELMINA007, 42 gives NIVELMINA042, and 120 gives NIVELMINA120.
+    /// Rebuilds a mine level from its saved layout file, the one GeneraNiveldeMinas writes for the
+    /// slot. The level number is zero-padded to three digits: 7 gives 01-NIVELMINA007.txt in slot 1.
     /// </summary>
     public static void CargarNivelMinas(int numerodenivelminas)
     {

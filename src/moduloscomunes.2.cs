@@ -904,5 +904,6 @@ public partial class moduloscomunes : MonoBehaviour
         // applied to it.
         VariablesGlobales.EDITORPERSONAJEMANAGER.GetComponent<EditorPersonajeManager>().AsignaPersonajeaPersonalizar(VariablesGlobales.protagonista, true);
         VariablesGlobales.EDITORPERSONAJEMANAGER.GetComponent<EditorPersonajeManager>().AsignaPersonalizacion();
+        AsignaPersonalizacionRider();
     }
 }

@@ -261,7 +261,7 @@ public partial class moduloscomunes : MonoBehaviour
     /// Advances by one the active task named nombretask of the quest with this ID. Nothing happens
     /// when the quest has no such active task (the quest is not active, or the task is done).
     /// A task that completes becomes TaskActiva for the completed-task notice, and the quest's
-    /// next open task is activated (ActiveTaskConRetraso).
+    /// next task not yet active is activated (ActiveTaskConRetraso).
     /// </summary>
     public static void IntentaCumplirTaskenMision(int idquest, string nombretask)
     {
@@ -325,10 +325,13 @@ public partial class moduloscomunes : MonoBehaviour
                 {
                     VariablesGlobales.TaskActiva = task;
                     MuestraVENTANACOMPLETEDTASK();
-                    foreach (var siguiente in quest.GetTasks(TaskFilter.NotCompleted))
+                    foreach (var siguiente in quest.tasks)
                     {
-                        ActiveTaskConRetraso(siguiente);
-                        break;
+                        if (siguiente.status == TaskStatus.InActive)
+                        {
+                            ActiveTaskConRetraso(siguiente);
+                            break;
+                        }
                     }
                 }
                 return true;

@@ -62,6 +62,7 @@ public partial class moduloscomunes : MonoBehaviour
 
         VariablesGlobales.EDITORPERSONAJEMANAGER.GetComponent<EditorPersonajeManager>().AsignaPersonajeaPersonalizar(VariablesGlobales.protagonista, false);
         VariablesGlobales.EDITORPERSONAJEMANAGER.GetComponent<EditorPersonajeManager>().AsignaPersonalizacion();
+        AsignaPersonalizacionRider();
 
     }
     public void ActualizaTextoCartelesEventos(int idTexto)

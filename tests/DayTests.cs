@@ -1,4 +1,3 @@
-using System.IO;
 using Devdog.InventoryPro;
 using UnityEngine;
 using UnityEngine.UI;
@@ -6,14 +5,15 @@ using Xunit;
 
 public class DayTests : GameTest
 {
-    static StreamWriter log;
-    public DayTests()
-    {
-        log ??= new StreamWriter("/tmp/t-day/log" + (System.Environment.GetEnvironmentVariable("DAYLOG") ?? System.Environment.ProcessId.ToString()) + ".txt") { AutoFlush = true };
-        System.Console.SetOut(log);
-    }
-
     static GameObject Make(string path) => Scenes.Make(path);
+
+    /// <summary>The component of the object at the path, added unless the player's scene already holds it.</summary>
+    static T Add<T>(string path) where T : Component
+    {
+        var go = Make(path);
+        var c = go.GetComponent<T>();
+        return c != null ? c : go.AddComponent<T>();
+    }
 
     /// <summary>The protagonist as the farm holds it (body, animator, inventory, stats) and the player's inventory window with money.</summary>
     static ThirdPersonCharacter Protagonist(float money = 0)
@@ -42,7 +42,7 @@ public class DayTests : GameTest
         return tpc;
     }
 
-    /// <summary>The farm as the clock's code finds it: LevelControl, the ambience, the events root, the sun and the clock.</summary>
+    /// <summary>The player's farm scene with what the day's code finds in it: windows, ambience, sun, seasons, terrain and the clock.</summary>
     static Clock Farm(System.Action more = null)
     {
         VariablesGlobales.MENUPRINCIPALACTIVADO = false;
@@ -51,50 +51,51 @@ public class DayTests : GameTest
         EngineHost.Build(() =>
         {
             Scenes.BuildFarm();
-            var inv = Make("Canvas/InventoryWindowPlayer");
-            inv.AddComponent<InventoryUI>(); inv.AddComponent<Devdog.General.UI.UIWindow>(); inv.AddComponent<PlayerPrefsCollectionSaverLoader>();
-            Make("Canvas/Skillbar").AddComponent<SkillbarUI>();
-            Make("Canvas/UI/MARCADOR/background/dia/DIA").AddComponent<Text>();
-            Make("Canvas/UI/MARCADOR/background/dia/ESTACION").AddComponent<Text>();
+            Add<InventoryUI>("Canvas/InventoryWindowPlayer"); Add<Devdog.General.UI.UIWindow>("Canvas/InventoryWindowPlayer");
+            Add<PlayerPrefsCollectionSaverLoader>("Canvas/InventoryWindowPlayer");
+            Add<SkillbarUI>("Canvas/Skillbar"); Add<PlayerPrefsCollectionSaverLoader>("Canvas/Skillbar");
+            Add<EasyBuildSystem.Features.Scripts.Core.Base.Storage.BuildStorage>("BuildStorage");
+            Add<Text>("Canvas/UI/MARCADOR/background/dia/DIA"); Add<Text>("Canvas/UI/MARCADOR/background/dia/ESTACION");
             var level = Make("LevelControl");
             var modulos = level.GetComponent<moduloscomunes>();
             Scenes.Wire(modulos);
             modulos.objetomovible1 = modulos.objetomovible2 = null;
-            level.AddComponent<AudioSource>();
-            Scenes.Wire(level.AddComponent<MusicManager>());
+            Add<AudioSource>("LevelControl"); Scenes.Wire(Add<MusicManager>("LevelControl"));
             foreach (var w in new[] { "NombreCartelWindow", "ComprarAnimalesRanch", "AdoptarMascotaWindow", "INFOWindowBABY", "ResumenDiaWindow", "CebodePescar", "INFOsaving" })
-                Make("Canvas/" + w).AddComponent<Devdog.General.UI.UIWindow>();
-            Make("FX sonido ambiente").AddComponent<AudioSource>();
-            Make("FX sonido ambiente nocturno").AddComponent<AudioSource>();
+                Add<Devdog.General.UI.UIWindow>("Canvas/" + w);
+            Add<AudioSource>("FX sonido ambiente"); Add<AudioSource>("FX sonido ambiente nocturno");
             Make("EVENTOS"); Make("ARTISANMARKET"); Make("MERCADILLO");
-            var sun = Make("Sol");
-            Make("Sol/sol").AddComponent<Light>();
-            Make("Sol/moon").AddComponent<Light>();
-            Make("atardecer").AddComponent<Light>();
-            sun.AddComponent<sunrotation>().retrasaanochecer = 0; // the sun keeps pace with the clock
-            Scenes.Wire(Window<ActualizaMenuAchievements>("Canvas/Achievement"));
+            Add<Light>("Sol/sol"); Add<Light>("Sol/moon"); Add<Light>("atardecer");
+            Add<sunrotation>("Sol").retrasaanochecer = 0; // the sun keeps pace with the clock
+            Add<Devdog.General.UI.UIWindow>("Canvas/Achievement"); Scenes.Wire(Add<ActualizaMenuAchievements>("Canvas/Achievement"));
             new GameObject("estacionesselector", typeof(RectTransform)).transform.SetParent(Make("Canvas/UI/MARCADOR/estaciones").transform);
-            Make("Terrain Grande").AddComponent<Terrain>().terrainData = new TerrainData { terrainLayers = new[] { new TerrainLayer() } };
-            var estaciones = Make("GestordeEstaciones").AddComponent<GestordeEstaciones>();
+            Add<Terrain>("Terrain Grande").terrainData = new TerrainData { terrainLayers = new[] { new TerrainLayer() } };
+            var estaciones = Add<GestordeEstaciones>("GestordeEstaciones");
             estaciones.Materials = new Material[14]; estaciones.Texturas = new Texture2D[4];
             for (int i = 0; i < 14; i++) estaciones.Materials[i] = new Material();
             for (int i = 0; i < 4; i++) estaciones.Texturas[i] = new Texture2D { name = "estacion" + (i + 1) };
             estaciones.Prefabs = new[] { Make("Arbol0"), Make("Arbol1") };
             foreach (var a in estaciones.Prefabs) a.AddComponent<MeshRenderer>();
             Scenes.Wire(estaciones);
-            var reloj = Make("Canvas/UI/MARCADOR/Timer/TextSCRIPT");
-            reloj.AddComponent<Text>();
-            clock = reloj.AddComponent<Clock>();
+            estaciones.RAYOprefab.AddComponent<ParticleSystem>();
+            Add<Text>("Canvas/UI/MARCADOR/Timer/TextSCRIPT");
+            clock = Add<Clock>("Canvas/UI/MARCADOR/Timer/TextSCRIPT");
             more?.Invoke();
         });
         EngineHost.Step();
         return clock;
     }
 
-    static T Window<T>(string path) where T : Component
+    /// <summary>A tilled plot of the farm (number 1), with its collider and the renderer that shows it watered.</summary>
+    static CuadradoTerreno Plot()
     {
-        var go = Make(path);
-        return go.GetComponent<T>() ?? go.AddComponent<T>();
+        var tierra = Make("001CuadradoTerreno");
+        tierra.AddComponent<BoxCollider>();
+        Make("001CuadradoTerreno/arado").AddComponent<MeshRenderer>();
+        var plot = tierra.AddComponent<CuadradoTerreno>();
+        plot.regado = new Material { name = "regado" };
+        Scenes.Wire(plot);
+        return plot;
     }
 
     [Fact]
@@ -102,10 +103,10 @@ public class DayTests : GameTest
     {
         var clock = Farm();
         Protagonist(1000);
-        ActivateDoor door = null; GameObject open = null, luz = null; ActualizaMatrizAspersores aspersor = null;
+        GameObject open = null, luz = null; ActualizaMatrizAspersores aspersor = null;
         EngineHost.Build(() =>
         {
-            door = Make("Tienda").AddComponent<ActivateDoor>();
+            var door = Make("Tienda").AddComponent<ActivateDoor>();
             door.horadeapertura = 9; door.horadecierre = 18;
             open = door.cartel1open = Make("Tienda/open");
             luz = Make("Farola");
@@ -113,6 +114,7 @@ public class DayTests : GameTest
             aspersor = Make("Parcela/Aspersor").AddComponent<ActualizaMatrizAspersores>();
         });
         EngineHost.RunSeconds(2.5f);
+        Assert.Equal(2f, Object.FindObjectOfType<sunrotation>().aceleraciontiempo); // the sun's pace for the day length
         moduloscomunes.EnciendeTodosLosAspersores();
         clock.hours = 7; clock.minutes = 59;
         EngineHost.RunSeconds(2);
@@ -138,6 +140,28 @@ public class DayTests : GameTest
     }
 
     [Fact]
+    public void ShopHours_CloseAtTheClosingHourAndStayClosedOnAnEventDay()
+    {
+        var clock = Farm();
+        ActivateDoor door = null;
+        EngineHost.Build(() =>
+        {
+            door = Make("Tienda").AddComponent<ActivateDoor>();
+            door.horadeapertura = 9; door.horadecierre = 18; door.NPCasisteaeventos = true;
+            door.cartel1open = Make("Tienda/open");
+        });
+        EngineHost.Step();
+        clock.ActualizaAperturaPuertas(9);
+        Assert.True(door.cartel1open.activeSelf);
+        clock.ActualizaAperturaPuertas(18);
+        Assert.False(door.cartel1open.activeSelf);
+        VariablesGlobales.DIADEEVENTO = true;
+        clock.ActualizaAperturaPuertas(9);
+        Assert.False(door.cartel1open.activeSelf);
+        Assert.Equal(2, door.estadotienda);
+    }
+
+    [Fact]
     public void B2_SleepShowsTheDaySummaryPaysRentAndStartsANewDay()
     {
         var clock = Farm();
@@ -146,15 +170,22 @@ public class DayTests : GameTest
         var summary = resumen.AddComponent<ActualizaMenuResumenDia>();
         Scenes.Wire(summary);
         resumen.GetComponent<Devdog.General.UI.UIWindow>().OnShow += summary.ActualizaDatosMenuResumenDia;
-        GameObject cama = null;
+        GameObject cama = null, luz = null; CambiaPosicionArdilla ardilla = null;
         EngineHost.Build(() =>
         {
             cama = Make("Cama");
             cama.AddComponent<CamaTrigger>();
             var parcela = Make("P1Parcela").AddComponent<Parcela>();
             parcela.ESTADO = 8; parcela.beneficiosalquiler = 50;
+            luz = Make("Farola"); luz.AddComponent<ActualizaMatrizLuces>();
+            ardilla = Make("Ardilla").AddComponent<CambiaPosicionArdilla>();
+            ardilla.objetoamover = ardilla.gameObject;
+            ardilla.posicionaleatoria = new[] { Make("Arbol3").transform };
+            ardilla.posicionaleatoria[0].position = new Vector3(5, 0, 5);
         });
         EngineHost.Step();
+        moduloscomunes.ApagaTodasLasLuces();
+        ardilla.transform.position = Vector3.zero;
         VariablesGlobales.DIAGAME = VariablesGlobales.DIAMESGAME = VariablesGlobales.DIASEMANAGAME = 5;
         VariablesGlobales.PRIMERDIADESDEELMENU = false;
         tpc.StaminaStat.SetCurrentValueRaw(10);
@@ -168,6 +199,8 @@ public class DayTests : GameTest
         Assert.False(resumen.GetComponent<Devdog.General.UI.UIWindow>().isVisible);
         Assert.Equal(6, VariablesGlobales.DIAGAME);
         Assert.Equal(6, clock.hours);
+        Assert.True(luz.activeSelf);
+        Assert.Equal(new Vector3(5, 0, 5), ardilla.transform.position);
     }
 
     [Fact]
@@ -194,7 +227,7 @@ public class DayTests : GameTest
     {
         Farm();
         Protagonist();
-        GameObject arbol = null, nube = null;
+        GameObject arbol = null, nube = null; CuadradoTerreno plot = null;
         EngineHost.Build(() =>
         {
             arbol = Make("Arbol");
@@ -202,8 +235,10 @@ public class DayTests : GameTest
             Scenes.Wire(estacion);
             nube = Make("Nube");
             nube.AddComponent<ActualizaNubes>();
+            plot = Plot();
         });
         EngineHost.Step();
+        plot.estadoTerreno = 2;
         VariablesGlobales.DIAGAME = VariablesGlobales.DIAMESGAME = 28;
         VariablesGlobales.TIEMPOPARAMANANA = 0.95f;
         moduloscomunes.IniciaUnNuevoDia();
@@ -212,10 +247,14 @@ public class DayTests : GameTest
         Assert.Equal("estacion2", Terrain.activeTerrain.terrainData.terrainLayers[0].diffuseTexture.name);
         Assert.True(arbol.GetComponent<ActualizaEstacion>().Tverano.activeSelf);
         Assert.False(arbol.GetComponent<ActualizaEstacion>().Tprimavera.activeSelf);
-        EngineHost.RunSeconds(90);
+        var calendario = Make("Canvas/CalendarWindowPlayer").AddComponent<ActualizaMenuCalendario>();
+        Scenes.Wire(calendario);
+        calendario.ActualizaDatosMenu();
+        Assert.True(calendario.Summer.activeSelf && !calendario.Spring.activeSelf);
+        EngineHost.RunSeconds(100);
         Assert.True(VariablesGlobales.LLOVIENDO);
         Assert.True(nube.transform.localScale.x > 2);
-        Assert.True(VariablesGlobales.REGADOSCAMPOSHOY);
+        Assert.Equal("regado", plot.aradorendered.material.name);
     }
 
     [Fact]
@@ -229,12 +268,7 @@ public class DayTests : GameTest
             luz = Make("Farola"); luz.AddComponent<ActualizaMatrizLuces>();
             otra = Make("Farola2"); otra.AddComponent<ActualizaMatrizLuces>();
             aspersor = Make("Parcela/Aspersor").AddComponent<ActualizaMatrizAspersores>();
-            var tierra = Make("CuadradoTerreno01");
-            tierra.AddComponent<BoxCollider>();
-            Make("CuadradoTerreno01/arado").AddComponent<MeshRenderer>();
-            plot = tierra.AddComponent<CuadradoTerreno>();
-            plot.regado = new Material { name = "regado" };
-            Scenes.Wire(plot);
+            plot = Plot();
         });
         EngineHost.Step();
         moduloscomunes.DeleteLuzenMatrizLuces(otra);
@@ -265,8 +299,7 @@ public class DayTests : GameTest
         });
         EngineHost.RunSeconds(10.5f);
         Assert.True(tpc.HungerStat.currentValue < tpc.HungerStat.currentMaxValue);
-        float sed = tpc.ThirstStat.currentValue;
-        Assert.True(sed < tpc.ThirstStat.currentMaxValue);
+        Assert.True(tpc.ThirstStat.currentValue < tpc.ThirstStat.currentMaxValue);
         VariablesGlobales.m_Action1 = true;
         EngineHost.Send(fuente, "OnTriggerStay", tpc.GetComponent<CapsuleCollider>());
         EngineHost.RunSeconds(5);
@@ -292,7 +325,6 @@ public class DayTests : GameTest
     {
         var sobre = EngineHost.CreatePrefab("CartaSobre");
         Scenes.Wire(sobre.AddComponent<CartaSobre>());
-        sobre.GetComponent<CartaSobre>().Imagen = Make("Imagen").AddComponent<Image>();
         ActualizaMenuCarta menu = null;
         Farm(() =>
         {
@@ -329,6 +361,9 @@ public class DayTests : GameTest
         menu.TakeAll();
         Assert.Equal(3u, InventoryManager.GetItemCount(10));
         Assert.True(VariablesGlobales.CARTAS[0].GetComponent<Carta>().itemsrecogidos);
+        moduloscomunes.EliminaCartasLeidas(); // the letter window's close: the read letter goes and the mailbox shuts
+        Assert.Null(VariablesGlobales.CARTAS[0]);
+        Assert.True(VariablesGlobales.BUZONOBJETO.GetComponent<Buzon>().CERRADO);
         // The letter is kept in the saved-letters list, and reading it there shows its text.
         var tarjeta = EngineHost.CreatePrefab("Tarjeta");
         Scenes.Wire(tarjeta.AddComponent<CartaGuardadaTarjeta>());

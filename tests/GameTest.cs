@@ -18,6 +18,19 @@ public abstract class GameTest : IDisposable
 
     protected GameTest()
     {
+        Restart();
+        DataPath = Path.Combine(Path.GetTempPath(), "farmtest-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(Path.Combine(DataPath, "Resources"));
+        foreach (var file in Directory.GetFiles(Path.Combine(Assets, "Resources"), "*.txt"))
+            File.Copy(file, Path.Combine(DataPath, "Resources", Path.GetFileName(file)));
+        EngineHost.DataPath = DataPath;
+        EngineHost.SeedRandom(1);
+        Scenes.Register();
+    }
+
+    /// <summary>A new run of the program on the same data folder: the engine afresh, the game's statics as it starts.</summary>
+    protected static void Restart()
+    {
         EngineHost.Reset();
         if (initial == null)
         {
@@ -28,13 +41,6 @@ public abstract class GameTest : IDisposable
                         if (!f.IsLiteral && !f.IsInitOnly) initial.Add((f, Copy(f.GetValue(null))));
         }
         else foreach (var (f, v) in initial) f.SetValue(null, Copy(v));
-        DataPath = Path.Combine(Path.GetTempPath(), "farmtest-" + Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(Path.Combine(DataPath, "Resources"));
-        foreach (var file in Directory.GetFiles(Path.Combine(Assets, "Resources"), "*.txt"))
-            File.Copy(file, Path.Combine(DataPath, "Resources", Path.GetFileName(file)));
-        EngineHost.DataPath = DataPath;
-        EngineHost.SeedRandom(1);
-        Scenes.Register();
     }
 
     public void Dispose()

@@ -84,6 +84,7 @@ public class MenuSettingsTests : GameTest
     [Fact]
     public void A8_GamepadPluggedInChosenThenUnplugged()
     {
+        VariablesGlobales.MOUSESENSITIVITY = 0.75f; // the rotation sensitivity of the shared settings
         CommonManager common = null;
         TecladoControllerManager keyboard = null;
         EngineHost.Build(() =>
@@ -123,6 +124,7 @@ public class MenuSettingsTests : GameTest
         Assert.True(VariablesGlobales.VENTANAINFOgamepad.activeSelf);
         Assert.False(Cursor.visible);
         Assert.True(keyboard.teclado.activeSelf);
+        Assert.Equal(60f * 1.5f, VariablesGlobales.SENSIBILIDADROTACIONCAMARA);
 
         InputSystem.HostDisconnectGamepad();
         EngineHost.Step(1);
@@ -130,6 +132,7 @@ public class MenuSettingsTests : GameTest
         Assert.True(common.playerIsUsingKeyboardAndMouse);
         Assert.Equal("TEXT 866", VariablesGlobales.INFOgamepad);
         Assert.False(keyboard.teclado.activeSelf);
+        Assert.Equal(2f * 1.5f, VariablesGlobales.SENSIBILIDADROTACIONCAMARA);
     }
 
     static CodigosSecretos RedeemCodes()
@@ -230,7 +233,7 @@ public class MenuSettingsTests : GameTest
     /// An empty save slot picked in the main menu, then the farm scene with its character menu, intro slides and
     /// character editor (the editor's styles, colours and materials are placeholders of the sizes its ids use).
     /// </summary>
-    static HarvestDaysGeneralManager NewGameOnTheFarm()
+    static HarvestDaysGeneralManager NewGameOnTheFarm(System.Action more = null)
     {
         EngineHost.Build(() =>
         {
@@ -244,6 +247,7 @@ public class MenuSettingsTests : GameTest
         protagonist.AddComponent<Animator>();
         protagonist.AddComponent<Rigidbody>();
         protagonist.AddComponent<CapsuleCollider>();
+        protagonist.AddComponent<PlayerInput>().defaultActionMap = "Player";
         protagonist.AddComponent<InventoryPlayer>();
         Scenes.Wire(protagonist.AddComponent<ThirdPersonCharacter>());
         protagonist.AddComponent<hilodepescarPlayer>();
@@ -252,7 +256,15 @@ public class MenuSettingsTests : GameTest
         EngineHost.RegisterScene(2, Scenes.Farm, () =>
         {
             Scenes.BuildFarm();
-            Scenes.Wire(Object.FindObjectOfType<moduloscomunes>());
+            var level = Object.FindObjectOfType<moduloscomunes>();
+            // Unity serializes an unset array as empty.
+            foreach (var field in typeof(moduloscomunes).GetFields())
+                if (field.FieldType.IsArray && !field.IsStatic && field.GetValue(level) == null)
+                    field.SetValue(level, System.Array.CreateInstance(field.FieldType.GetElementType(), 0));
+            level.textoFARMname = Scene<TMPro.TextMeshPro>("Canvas/FarmName");
+            level.textoFARMname2 = Scene<TMPro.TextMeshPro>("Canvas/FarmName2");
+            level.textoFARMname3 = Scene<TMPro.TextMeshPro>("Canvas/FarmName3");
+            level.textoYOURNAME = Scene<TMPro.TextMeshPro>("Canvas/YourName");
             var camera = Scenes.Make("FreeLookCameraRig/Pivot/Main Camera");
             camera.tag = "MainCamera";
             camera.AddComponent<Camera>();
@@ -268,7 +280,9 @@ public class MenuSettingsTests : GameTest
             var seasons = Scene<GestordeEstaciones>("GestordeEstaciones");
             seasons.Materials = new Material[12];
             for (int i = 0; i < 12; i++) seasons.Materials[i] = new Material();
-            Scene<EscogeSexo>("Protagonista Rider AC Riding Only HombreMujer");
+            Scenes.Wire(seasons);
+            Scene<Animator>("Protagonista Rider AC Riding Only HombreMujer");
+            Scenes.Wire(Scene<EscogeSexo>("Protagonista Rider AC Riding Only HombreMujer"));
             Scenes.Make("Protagonista Rider AC Riding Only HombreMujer/ProtagonistaRider");
             Scenes.Make("Protagonista Rider AC Riding Only HombreMujer/ProtagonistaFemeninaRider");
             foreach (var window in new[] { "NombreCartelWindow", "ComprarAnimalesRanch", "AdoptarMascotaWindow", "INFOWindowBABY", "CebodePescar" })
@@ -304,6 +318,7 @@ public class MenuSettingsTests : GameTest
             editor.colorDeRopaMale = editor.colorDeRopaFemale = new Material();
             Scenes.Wire(editor);
             Scenes.Wire(Scene<MenuEscogerPersonaje>("MenuEscogerPersonaje"));
+            more?.Invoke();
         });
         EngineHost.LoadScene(2);
         EngineHost.Step(2);
@@ -315,14 +330,21 @@ public class MenuSettingsTests : GameTest
     {
         var manager = NewGameOnTheFarm();
         Assert.True(manager.characterCustomizationMenu.activeSelf);
+        // A cat on the editor's pet tab, the player's name, then Play.
+        Object.FindObjectOfType<EditorPersonajeManager>().IdMascotaMas();
         manager.inputfieldTextPlayerName.text = "Ana";
         manager.PlayButtonCharacterCustomizationMenu();
+        Assert.Equal("Ana", VariablesGlobales.PLAYERNAME);
+        Assert.Equal("Ana's Farm", VariablesGlobales.FARMNAME);
         // The intro's slides, then its end.
         Assert.True(VariablesGlobales.REPRODUCIENDOVIDEO);
         EngineHost.RunSeconds(10f);
-        Assert.NotNull(VariablesGlobales.protagonista);
+        Assert.False(VariablesGlobales.REPRODUCIENDOVIDEO);
         Assert.False(manager.characterCustomizationMenu.activeSelf);
+        Assert.NotNull(VariablesGlobales.protagonista.GetComponent<ThirdPersonCharacter>().StaminaStat);
+        Assert.NotNull(VariablesGlobales.protagonistaacaballoHOMBREMUJER);
         Assert.Equal(1, VariablesGlobales.DIAGAME);
+        Assert.Equal("Ana's Farm", Object.FindObjectOfType<moduloscomunes>().textoFARMname.text);
     }
 
     [Fact]
@@ -335,39 +357,44 @@ public class MenuSettingsTests : GameTest
         EngineHost.Step(1);
         Assert.True(Object.FindObjectOfType<CommonManager>().fxError.isPlaying);
         Assert.True(manager.characterCustomizationMenu.activeSelf);
-        Assert.Null(VariablesGlobales.protagonista);
+        Assert.Empty(Object.FindObjectsOfType<ThirdPersonCharacter>());
         Assert.False(VariablesGlobales.REPRODUCIENDOVIDEO);
     }
 
     [Fact]
     public void A10_MoneyAchievementWithoutSteam()
     {
-        ActualizaMenuAchievements popup = null;
-        EngineHost.Build(() =>
+        var manager = NewGameOnTheFarm(() =>
         {
-            Scenes.BuildFarm();
             Scene<SteamScript>("SteamManager");
-            popup = Scene<ActualizaMenuAchievements>("Canvas/Achievement");
-            popup.gameObject.AddComponent<UIWindow>();
-            Scenes.Wire(popup);
+            Scene<UIWindow>("Canvas/Achievement");
+            Scenes.Wire(Scene<ActualizaMenuAchievements>("Canvas/Achievement"));
         });
+        manager.inputfieldTextPlayerName.text = "Ana";
+        manager.PlayButtonCharacterCustomizationMenu();
         EngineHost.Step(1);
+        Object.FindObjectOfType<MenuEscogerPersonaje>().SkipVideoIntro();
+        EngineHost.RunSeconds(2f);
         Assert.False(VariablesGlobales.STEAMINICIALIZADO);
-        // The day's takings reach the running total when the next day starts.
-        moduloscomunes.SumaDineroAcumuladoyCompruebaAchievement(6000f);
+        var popup = VariablesGlobales.VENTANAachievements;
+        popup.GetComponent<UIWindow>().Hide();
+        // Two days of 6000 in sales: the running total passes 10000 as the second next day starts.
+        VariablesGlobales.DINERODIARIO = 6000f;
+        moduloscomunes.IniciaUnNuevoDia();
         Assert.Equal('0', VariablesGlobales.ACHIEVEMENTS[52]);
-        moduloscomunes.SumaDineroAcumuladoyCompruebaAchievement(6000f);
+        VariablesGlobales.DINERODIARIO = 6000f;
+        moduloscomunes.IniciaUnNuevoDia();
         Assert.Equal('1', VariablesGlobales.ACHIEVEMENTS[52]);
         Assert.Equal('0', VariablesGlobales.ACHIEVEMENTS[53]);
-        Assert.Equal("TEXT 3249", popup.nameachievement.text);
-        popup.gameObject.SetActive(false);
-        // The popup waits for the cursor to be hidden (play resumed).
-        moduloscomunes.OcultaCursorConRetardo();
         EngineHost.RunSeconds(0.5f);
-        Assert.True(popup.gameObject.activeSelf);
+        Assert.True(popup.activeSelf);
+        Assert.Equal("TEXT 3249", popup.GetComponent<ActualizaMenuAchievements>().nameachievement.text);
 
-        // The main menu's achievements list shows it earned.
-        var common = MainMenuWithSettings();
+        // The day's save keeps it: on the next launch the main menu's achievements list shows it earned.
+        EngineHost.LoadScene(0);
+        VariablesGlobales.ACHIEVEMENTS = new string('0', 120);
+        VariablesGlobales.MENUPRINCIPALACTIVADO = true;
+        EngineHost.RunSeconds(3.1f);
         var menu = Object.FindObjectOfType<MainMenuGeneralManager>();
         menu.lineasachievements = new GameObject[53];
         for (int i = 0; i < 53; i++)
@@ -377,8 +404,23 @@ public class MenuSettingsTests : GameTest
             Scenes.Make("cross", menu.lineasachievements[i].transform);
         }
         menu.ActivateAchievementsMenu();
-        Assert.Equal("TEXT 3400 1 / 53", menu.achievementsTitle.text);
+        // Achievement 0 is the first day's.
+        Assert.Equal("TEXT 3400 2 / 53", menu.achievementsTitle.text);
         Assert.True(menu.lineasachievements[52].transform.Find("cross").gameObject.activeSelf);
         Assert.False(menu.lineasachievements[51].transform.Find("cross").gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void A12_SkippingTheIntroStartsTheGameAndHidesTheCursor()
+    {
+        var manager = NewGameOnTheFarm();
+        manager.inputfieldTextPlayerName.text = "Ana";
+        manager.PlayButtonCharacterCustomizationMenu();
+        EngineHost.Step(1);
+        Object.FindObjectOfType<MenuEscogerPersonaje>().SkipVideoIntro();
+        Assert.Single(Object.FindObjectsOfType<ThirdPersonCharacter>());
+        EngineHost.RunSeconds(0.5f);
+        Assert.True(VariablesGlobales.CURSOROCULTO);
+        Assert.False(Cursor.visible);
     }
 }

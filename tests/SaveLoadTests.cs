@@ -3,7 +3,6 @@
 using System;
 using System.IO;
 using System.Reflection;
-using System.Reflection.Emit;
 using System.Linq;
 using Devdog.General.UI;
 using Devdog.InventoryPro;
@@ -19,53 +18,7 @@ public class SaveLoadTests : GameTest
 {
     string Save(string name) => Path.Combine(DataPath, "Resources", "save", name);
 
-    /// <summary>A new run of the program: the engine afresh and every static of the game as a new process has it (zeroed,
-    /// then its initializer run again through a call: TypeInitializer.Invoke does not re-run one that has run).</summary>
-    static void Restart()
-    {
-        EngineHost.Reset();
-        foreach (var type in typeof(VariablesGlobales).Assembly.GetTypes())
-        {
-            if (type.ContainsGenericParameters) continue;
-            foreach (var f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-            if (type.TypeInitializer == null) continue;
-            var rerun = new DynamicMethod("cctor", null, Type.EmptyTypes, typeof(SaveLoadTests).Module, true);
-            var il = rerun.GetILGenerator();
-            il.Emit(OpCodes.Ldc_I8, (long)type.TypeInitializer.MethodHandle.GetFunctionPointer());
-            il.Emit(OpCodes.Conv_I);
-            il.EmitCalli(OpCodes.Calli, CallingConventions.Standard, null, Type.EmptyTypes, null);
-            il.Emit(OpCodes.Ret);
-            rerun.Invoke(null, null);
-        }
-    }
-
     // ---- scene pieces ----
-    /// <summary>The farm scene as the save and load code finds it: LevelControl (with the farm-name labels), the windows
-    /// CargaSkillBar and the calendar look up, the saving notice, the quest window, the inventory and skill bar.</summary>
-    static void Farm()
-    {
-        var level = Scenes.Make("LevelControl");
-        var game = level.AddComponent<moduloscomunes>();
-        game.textoFARMname = Scenes.Make("FARMNAME", level.transform).AddComponent<TextMeshPro>();
-        game.textoFARMname2 = Scenes.Make("FARMNAME2", level.transform).AddComponent<TextMeshPro>();
-        game.textoFARMname3 = Scenes.Make("FARMNAME3", level.transform).AddComponent<TextMeshPro>();
-        game.textoYOURNAME = Scenes.Make("YOURNAME", level.transform).AddComponent<TextMeshPro>();
-        level.AddComponent<CargaTextosIdiomas>();
-        level.AddComponent<LevelControl>();
-        Scenes.Make("EVENTOS");
-        foreach (var path in new[] { "NOMONEY", "NOESTRUCTURA", "COMPRA ACEPTADA" })
-            Scenes.Make("Canvas/ComprarGallinasWindow/" + path).AddComponent<Text>();
-        foreach (var path in new[] { "BookCanvas", "ReportaBug", "AceleradorTiempo", "ModoFoto", "PlayerInfoRancher", "UI", "PREALFA" })
-            Scenes.Make("Canvas/" + path);
-        Scenes.Make("Canvas/INFOsaving").AddComponent<UIWindow>();
-        Scenes.Make("Canvas/DetailedQuestWindow_PFB").AddComponent<SaveLoadManager>();
-        var inv = Scenes.Make("Canvas/InventoryWindowPlayer");
-        inv.AddComponent<InventoryUI>(); inv.AddComponent<UIWindow>(); inv.AddComponent<PlayerPrefsCollectionSaverLoader>();
-        var bar = Scenes.Make("Canvas/Skillbar");
-        bar.AddComponent<SkillbarUI>(); bar.AddComponent<PlayerPrefsCollectionSaverLoader>();
-    }
-
     /// <summary>The prefabs of what a game places and the loader instantiates: a coop (sign, feeder, trough), a hen
     /// and the cyber car (plate).</summary>
     static void Prefabs()
@@ -126,7 +79,7 @@ public class SaveLoadTests : GameTest
         VariablesGlobales.IDPARTIDA = 1;
         VariablesGlobales.MENUPRINCIPALACTIVADO = false;
         Prefabs();
-        EngineHost.Build(Farm);
+        EngineHost.Build(Scenes.BuildFarm);
         EngineHost.Step();
         GameObject coop = null, hen = null;
         EngineHost.Build(() =>
@@ -161,7 +114,6 @@ public class SaveLoadTests : GameTest
     static void Continue(int slot)
     {
         Restart();
-        EngineHost.RegisterScene(2, Scenes.Farm, Farm);
         EngineHost.LoadScene(1);
         Object.FindObjectsOfType<Button>().First(b => b.name == "Slot" + slot).onClick.Invoke();
         EngineHost.RunSeconds(2);
