@@ -95,7 +95,7 @@ public class ParcelaNPCIA : MonoBehaviour {
 	
 		void MueveNPCParcela() {
 		
-			if (DURMIENDO && VariablesGlobales.HORAGAME>7) { // hasta las 7 de la mañana estaremos en casa .....
+			if (DURMIENDO && VariablesGlobales.HORAGAME>7 && VariablesGlobales.HORAGAME<=18) { // hasta las 7 de la mañana estaremos en casa .....
 				float distancia =1000;
 				if (VariablesGlobales.protagonista.GetComponent <ThirdPersonCharacter>().vehiculoenelquevasmontado!=null) {
 				distancia=this.transform.position.Distancia2d(VariablesGlobales.protagonista.GetComponent <ThirdPersonCharacter>().vehiculoenelquevasmontado.transform.position);

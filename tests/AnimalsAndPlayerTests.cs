@@ -35,6 +35,7 @@ public class AnimalsAndPlayerTests : GameTest
         coop.tipoestructura = type;
         coop.CAPACIDADMAXIMA = capacity;
         coop.EspaciosTransitables = new GameObject[0];
+        Scenes.Make("PUNTODESALIDA1", go.transform);
         go.AddComponent<CreaEstructuraenArray>().tipoestructura = type;
         return coop;
     }
@@ -72,13 +73,53 @@ public class AnimalsAndPlayerTests : GameTest
 
     static float Money => InventoryManager.GetCurrencyCount(1);
 
+    static Camera CameraRig()
+    {
+        var camera = Scenes.Make("FreeLookCameraRig/Pivot/Main Camera").AddComponent<Camera>();
+        camera.tag = "MainCamera";
+        camera.gameObject.AddComponent<UnityStandardAssets.Cameras.ProtectCameraFromWallClip>();
+        return camera;
+    }
+
+    // The protagonist as the new game spawns it: the character, its input and its rider double.
+    static ThirdPersonCharacter Protagonist()
+    {
+        var rider = Scenes.Make("Protagonista Rider AC Riding Only HombreMujer");
+        rider.AddComponent<Animator>();
+        Scenes.Wire(rider.AddComponent<EscogeSexo>());
+        VariablesGlobales.protagonistaacaballoHOMBREMUJER = rider;
+        var player = Scenes.Make("Protagonista");
+        player.tag = "Player";
+        player.AddComponent<Animator>();
+        player.AddComponent<Rigidbody>();
+        player.AddComponent<CapsuleCollider>();
+        player.AddComponent<InventoryPlayer>();
+        player.AddComponent<UnityEngine.InputSystem.PlayerInput>();
+        var line = player.AddComponent<hilodepescarPlayer>();
+        Scenes.Wire(line);
+        line.puntacaña.AddComponent<LineRenderer>();
+        VariablesGlobales.VENTANACEBODEPESCAR = Scenes.Make("Canvas/CebodePescar");
+        VariablesGlobales.VENTANACEBODEPESCAR.AddComponent<UIWindow>();
+        var character = player.AddComponent<ThirdPersonCharacter>();
+        Scenes.Wire(character);
+        character.vehiculoenelquevasmontado = null;        // what it holds at play time, not in the prefab
+        character.cuadradoterreno = null;
+        character.canaactiva = null;
+        player.AddComponent<UnityStandardAssets.Characters.ThirdPerson.ThirdPersonUserControl>();
+        return character;
+    }
+
     // The player's body as the triggers see it, and the floating action icon they show on entry.
     static Collider PlayerBody()
     {
-        var icon = EngineHost.CreatePrefab("IconoEstructuraEBSHarvestDays");
-        Scenes.Make("Icono", icon.transform).AddComponent<RawImage>();
-        Scenes.Make("Text", icon.transform).AddComponent<TMPro.TextMeshProUGUI>();
-        EngineHost.RegisterPrefab("IconoEstructuraEBSHarvestDays", icon);
+        foreach (var name in new[] { "IconoEstructuraEBSHarvestDays", "IconoHarvestDaysTextPorc" })
+        {
+            var icon = EngineHost.CreatePrefab(name);
+            Scenes.Make("Icono", icon.transform).AddComponent<RawImage>();
+            Scenes.Make("Text", icon.transform).AddComponent<TMPro.TextMeshProUGUI>();
+            Scenes.Make("TextPorc", icon.transform).AddComponent<TMPro.TextMeshProUGUI>();
+            EngineHost.RegisterPrefab(name, icon);
+        }
         VariablesGlobales.canvas3d = Scenes.Make("3DCanvasIconosPantalla");
         var body = Scenes.Make("PlayerBody");
         body.tag = "Player";
@@ -86,7 +127,7 @@ public class AnimalsAndPlayerTests : GameTest
     }
 
     // ---- E1 buy farm animals ----
-    ActualizaMenuRANCHING Ranch()
+    static ActualizaMenuRANCHING Ranch()
     {
         var go = Scenes.Make("Canvas/ComprarAnimalesRanch");
         go.AddComponent<UIWindow>();
@@ -160,6 +201,27 @@ public class AnimalsAndPlayerTests : GameTest
     }
 
     // ---- E2 sell animals ----
+    static ActualizaMenuRANCHINGventa Sale()
+    {
+        var go = Scenes.Make("Canvas/VenderAnimalesRanch");
+        go.AddComponent<UIWindow>();
+        var sale = go.AddComponent<ActualizaMenuRANCHINGventa>();
+        sale.BotonEstructuraPrefab = Button<ESTRUCTURADatosBoton>().gameObject;
+        sale.BotonInfoAnimal = Button<ANIMALDatosBotonVender>().gameObject;
+        Scenes.Wire(sale);
+        VariablesGlobales.VENTANARanchigVenderWindow = go;
+        return sale;
+    }
+
+    static void SellFirstAnimal(ActualizaMenuRANCHINGventa sale)
+    {
+        sale.GetComponent<UIWindow>().Show();
+        sale.InicializaMenu();
+        sale.container.GetComponentInChildren<ESTRUCTURADatosBoton>().EnviaDatosEstructuraaMenuVender();
+        sale.containerAnimal.GetComponentInChildren<ANIMALDatosBotonVender>().VenderAnimal();
+        EngineHost.Step(1);
+    }
+
     [Fact]
     public void E2_SellAHenPaysItsPriceAndDropsItsSave()
     {
@@ -168,13 +230,7 @@ public class AnimalsAndPlayerTests : GameTest
         EngineHost.Build(() =>
         {
             Level(); Inventory(0); coop = Structure("HENHOUSE", 2);
-            var go = Scenes.Make("Canvas/VenderAnimalesRanch");
-            go.AddComponent<UIWindow>();
-            sale = go.AddComponent<ActualizaMenuRANCHINGventa>();
-            sale.BotonEstructuraPrefab = Button<ESTRUCTURADatosBoton>().gameObject;
-            sale.BotonInfoAnimal = Button<ANIMALDatosBotonVender>().gameObject;
-            Scenes.Wire(sale);
-            VariablesGlobales.VENTANARanchigVenderWindow = go;
+            sale = Sale();
         });
         EngineHost.Step(1);
         var hen = (GameObject)Object.Instantiate(Resources.Load("Toon Chickenita"));
@@ -189,11 +245,7 @@ public class AnimalsAndPlayerTests : GameTest
         Assert.True(File.Exists(save));
 
         int price = 600 + hen.GetComponent<Mascota>().DIASDECRECIMIENTO * 6;
-        VariablesGlobales.VENTANARanchigVenderWindow.GetComponent<UIWindow>().Show();
-        sale.InicializaMenu();
-        sale.container.GetComponentInChildren<ESTRUCTURADatosBoton>().EnviaDatosEstructuraaMenuVender();
-        sale.containerAnimal.GetComponentInChildren<ANIMALDatosBotonVender>().VenderAnimal();
-        EngineHost.Step(1);
+        SellFirstAnimal(sale);
 
         Assert.Equal(price, Money);
         Assert.True(hen == null);
@@ -201,8 +253,42 @@ public class AnimalsAndPlayerTests : GameTest
         Assert.False(File.Exists(save));                   // it does not come back on load
     }
 
+    [Fact]
+    public void E2_BuyAHorseForItsStableThenSellIt()
+    {
+        var horse = EngineHost.CreatePrefab("CABALLOABUELO");
+        horse.AddComponent<CABALLOscript>().edad = 2;
+        horse.AddComponent<MalbersAnimations.HAP.Mount>();
+        EngineHost.RegisterPrefab("CABALLOABUELO", horse);
+        ActualizaMenuRANCHING ranch = null; ActualizaMenuRANCHINGventa sale = null; Gallinero stable = null;
+        EngineHost.Build(() =>
+        {
+            Level(); Inventory(6000); ranch = Ranch(); sale = Sale();
+            stable = Structure("STABLE", 1);
+            Scenes.Make("cartelESTABLO", stable.transform).AddComponent<TMPro.TextMeshPro>();
+        });
+        EngineHost.Step(1);
+
+        BuyAnimal(ranch, 4, "Pegaso");
+        Assert.Equal(1000, Money);
+        Assert.Equal("Pegaso", stable.MICABALLO);
+        var bought = stable.mishabitantes[0];
+        Assert.Equal("CABALLO-" + stable.name, bought.name);
+        moduloscomunes.MuestraAnimalesComprados();         // dawn: the horse comes out
+        moduloscomunes.SaveAnimalCaballoMontableBinary(bought);
+        var save = moduloscomunes.pathForDocumentsFile("0" + VariablesGlobales.IDPARTIDA + "-" + bought.name + "binary");
+        Assert.True(File.Exists(save));
+
+        SellFirstAnimal(sale);
+
+        Assert.Equal(1000 + 5000 + 2 * 50, Money);
+        Assert.True(bought == null);
+        Assert.Null(stable.mishabitantes[0]);
+        Assert.False(File.Exists(save));
+    }
+
     // ---- E3 adopt and name a pet ----
-    ActualizaMenuAdoptarMascota Adoption()
+    static ActualizaMenuAdoptarMascota Adoption()
     {
         var go = Scenes.Make("Canvas/AdoptarMascotaWindow");
         var menu = go.AddComponent<ActualizaMenuAdoptarMascota>();
@@ -254,8 +340,55 @@ public class AnimalsAndPlayerTests : GameTest
         Assert.All(VariablesGlobales.animalescomprados, a => Assert.True(a == null));
     }
 
+    [Fact]
+    public void E4_TheRiderTakesOverAtTheHorseAndGivesBackOnLeaving()
+    {
+        ThirdPersonCharacter player = null; HorseTrigger horse = null; Collider body = null;
+        EngineHost.Build(() =>
+        {
+            Level(); player = Protagonist(); body = PlayerBody();
+            horse = Scenes.Make("CABALLO-01-0-STABLE").AddComponent<HorseTrigger>();
+            horse.gameObject.AddComponent<Rigidbody>();
+        });
+        EngineHost.Step(1);
+        var rider = VariablesGlobales.protagonistaacaballoHOMBREMUJER;
+
+        EngineHost.Send(horse.gameObject, "OnTriggerEnter", body);
+        Assert.False(player.gameObject.activeSelf);
+        Assert.True(rider.activeSelf);
+        Assert.Same(rider, VariablesGlobales.protagonistamontadoacaballo);
+
+        EngineHost.Send(horse.gameObject, "OnTriggerExit", body);
+        EngineHost.RunSeconds(1);
+        Assert.True(player.gameObject.activeSelf);
+        Assert.False(rider.activeSelf);
+        Assert.Null(VariablesGlobales.protagonistamontadoacaballo);
+    }
+
+    [Fact]
+    public void E4_PetTheDog()
+    {
+        var prefab = AnimalPrefab("Dog-GoldenRetrieverMascota", "DOG Golden");
+        prefab.ESMASCOTADECOMPAÑIA = true;
+        prefab.EdadAdulta = true;
+        prefab.afinidad = 0.5f;
+        prefab.boca = Scenes.Make("boca", prefab.transform).transform;
+        ThirdPersonCharacter player = null; Collider body = null;
+        EngineHost.Build(() => { CameraRig(); Level(); player = Protagonist(); body = PlayerBody(); });
+        var dog = ((GameObject)Object.Instantiate(Resources.Load("Dog-GoldenRetrieverMascota"))).GetComponent<Mascota>();
+        EngineHost.Step(1);
+
+        player.transform.position = dog.boca.position + new Vector3(0.5f, 0, 0);
+        VariablesGlobales.m_Action1 = true;
+        EngineHost.Send(dog.gameObject, "OnTriggerStay", body);
+        EngineHost.RunSeconds(2.5f);
+
+        Assert.True(player.GetComponent<Animator>().GetBool("acariciandoPerro"));
+        Assert.Equal(0.51f, dog.afinidad, 3);
+    }
+
     // ---- E5 structure upgrade ----
-    (MejoraEstructura, Gallinero, ActualizaMenuComprarMejoraEstructura, Collider) Upgrade(float money, uint wood)
+    static (Gallinero, ActualizaMenuComprarMejoraEstructura) Upgrade(float money, uint wood)
     {
         MejoraEstructura upgrade = null; Gallinero coop = null; ActualizaMenuComprarMejoraEstructura menu = null; Collider body = null;
         EngineHost.Build(() =>
@@ -282,17 +415,17 @@ public class AnimalsAndPlayerTests : GameTest
             body = PlayerBody();
         });
         EngineHost.Step(1);
-        // The player walks to the feeder and presses the action button; the window opens on its data.
+        // The player walks to the feeder's upgrade sign and presses the action button: the window opens.
         EngineHost.Send(upgrade.gameObject, "OnTriggerEnter", body);
         VariablesGlobales.m_Action1 = true;
         EngineHost.Send(upgrade.gameObject, "OnTriggerStay", body);
-        return (upgrade, coop, menu, body);
+        return (coop, menu);
     }
 
     [Fact]
     public void E5_BuyTheFeederUpgrade()
     {
-        var (upgrade, coop, menu, _) = Upgrade(800, 6);
+        var (coop, menu) = Upgrade(800, 6);
         Assert.True(VariablesGlobales.VENTANAcomprarmejoraestructura.GetComponent<UIWindow>().isVisible);
 
         menu.ComprasMejoraEstructura();
@@ -309,7 +442,7 @@ public class AnimalsAndPlayerTests : GameTest
     [InlineData(800, 4, 475)]   // not enough wood
     public void E5_NoUpgradeWithoutMoneyOrMaterials(float money, uint wood, int message)
     {
-        var (_, coop, menu, _) = Upgrade(money, wood);
+        var (coop, menu) = Upgrade(money, wood);
 
         menu.ComprasMejoraEstructura();
 
@@ -345,5 +478,207 @@ public class AnimalsAndPlayerTests : GameTest
         Assert.True(cow.hidratacion > 0);
         Assert.Equal(0, cow.Alimentacion);                 // nothing to eat: affinity drops
         Assert.True(cow.afinidad < 0.5f);
+    }
+
+    // ---- I4 music and ambience ----
+    [Fact]
+    public void I4_TheForestZoneFadesTheTownAmbienceIntoTheForestOne()
+    {
+        GameObject level = null; AudioSource town = null, forest = null;
+        EngineHost.Build(() =>
+        {
+            level = Level();
+            Scenes.Make("EVENTOS");
+            town = Scenes.Make("FX sonido ambiente").AddComponent<AudioSource>();
+            town.volume = 0.5f;
+            town.Play();
+            forest = Scenes.Make("FX sonido ambiente bosque").AddComponent<AudioSource>();
+        });
+        level.GetComponent<moduloscomunes>().InicializaEventosCalendario();   // the farm start finds the ambience loops
+        AudioAmbienteTriggerEscogido zone = null; Collider body = null;
+        EngineHost.Build(() => { zone = Scenes.Make("ForestZone").AddComponent<AudioAmbienteTriggerEscogido>(); zone.bosque = true; body = PlayerBody(); });
+        EngineHost.Step(1);
+
+        EngineHost.Send(zone.gameObject, "OnTriggerEnter", body);
+        EngineHost.RunSeconds(60);
+
+        Assert.Equal(0f, town.volume);
+        Assert.True(forest.isPlaying);
+        Assert.Equal(0.5f, forest.volume);
+        Assert.Same(forest.gameObject, VariablesGlobales.FXSONIDOAMBIENTE2);
+    }
+
+    // ---- I5 messages ----
+    [Fact]
+    public void I5_AMessageShowsItsText()
+    {
+        EngineHost.Build(() => Level());
+        var output = new StringWriter();
+        var console = System.Console.Out;
+        System.Console.SetOut(output);
+        try { moduloscomunes.MuestraMensajeInfoDineroInsuficiente(); }
+        finally { System.Console.SetOut(console); }
+
+        Assert.Contains("[Notice] " + VariablesGlobales.TEXT[759], output.ToString());
+        Assert.Same(VariablesGlobales.iconoexclamacion, VariablesGlobales.iconoitemrecogido);
+    }
+
+    // ---- I3 seats ----
+    [Fact]
+    public void I3_SitOnTheSofaAndStandUp()
+    {
+        AsientoSofaTrigger sofa = null; Collider body = null; GameObject player = null;
+        EngineHost.Build(() =>
+        {
+            Level();
+            VariablesGlobales.VENTANASKILLBAR = Scenes.Make("Canvas/Skillbar");
+            VariablesGlobales.VENTANASKILLBAR.AddComponent<SkillbarUI>();
+            sofa = Scenes.Make("Sofa").AddComponent<AsientoSofaTrigger>();
+            sofa.transform.position = new Vector3(4, 0, 2);
+            sofa.sentarseconreposabrazos = true;
+            player = Protagonist().gameObject;
+            body = PlayerBody();
+        });
+        EngineHost.Step(1);
+
+        EngineHost.Send(sofa.gameObject, "OnTriggerEnter", body);
+        VariablesGlobales.m_Action1 = true;                // the action button
+        EngineHost.Send(sofa.gameObject, "OnTriggerStay", body);
+        Assert.True(player.GetComponent<Animator>().GetBool("sentarse"));
+        Assert.True(player.GetComponent<Rigidbody>().isKinematic);
+        Assert.Equal(sofa.transform.position, player.transform.position);
+
+        EngineHost.RunSeconds(1.1f);                       // a press right after sitting is ignored
+        VariablesGlobales.m_Action1 = true;
+        EngineHost.Send(sofa.gameObject, "OnTriggerStay", body);
+        Assert.False(player.GetComponent<Animator>().GetBool("sentarse"));
+        Assert.False(player.GetComponent<Rigidbody>().isKinematic);
+    }
+
+    // ---- I1 move and use the tool in hand ----
+    [Fact]
+    public void I1_MoveThenFireUsesTheHoeInHand()
+    {
+        ThirdPersonCharacter player = null; UnityStandardAssets.Cameras.FreeLookCamRancher rig = null;
+        EngineHost.Build(() =>
+        {
+            Level(); player = Protagonist(); CameraRig();
+            rig = GameObject.Find("FreeLookCameraRig").AddComponent<UnityStandardAssets.Cameras.FreeLookCamRancher>();
+        });
+        rig.SetTarget(player.transform);                  // as the spawn of the protagonist does
+        VariablesGlobales.MENUINICIALENMARCHA = false;
+        EngineHost.Step(2);
+        VariablesGlobales.CURSOROCULTO = true;             // playing, no menu open
+        player.GetComponent<Animator>().Play("Idle");      // the animator controller's entry state
+        player.mostrarHazada(3);                           // the hoe picked on the skill bar
+        EngineHost.Step(1);
+        Assert.Equal(3u, player.herramientaenmano);
+
+        UnityEngine.InputSystem.PlayerInput.HostSend("Move", new Vector2(0, 1));
+        EngineHost.Step(2);
+        Assert.True(VariablesGlobales.PlayerSeMueve);
+        player.transform.position = new Vector3(10, 0, 0);  // where the walk took it (no physics here)
+        EngineHost.RunSeconds(1);
+        Assert.True(rig.transform.position.x > 0.5f);      // the camera follows
+
+        UnityEngine.InputSystem.PlayerInput.HostSend("Move", Vector2.zero);
+        UnityEngine.InputSystem.PlayerInput.HostSend("Fire1");
+        EngineHost.RunSeconds(1);
+        Assert.True(player.GetComponent<Animator>().GetBool("arar"));
+        Assert.True(VariablesGlobales.m_Fire1Terreno);
+    }
+
+    // ---- I2 windows ----
+    static GameObject Window(string name)
+    {
+        var go = Scenes.Make("Canvas/" + name);
+        go.AddComponent<UIWindow>();
+        return go;
+    }
+
+    [Fact]
+    public void I2_TheInventoryKeyOpensAndClosesTheInventory()
+    {
+        EngineHost.Build(() =>
+        {
+            Level(); Protagonist();
+            Scenes.Make("EventSystem").AddComponent<UnityEngine.EventSystems.EventSystem>();
+            VariablesGlobales.VENTANANombreCartelWindow = Window("NombreCartelWindow");
+            VariablesGlobales.VENTANAcomprarGallinaWindow = Window("ComprarAnimalesRanch");
+            VariablesGlobales.VENTANAadoptarMascotaWindow = Window("AdoptarMascotaWindow");
+            VariablesGlobales.INFOWindowBABY = Window("INFOWindowBABY");
+            VariablesGlobales.VENTANAINVENTARIO = Window("InventoryWindow");
+            Scenes.Wire(VariablesGlobales.VENTANAINVENTARIO.AddComponent<ActualizaMenuInventoryWindow>());
+            VariablesGlobales.VENTANAINVENTARIOPLAYER = Window("InventoryWindowPlayer");
+            VariablesGlobales.VENTANAINVENTARIOPLAYER.AddComponent<InventoryUI>();
+            VariablesGlobales.VENTANACRAFTING = Window("CraftingWindowPlayer");
+            VariablesGlobales.VENTANACALENDARIO = Window("CalendarWindowPlayer");
+            VariablesGlobales.VENTANASKILLS = Window("SkillsWindowPlayer");
+            VariablesGlobales.VENTANAQUEST = Window("DetailedQuestWindow_PFB");
+            VariablesGlobales.VENTANAAFFINITY = Window("AffinityWindowPlayer");
+            VariablesGlobales.VENTANASKILLBAR = Scenes.Make("Canvas/Skillbar");
+            VariablesGlobales.cursorpau = Scenes.Make("cursorPau");
+        });
+        EngineHost.Step(1);
+
+        UnityEngine.InputSystem.PlayerInput.HostSend("Inventario");
+        EngineHost.RunSeconds(0.2f);
+        Assert.True(VariablesGlobales.VENTANAINVENTARIO.GetComponent<UIWindow>().isVisible);
+        Assert.True(VariablesGlobales.VENTANAINVENTARIOPLAYER.GetComponent<UIWindow>().isVisible);
+        Assert.True(VariablesGlobales.VENTANASKILLBAR.activeSelf);
+
+        UnityEngine.InputSystem.PlayerInput.HostSend("Inventario");
+        EngineHost.RunSeconds(0.2f);
+        Assert.False(VariablesGlobales.VENTANAINVENTARIO.GetComponent<UIWindow>().isVisible);
+        Assert.False(VariablesGlobales.cursorpau.activeSelf);
+    }
+
+    // The feeder's drop window, opened from the feeder, takes the item sent to it (E4 feeders).
+    static (Alimentador, InventoryUI) FeederWindowOpen(float food, uint hay)
+    {
+        Alimentador feeder = null; InventoryUI inv = null; Collider body = null;
+        EngineHost.Build(() =>
+        {
+            Level(); inv = Inventory(0); inv.AddItembyID(inv, 48, hay);
+            var window = Window("AlimentadorWindow");
+            window.AddComponent<Image>();
+            Scenes.Wire(window.AddComponent<DropItemEnAlimentador>());
+            window.SetActive(false);
+            feeder = Scenes.Make("Food container").AddComponent<Alimentador>();
+            feeder.contenido = food;
+            feeder.gameObject.AddComponent<Devdog.General.Trigger>().window = window.GetComponent<UIWindow>();
+            body = PlayerBody();
+        });
+        EngineHost.Step(1);
+        EngineHost.Send(feeder.gameObject, "OnTriggerEnter", body);
+        VariablesGlobales.SELECTEDTRIGGERRANGERHANDLER = feeder.gameObject;   // the player's range handler picks it
+        VariablesGlobales.m_Action1 = true;
+        EngineHost.Send(feeder.gameObject, "OnTriggerStay", body);
+        EngineHost.RunSeconds(0.3f);
+        return (feeder, inv);
+    }
+
+    [Fact]
+    public void I2_AnItemSentToTheOpenFeederWindowFillsTheFeeder()
+    {
+        var (feeder, inv) = FeederWindowOpen(10, 5);
+
+        Assert.True(moduloscomunes.ArrastraItemaDragandDropWindow(inv.Find(48), inv));
+        EngineHost.RunSeconds(0.3f);
+
+        Assert.Equal(15, feeder.contenido);
+        Assert.Equal(4u, inv.GetItemCount(48));
+    }
+
+    [Fact]
+    public void I2_AFullFeederTakesNothing()
+    {
+        var (feeder, inv) = FeederWindowOpen(100, 5);
+
+        moduloscomunes.ArrastraItemaDragandDropWindow(inv.Find(48), inv);
+        EngineHost.RunSeconds(0.3f);
+
+        Assert.Equal(100, feeder.contenido);
+        Assert.Equal(5u, inv.GetItemCount(48));
     }
 }

@@ -32,6 +32,7 @@ public abstract class GameTest : IDisposable
     protected static void Restart()
     {
         EngineHost.Reset();
+        Devdog.InventoryPro.ItemManager.database = null;
         if (initial == null)
         {
             initial = new List<(FieldInfo, object)>();

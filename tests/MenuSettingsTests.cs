@@ -261,10 +261,6 @@ public class MenuSettingsTests : GameTest
             foreach (var field in typeof(moduloscomunes).GetFields())
                 if (field.FieldType.IsArray && !field.IsStatic && field.GetValue(level) == null)
                     field.SetValue(level, System.Array.CreateInstance(field.FieldType.GetElementType(), 0));
-            level.textoFARMname = Scene<TMPro.TextMeshPro>("Canvas/FarmName");
-            level.textoFARMname2 = Scene<TMPro.TextMeshPro>("Canvas/FarmName2");
-            level.textoFARMname3 = Scene<TMPro.TextMeshPro>("Canvas/FarmName3");
-            level.textoYOURNAME = Scene<TMPro.TextMeshPro>("Canvas/YourName");
             var camera = Scenes.Make("FreeLookCameraRig/Pivot/Main Camera");
             camera.tag = "MainCamera";
             camera.AddComponent<Camera>();
@@ -272,7 +268,6 @@ public class MenuSettingsTests : GameTest
             rig.AddComponent<Rigidbody>();
             rig.AddComponent<FreeLookCamRancher>();
             rig.AddComponent<ProtectCameraFromWallClip>();
-            Scene<SkillbarUI>("Canvas/Skillbar");
             Scene<Text>("Canvas/UI/MARCADOR/Timer/TextSCRIPT");
             Scenes.Wire(Scene<Clock>("Canvas/UI/MARCADOR/Timer/TextSCRIPT"));
             foreach (var ambience in new[] { "FX sonido ambiente", "FX sonido ambiente nocturno" })

@@ -633,4 +633,39 @@ public class QuestsMinesTests : GameTest
         Assert.Equal(10f, InventoryManager.GetCurrencyCount(1));
         Assert.False(machine.GetComponent<MaquinaGancho>().ACTIVADO);
     }
+
+    [Fact]
+    public void H4_ArcadeMachineStartsSpaceInvaders()
+    {
+        moduloscomunes game = null; SpaceInvadersManager invaders = null; GameObject arcade = null;
+        VariablesGlobales.MENUPRINCIPALACTIVADO = false;
+        EngineHost.Build(() =>
+        {
+            Scenes.Make("EVENTOS");
+            Scenes.Make("FreeLookCameraRig");
+            game = Scenes.Make("LevelControl").AddComponent<moduloscomunes>();
+            game.SpaceInvaders1 = Scenes.Make("SpaceInvaders/Layer3dAudio");
+            game.SpaceInvaders2 = Scenes.Make("SpaceInvaders/Environment");
+            invaders = Window<SpaceInvadersManager>("SpaceInvaders/Manager");
+            arcade = new GameObject("RecreativaSpaceInvaders");
+            arcade.AddComponent<ActivaTriggerRecreativaSpaceInvaders>();
+            foreach (var path in new[] { "Skillbar", "PlayerInfoRancher", "UI", "PREALFA" }) Scenes.Make("Canvas/" + path);
+        });
+        VariablesGlobales.VENTANASKILLBAR = GameObject.Find("Canvas/Skillbar");      // as CargaSkillBar finds them
+        VariablesGlobales.VENTANAICONOS = GameObject.Find("Canvas/PlayerInfoRancher");
+        VariablesGlobales.VENTANARELOJ = GameObject.Find("Canvas/UI");
+        VariablesGlobales.VENTANAALFA = GameObject.Find("Canvas/PREALFA");
+        EngineHost.RunSeconds(5.5f);
+        Assert.False(game.SpaceInvaders1.activeSelf);                 // switched off once the farm is up
+
+        var player = Player();
+        EngineHost.Send(arcade, "OnTriggerEnter", player);
+        VariablesGlobales.m_Action1 = true;
+        EngineHost.Send(arcade, "OnTriggerStay", player);
+        Assert.True(game.SpaceInvaders1.activeSelf && game.SpaceInvaders2.activeSelf);
+        Assert.True(invaders.gameContainer.activeSelf && invaders.inGameUI.activeSelf);
+        Assert.False(invaders.mainMenuPanel.activeSelf || invaders.pauseMenuPanel.activeSelf);
+        Assert.False(moduloscomunes.camaraprincipal.activeSelf);
+        Assert.False(VariablesGlobales.VENTANASKILLBAR.activeSelf);
+    }
 }

@@ -86,7 +86,7 @@ namespace UnityEngine
         {
             var hits = new System.Collections.Generic.List<Collider>();
             foreach (var c in Object.FindObjectsOfType<Collider>())
-                if (false && c.enabled && Vector3.Distance(c.transform.position, position) <= radius) hits.Add(c);
+                if (c.enabled && Vector3.Distance(c.transform.position, position) <= radius) hits.Add(c);
             return hits.ToArray();
         }
         public static Collider[] OverlapBox(Vector3 center, Vector3 halfExtents, Quaternion orientation)
