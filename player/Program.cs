@@ -13,6 +13,7 @@ using TMPro;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.InputSystem;
+using UnityStandardAssets.Cameras;
 using UnityEngine.UI;
 
 public static class Player
@@ -31,7 +32,7 @@ public static class Player
         return 0;
     }
 
-    /// <summary>One input line: a number of frames, "key K", "action A", "click NAME", "texts" (the UI texts on screen), "quit".</summary>
+    /// <summary>One input line: a number of frames, "key K", "action A", "click NAME", "type FIELD TEXT", "texts" (the UI texts on screen), "quit".</summary>
     public static bool Run(string line)
     {
         var parts = line.Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
@@ -42,6 +43,14 @@ public static class Player
             case "quit": return false;
             case "key": EngineHost.PressKey(Enum.Parse<KeyCode>(arg, true)); break;
             case "action": InputAction.HostPress(arg); break;
+            case "type":
+                var words = arg.Split(' ', 2);
+                var field = GameObject.Find(words[0]);
+                if (field == null) { Console.WriteLine("no field " + words[0]); return true; }
+                var typed = words.Length > 1 ? words[1] : "";
+                if (field.GetComponent<InputField>() is InputField input) input.text = typed;
+                else field.GetComponent<Text>().text = typed;
+                break;
             case "texts":
                 foreach (var text in UnityEngine.Object.FindObjectsOfType<Text>())
                     Console.WriteLine(text.gameObject.name + ": " + text.text);
@@ -70,7 +79,7 @@ public static class Scenes
     {
         EngineHost.RegisterScene(0, Splash, BuildSplash);
         EngineHost.RegisterScene(1, Menu, BuildMenu);
-        EngineHost.RegisterScene(2, Farm, BuildFarm);
+        EngineHost.RegisterScene(2, Farm, BuildFarmScene);
     }
 
     public static void BuildSplash()
@@ -86,6 +95,9 @@ public static class Scenes
         level.AddComponent<moduloscomunes>();
         level.AddComponent<CargaTextosIdiomas>();
         Make("FBPP").AddComponent<FBPPInitializationManager>();
+        Make("SelectKeyboardOrGamepadMenu");
+        Scene<UIWindow>("ControllerManager/INFOgamepad");
+        Scene<ControllerManager>("ControllerManager");
         var common = Make("CommonManager").AddComponent<CommonManager>();
         Wire(common);
         var principal = Make("MENUPRINCIPAL");
@@ -147,6 +159,89 @@ public static class Scenes
         var skillbar = Make("Canvas/Skillbar");
         skillbar.AddComponent<SkillbarUI>();
         skillbar.AddComponent<PlayerPrefsCollectionSaverLoader>();
+    }
+
+    /// <summary>Scene 2 as it loads: the farm, the camera rig, the clock, the seasons, the character menu with its
+    /// editor and the intro (placeholder styles, colours and materials of the sizes its ids use).</summary>
+    public static void BuildFarmScene()
+    {
+        // The protagonist prefab that a new or continued game spawns (an asset of the project).
+        var protagonist = EngineHost.CreatePrefab("Protagonista");
+        protagonist.AddComponent<Animator>();
+        protagonist.AddComponent<Rigidbody>();
+        protagonist.AddComponent<CapsuleCollider>();
+        protagonist.AddComponent<PlayerInput>().defaultActionMap = "Player";
+        protagonist.AddComponent<InventoryPlayer>();
+        Wire(protagonist.AddComponent<ThirdPersonCharacter>());
+        protagonist.AddComponent<hilodepescarPlayer>();
+        protagonist.AddComponent<UnityStandardAssets.Characters.ThirdPerson.ThirdPersonUserControl>();
+        EngineHost.RegisterPrefab("Protagonista", protagonist);
+        BuildFarm();
+        var level = UnityEngine.Object.FindObjectOfType<moduloscomunes>();
+        // Unity serializes an unset array as empty.
+        foreach (var field in typeof(moduloscomunes).GetFields())
+            if (field.FieldType.IsArray && !field.IsStatic && field.GetValue(level) == null)
+                field.SetValue(level, System.Array.CreateInstance(field.FieldType.GetElementType(), 0));
+        var camera = Make("FreeLookCameraRig/Pivot/Main Camera");
+        camera.tag = "MainCamera";
+        camera.AddComponent<Camera>();
+        var rig = Make("FreeLookCameraRig");
+        rig.AddComponent<Rigidbody>();
+        rig.AddComponent<FreeLookCamRancher>();
+        rig.AddComponent<ProtectCameraFromWallClip>();
+        Scene<Text>("Canvas/UI/MARCADOR/Timer/TextSCRIPT");
+        Wire(Scene<Clock>("Canvas/UI/MARCADOR/Timer/TextSCRIPT"));
+        foreach (var ambience in new[] { "FX sonido ambiente", "FX sonido ambiente nocturno" })
+            Scene<AudioSource>(ambience);
+        var seasons = Scene<GestordeEstaciones>("GestordeEstaciones");
+        seasons.Materials = new Material[12];
+        for (int i = 0; i < 12; i++) seasons.Materials[i] = new Material();
+        Wire(seasons);
+        Scene<Animator>("Protagonista Rider AC Riding Only HombreMujer");
+        Wire(Scene<EscogeSexo>("Protagonista Rider AC Riding Only HombreMujer"));
+        Make("Protagonista Rider AC Riding Only HombreMujer/ProtagonistaRider");
+        Make("Protagonista Rider AC Riding Only HombreMujer/ProtagonistaFemeninaRider");
+        foreach (var window in new[] { "NombreCartelWindow", "ComprarAnimalesRanch", "AdoptarMascotaWindow", "INFOWindowBABY", "CebodePescar" })
+            Scene<UIWindow>("Canvas/" + window);
+        var common = Scene<CommonManager>("CommonManager");
+        common.mainCamera = rig;
+        Wire(common);
+        var manager = Scene<HarvestDaysGeneralManager>("HarvestDaysGeneralManager");
+        manager.characterCustomizationMenu = Make("CharacterCustomizationMenu");
+        Wire(manager);
+        manager.iconoGenderMale.AddComponent<Image>();
+        manager.iconoGenderFemale.AddComponent<Image>();
+        var intro = Make("3DCanvasVideoIntro");
+        intro.AddComponent<AudioSource>();
+        var slides = intro.AddComponent<ActualizaVideoIntroImagenes>();
+        slides.textos = new Text[9];
+        for (int i = 0; i < 9; i++) slides.textos[i] = Make("Text" + i, intro.transform).AddComponent<Text>();
+        slides.diapositiva = new[] { Make("Slide", intro.transform) };
+        Wire(slides);
+        var editor = Scene<EditorPersonajeManager>("CharacterCustomizationMenu/Editor");
+        GameObject[] Styles(int n)
+        {
+            var styles = new GameObject[n];
+            for (int i = 0; i < n; i++) styles[i] = Make("Style" + i, editor.transform);
+            return styles;
+        }
+        editor.estilosDePelo = Styles(44);
+        editor.estilosDeCejas = editor.estilosDeOjos = editor.estilosDeVellosFaciales = editor.estilosDeBoca = Styles(20);
+        editor.coloresDePelo = editor.coloresDePiel = editor.coloresDeOjos = editor.coloresDeCejas = editor.coloresDeVelloFacial = new Color[12];
+        editor.coloresDeRopaFemale = new Color[9];
+        editor.texturasDeRopaMale = new Texture[9];
+        editor.colorDePiel = editor.colorDePelo = editor.colorDeOjos = editor.colorDeCejas = editor.colorDeVelloFacial = new Material();
+        editor.colorDeRopaMale = editor.colorDeRopaFemale = new Material();
+        Wire(editor);
+        Wire(Scene<MenuEscogerPersonaje>("MenuEscogerPersonaje"));
+        var play = Make("PlayCharacter", manager.characterCustomizationMenu.transform).AddComponent<Button>();
+        play.onClick.AddListener(manager.PlayButtonCharacterCustomizationMenu);
+    }
+
+    static T Scene<T>(string path) where T : Component
+    {
+        var go = Make(path);
+        return go.GetComponent<T>() ?? go.AddComponent<T>();
     }
 
     /// <summary>A GameObject at a "A/B/C" path, making the missing parents.</summary>

@@ -137,6 +137,7 @@ public class hilodepescarPlayer : MonoBehaviour
             useCurve = false;
 
             float velocidadlanzamiento=1f;
+            VariablesGlobales.IDTIPOCANADEPESCAR = herramientaenmano;   // the rod cast decides the catch's rarity
 
             switch (herramientaenmano)
             {

@@ -340,6 +340,34 @@ public class AnimalsAndPlayerTests : GameTest
         Assert.All(VariablesGlobales.animalescomprados, a => Assert.True(a == null));
     }
 
+    // ---- E4 animal life ----
+    [Fact]
+    public void E4_AnAnimalGrowsADayAndFeedsAtItsTroughs()
+    {
+        var calf = AnimalPrefab("Vaquita", "VACA");
+        calf.DIASNECESARIOSPARALLEGARAEDADADULTA = 8;
+        calf.DIASDECRECIMIENTO = 2;
+        calf.afinidad = 0.5f;
+        Gallinero barn = null;
+        EngineHost.Build(() => { Level(); barn = Barn("BARN", 50, 50); });
+        var cow = ((GameObject)Object.Instantiate(Resources.Load("Vaquita"))).GetComponent<Mascota>();
+        cow.migallinero = barn.gameObject;
+        EngineHost.RunSeconds(3);                          // Start: named, registered, first growth and meal
+        int days = cow.DIASDECRECIMIENTO;
+        barn.comedero.GetComponent<Alimentador>().contenido = 0;   // the feeder runs dry
+
+        cow.CreceMascota();                                // the next dawn
+        EngineHost.RunSeconds(3);
+
+        Assert.Equal(days + 1, cow.DIASDECRECIMIENTO);
+        Assert.Equal(0.4f + (days + 1) * 0.6f / 8, cow.transform.localScale.y, 3);
+        Assert.Contains(cow.gameObject, VariablesGlobales.animales);
+        Assert.Equal(46, barn.bebedero.GetComponent<Alimentador>().contenido);   // drank twice
+        Assert.True(cow.hidratacion > 0);
+        Assert.Equal(0, cow.Alimentacion);                 // nothing to eat: affinity drops
+        Assert.True(cow.afinidad < 0.5f);
+    }
+
     [Fact]
     public void E4_TheRiderTakesOverAtTheHorseAndGivesBackOnLeaving()
     {
@@ -385,6 +413,37 @@ public class AnimalsAndPlayerTests : GameTest
 
         Assert.True(player.GetComponent<Animator>().GetBool("acariciandoPerro"));
         Assert.Equal(0.51f, dog.afinidad, 3);
+    }
+
+    [Fact]
+    public void E4_TheHenFollowsFromItsRadialMenu()
+    {
+        var prefab = AnimalPrefab("Toon Chickenita", "GALLINA");
+        prefab.EdadAdulta = true;
+        prefab.afinidad = 0.5f;
+        prefab.gameObject.AddComponent<menuanimal>().GALLINA = true;
+        EngineHost.Build(() =>
+        {
+            Level();
+            Scenes.Make("PiUIManager/Pi Menu Gallina").AddComponent<PiUI>();
+            GameObject.Find("PiUIManager").AddComponent<PiUIManager>();
+        });
+        var hen = ((GameObject)Object.Instantiate(Resources.Load("Toon Chickenita"))).GetComponent<Mascota>();
+        EngineHost.Step(1);
+        VariablesGlobales.CURSOROCULTO = true;
+
+        hen.GetComponent<menuanimal>().AbreMenu();
+        EngineHost.RunSeconds(0.2f);
+        var menu = Object.FindObjectOfType<PiUIManager>().GetPiUIOf("Pi Menu Gallina");
+        Assert.True(menu.openedMenu);
+        Assert.Equal("Follow me", menu.piData[0].sliceLabel);
+        menu.piData[0].onSlicePressed.Invoke();
+        EngineHost.RunSeconds(2.5f);
+
+        Assert.False(menu.openedMenu);
+        Assert.Equal(10, hen.estado);
+        Assert.Equal(VariablesGlobales.protagonista, hen.PERSONAJEASEGUIR);
+        Assert.Equal(0.55f, hen.afinidad, 3);
     }
 
     // ---- E5 structure upgrade ----
@@ -450,109 +509,6 @@ public class AnimalsAndPlayerTests : GameTest
         Assert.Equal(wood, InventoryManager.GetItemCount(20));
         Assert.False(coop.AMPLIACIONCOMEDERO);
         Assert.Equal(VariablesGlobales.TEXT[message], menu.mensaje.text);
-    }
-
-    // ---- E4 animal life ----
-    [Fact]
-    public void E4_AnAnimalGrowsADayAndFeedsAtItsTroughs()
-    {
-        var calf = AnimalPrefab("Vaquita", "VACA");
-        calf.DIASNECESARIOSPARALLEGARAEDADADULTA = 8;
-        calf.DIASDECRECIMIENTO = 2;
-        calf.afinidad = 0.5f;
-        Gallinero barn = null;
-        EngineHost.Build(() => { Level(); barn = Barn("BARN", 50, 50); });
-        var cow = ((GameObject)Object.Instantiate(Resources.Load("Vaquita"))).GetComponent<Mascota>();
-        cow.migallinero = barn.gameObject;
-        EngineHost.RunSeconds(3);                          // Start: named, registered, first growth and meal
-        int days = cow.DIASDECRECIMIENTO;
-        barn.comedero.GetComponent<Alimentador>().contenido = 0;   // the feeder runs dry
-
-        cow.CreceMascota();                                // the next dawn
-        EngineHost.RunSeconds(3);
-
-        Assert.Equal(days + 1, cow.DIASDECRECIMIENTO);
-        Assert.Equal(0.4f + (days + 1) * 0.6f / 8, cow.transform.localScale.y, 3);
-        Assert.Contains(cow.gameObject, VariablesGlobales.animales);
-        Assert.Equal(46, barn.bebedero.GetComponent<Alimentador>().contenido);   // drank twice
-        Assert.True(cow.hidratacion > 0);
-        Assert.Equal(0, cow.Alimentacion);                 // nothing to eat: affinity drops
-        Assert.True(cow.afinidad < 0.5f);
-    }
-
-    // ---- I4 music and ambience ----
-    [Fact]
-    public void I4_TheForestZoneFadesTheTownAmbienceIntoTheForestOne()
-    {
-        GameObject level = null; AudioSource town = null, forest = null;
-        EngineHost.Build(() =>
-        {
-            level = Level();
-            Scenes.Make("EVENTOS");
-            town = Scenes.Make("FX sonido ambiente").AddComponent<AudioSource>();
-            town.volume = 0.5f;
-            town.Play();
-            forest = Scenes.Make("FX sonido ambiente bosque").AddComponent<AudioSource>();
-        });
-        level.GetComponent<moduloscomunes>().InicializaEventosCalendario();   // the farm start finds the ambience loops
-        AudioAmbienteTriggerEscogido zone = null; Collider body = null;
-        EngineHost.Build(() => { zone = Scenes.Make("ForestZone").AddComponent<AudioAmbienteTriggerEscogido>(); zone.bosque = true; body = PlayerBody(); });
-        EngineHost.Step(1);
-
-        EngineHost.Send(zone.gameObject, "OnTriggerEnter", body);
-        EngineHost.RunSeconds(60);
-
-        Assert.Equal(0f, town.volume);
-        Assert.True(forest.isPlaying);
-        Assert.Equal(0.5f, forest.volume);
-        Assert.Same(forest.gameObject, VariablesGlobales.FXSONIDOAMBIENTE2);
-    }
-
-    // ---- I5 messages ----
-    [Fact]
-    public void I5_AMessageShowsItsText()
-    {
-        EngineHost.Build(() => Level());
-        var output = new StringWriter();
-        var console = System.Console.Out;
-        System.Console.SetOut(output);
-        try { moduloscomunes.MuestraMensajeInfoDineroInsuficiente(); }
-        finally { System.Console.SetOut(console); }
-
-        Assert.Contains("[Notice] " + VariablesGlobales.TEXT[759], output.ToString());
-        Assert.Same(VariablesGlobales.iconoexclamacion, VariablesGlobales.iconoitemrecogido);
-    }
-
-    // ---- I3 seats ----
-    [Fact]
-    public void I3_SitOnTheSofaAndStandUp()
-    {
-        AsientoSofaTrigger sofa = null; Collider body = null; GameObject player = null;
-        EngineHost.Build(() =>
-        {
-            Level();
-            VariablesGlobales.VENTANASKILLBAR = Scenes.Make("Canvas/Skillbar");
-            VariablesGlobales.VENTANASKILLBAR.AddComponent<SkillbarUI>();
-            sofa = Scenes.Make("Sofa").AddComponent<AsientoSofaTrigger>();
-            sofa.transform.position = new Vector3(4, 0, 2);
-            sofa.sentarseconreposabrazos = true;
-            player = Protagonist().gameObject;
-            body = PlayerBody();
-        });
-        EngineHost.Step(1);
-
-        EngineHost.Send(sofa.gameObject, "OnTriggerEnter", body);
-        VariablesGlobales.m_Action1 = true;                // the action button
-        EngineHost.Send(sofa.gameObject, "OnTriggerStay", body);
-        Assert.True(player.GetComponent<Animator>().GetBool("sentarse"));
-        Assert.True(player.GetComponent<Rigidbody>().isKinematic);
-        Assert.Equal(sofa.transform.position, player.transform.position);
-
-        EngineHost.RunSeconds(1.1f);                       // a press right after sitting is ignored
-        VariablesGlobales.m_Action1 = true;
-        EngineHost.Send(sofa.gameObject, "OnTriggerStay", body);
-        Assert.False(player.GetComponent<Animator>().GetBool("sentarse"));
-        Assert.False(player.GetComponent<Rigidbody>().isKinematic);
     }
 
     // ---- I1 move and use the tool in hand ----
@@ -680,5 +636,80 @@ public class AnimalsAndPlayerTests : GameTest
 
         Assert.Equal(100, feeder.contenido);
         Assert.Equal(5u, inv.GetItemCount(48));
+    }
+
+    // ---- I3 seats ----
+    [Fact]
+    public void I3_SitOnTheSofaAndStandUp()
+    {
+        AsientoSofaTrigger sofa = null; Collider body = null; GameObject player = null;
+        EngineHost.Build(() =>
+        {
+            Level();
+            VariablesGlobales.VENTANASKILLBAR = Scenes.Make("Canvas/Skillbar");
+            VariablesGlobales.VENTANASKILLBAR.AddComponent<SkillbarUI>();
+            sofa = Scenes.Make("Sofa").AddComponent<AsientoSofaTrigger>();
+            sofa.transform.position = new Vector3(4, 0, 2);
+            sofa.sentarseconreposabrazos = true;
+            player = Protagonist().gameObject;
+            body = PlayerBody();
+        });
+        EngineHost.Step(1);
+
+        EngineHost.Send(sofa.gameObject, "OnTriggerEnter", body);
+        VariablesGlobales.m_Action1 = true;                // the action button
+        EngineHost.Send(sofa.gameObject, "OnTriggerStay", body);
+        Assert.True(player.GetComponent<Animator>().GetBool("sentarse"));
+        Assert.True(player.GetComponent<Rigidbody>().isKinematic);
+        Assert.Equal(sofa.transform.position, player.transform.position);
+
+        EngineHost.RunSeconds(1.1f);                       // a press right after sitting is ignored
+        VariablesGlobales.m_Action1 = true;
+        EngineHost.Send(sofa.gameObject, "OnTriggerStay", body);
+        Assert.False(player.GetComponent<Animator>().GetBool("sentarse"));
+        Assert.False(player.GetComponent<Rigidbody>().isKinematic);
+    }
+
+    // ---- I4 music and ambience ----
+    [Fact]
+    public void I4_TheForestZoneFadesTheTownAmbienceIntoTheForestOne()
+    {
+        GameObject level = null; AudioSource town = null, forest = null;
+        EngineHost.Build(() =>
+        {
+            level = Level();
+            Scenes.Make("EVENTOS");
+            town = Scenes.Make("FX sonido ambiente").AddComponent<AudioSource>();
+            town.volume = 0.5f;
+            town.Play();
+            forest = Scenes.Make("FX sonido ambiente bosque").AddComponent<AudioSource>();
+        });
+        level.GetComponent<moduloscomunes>().InicializaEventosCalendario();   // the farm start finds the ambience loops
+        AudioAmbienteTriggerEscogido zone = null; Collider body = null;
+        EngineHost.Build(() => { zone = Scenes.Make("ForestZone").AddComponent<AudioAmbienteTriggerEscogido>(); zone.bosque = true; body = PlayerBody(); });
+        EngineHost.Step(1);
+
+        EngineHost.Send(zone.gameObject, "OnTriggerEnter", body);
+        EngineHost.RunSeconds(60);
+
+        Assert.Equal(0f, town.volume);
+        Assert.True(forest.isPlaying);
+        Assert.Equal(0.5f, forest.volume);
+        Assert.Same(forest.gameObject, VariablesGlobales.FXSONIDOAMBIENTE2);
+    }
+
+    // ---- I5 messages ----
+    [Fact]
+    public void I5_AMessageShowsItsText()
+    {
+        EngineHost.Build(() => Level());
+        var output = new StringWriter();
+        var console = System.Console.Out;
+        System.Console.SetOut(output);
+        try { moduloscomunes.MuestraMensajeInfoDineroInsuficiente(); }
+        finally { System.Console.SetOut(console); }
+
+        Assert.Contains("[Notice] " + VariablesGlobales.TEXT[759], output.ToString());
+        Assert.Same(VariablesGlobales.iconoexclamacion, VariablesGlobales.iconoitemrecogido);
     }
 }

@@ -243,78 +243,7 @@ public class MenuSettingsTests : GameTest
             Scene<ControllerManager>("ControllerManager");
         });
         Object.FindObjectOfType<moduloscomunes>().EligeNumerodePartida(1);
-        var protagonist = EngineHost.CreatePrefab("Protagonista");
-        protagonist.AddComponent<Animator>();
-        protagonist.AddComponent<Rigidbody>();
-        protagonist.AddComponent<CapsuleCollider>();
-        protagonist.AddComponent<PlayerInput>().defaultActionMap = "Player";
-        protagonist.AddComponent<InventoryPlayer>();
-        Scenes.Wire(protagonist.AddComponent<ThirdPersonCharacter>());
-        protagonist.AddComponent<hilodepescarPlayer>();
-        protagonist.AddComponent<UnityStandardAssets.Characters.ThirdPerson.ThirdPersonUserControl>();
-        EngineHost.RegisterPrefab("Protagonista", protagonist);
-        EngineHost.RegisterScene(2, Scenes.Farm, () =>
-        {
-            Scenes.BuildFarm();
-            var level = Object.FindObjectOfType<moduloscomunes>();
-            // Unity serializes an unset array as empty.
-            foreach (var field in typeof(moduloscomunes).GetFields())
-                if (field.FieldType.IsArray && !field.IsStatic && field.GetValue(level) == null)
-                    field.SetValue(level, System.Array.CreateInstance(field.FieldType.GetElementType(), 0));
-            var camera = Scenes.Make("FreeLookCameraRig/Pivot/Main Camera");
-            camera.tag = "MainCamera";
-            camera.AddComponent<Camera>();
-            var rig = Scenes.Make("FreeLookCameraRig");
-            rig.AddComponent<Rigidbody>();
-            rig.AddComponent<FreeLookCamRancher>();
-            rig.AddComponent<ProtectCameraFromWallClip>();
-            Scene<Text>("Canvas/UI/MARCADOR/Timer/TextSCRIPT");
-            Scenes.Wire(Scene<Clock>("Canvas/UI/MARCADOR/Timer/TextSCRIPT"));
-            foreach (var ambience in new[] { "FX sonido ambiente", "FX sonido ambiente nocturno" })
-                Scene<AudioSource>(ambience);
-            var seasons = Scene<GestordeEstaciones>("GestordeEstaciones");
-            seasons.Materials = new Material[12];
-            for (int i = 0; i < 12; i++) seasons.Materials[i] = new Material();
-            Scenes.Wire(seasons);
-            Scene<Animator>("Protagonista Rider AC Riding Only HombreMujer");
-            Scenes.Wire(Scene<EscogeSexo>("Protagonista Rider AC Riding Only HombreMujer"));
-            Scenes.Make("Protagonista Rider AC Riding Only HombreMujer/ProtagonistaRider");
-            Scenes.Make("Protagonista Rider AC Riding Only HombreMujer/ProtagonistaFemeninaRider");
-            foreach (var window in new[] { "NombreCartelWindow", "ComprarAnimalesRanch", "AdoptarMascotaWindow", "INFOWindowBABY", "CebodePescar" })
-                Scene<UIWindow>("Canvas/" + window);
-            var common = Scene<CommonManager>("CommonManager");
-            common.mainCamera = rig;
-            Scenes.Wire(common);
-            var manager = Scene<HarvestDaysGeneralManager>("HarvestDaysGeneralManager");
-            manager.characterCustomizationMenu = Scenes.Make("CharacterCustomizationMenu");
-            Scenes.Wire(manager);
-            manager.iconoGenderMale.AddComponent<Image>();
-            manager.iconoGenderFemale.AddComponent<Image>();
-            var intro = Scenes.Make("3DCanvasVideoIntro");
-            intro.AddComponent<AudioSource>();
-            var slides = intro.AddComponent<ActualizaVideoIntroImagenes>();
-            slides.textos = new Text[9];
-            for (int i = 0; i < 9; i++) slides.textos[i] = Scenes.Make("Text" + i, intro.transform).AddComponent<Text>();
-            slides.diapositiva = new[] { Scenes.Make("Slide", intro.transform) };
-            Scenes.Wire(slides);
-            var editor = Scene<EditorPersonajeManager>("CharacterCustomizationMenu/Editor");
-            GameObject[] Styles(int n)
-            {
-                var styles = new GameObject[n];
-                for (int i = 0; i < n; i++) styles[i] = Scenes.Make("Style" + i, editor.transform);
-                return styles;
-            }
-            editor.estilosDePelo = Styles(44);
-            editor.estilosDeCejas = editor.estilosDeOjos = editor.estilosDeVellosFaciales = editor.estilosDeBoca = Styles(20);
-            editor.coloresDePelo = editor.coloresDePiel = editor.coloresDeOjos = editor.coloresDeCejas = editor.coloresDeVelloFacial = new Color[12];
-            editor.coloresDeRopaFemale = new Color[9];
-            editor.texturasDeRopaMale = new Texture[9];
-            editor.colorDePiel = editor.colorDePelo = editor.colorDeOjos = editor.colorDeCejas = editor.colorDeVelloFacial = new Material();
-            editor.colorDeRopaMale = editor.colorDeRopaFemale = new Material();
-            Scenes.Wire(editor);
-            Scenes.Wire(Scene<MenuEscogerPersonaje>("MenuEscogerPersonaje"));
-            more?.Invoke();
-        });
+        if (more != null) EngineHost.RegisterScene(2, Scenes.Farm, () => { Scenes.BuildFarmScene(); more(); });
         EngineHost.LoadScene(2);
         EngineHost.Step(2);
         return Object.FindObjectOfType<HarvestDaysGeneralManager>();
