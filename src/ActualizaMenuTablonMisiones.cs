@@ -32,4 +32,9 @@ public class ActualizaMenuTablonMisiones : MonoBehaviour {
 		moduloscomunes.CreaTextoMisionTablon();
 		misiontext.text=VariablesGlobales.TEXTOMISIONTABLON;
 	}
+
+	public void AceptarMision()
+	{
+		moduloscomunes.AceptarMisionTablon();
+	}
 }

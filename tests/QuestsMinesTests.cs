@@ -122,8 +122,9 @@ public class QuestsMinesTests : GameTest
         var player = Player();
         VariablesGlobales.m_Action1 = true;
         EngineHost.Send(VariablesGlobales.TABLONDEMISIONES, "OnTriggerStay", player);
-        Assert.Equal("x" + VariablesGlobales.NPCNUMERODEITEMS, GameObject.Find("Canvas/TablonMisionesWindow").GetComponent<ActualizaMenuTablonMisiones>().npccantidad.text);
-        moduloscomunes.AceptarMisionTablon();
+        var board = GameObject.Find("Canvas/TablonMisionesWindow").GetComponent<ActualizaMenuTablonMisiones>();
+        Assert.Equal("x" + VariablesGlobales.NPCNUMERODEITEMS, board.npccantidad.text);
+        board.AceptarMision();
     }
 
     // The player talks to the villager with a quest (the hand-in window opens) and drops the items one at a time.
