@@ -238,7 +238,8 @@ public static class Scenes
         play.onClick.AddListener(manager.PlayButtonCharacterCustomizationMenu);
     }
 
-    static T Scene<T>(string path) where T : Component
+    /// <summary>The component of the object at the path, added unless the scene already holds it.</summary>
+    public static T Scene<T>(string path) where T : Component
     {
         var go = Make(path);
         return go.GetComponent<T>() ?? go.AddComponent<T>();

@@ -130,6 +130,8 @@ namespace UnityEngine.Networking { internal static class NamespaceMarker { } }
 namespace UnityEngine.Playables { internal static class NamespaceMarker { } }
 namespace UnityEngine.ProBuilder { internal static class NamespaceMarker { } }
 namespace UnityEngine.Profiling { internal static class NamespaceMarker { } }
+namespace UnityEngine.Rendering { internal static class NamespaceMarker { } }
+namespace UnityEngine.Rendering.PostProcessing { internal static class NamespaceMarker { } }
 namespace UnityEngine.UI.Extensions { internal static class NamespaceMarker { } }
 namespace UnityEngine.UIElements { internal static class NamespaceMarker { } }
 namespace UnityEngine.XR { internal static class NamespaceMarker { } }

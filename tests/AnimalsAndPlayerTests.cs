@@ -81,34 +81,6 @@ public class AnimalsAndPlayerTests : GameTest
         return camera;
     }
 
-    // The protagonist as the new game spawns it: the character, its input and its rider double.
-    static ThirdPersonCharacter Protagonist()
-    {
-        var rider = Scenes.Make("Protagonista Rider AC Riding Only HombreMujer");
-        rider.AddComponent<Animator>();
-        Scenes.Wire(rider.AddComponent<EscogeSexo>());
-        VariablesGlobales.protagonistaacaballoHOMBREMUJER = rider;
-        var player = Scenes.Make("Protagonista");
-        player.tag = "Player";
-        player.AddComponent<Animator>();
-        player.AddComponent<Rigidbody>();
-        player.AddComponent<CapsuleCollider>();
-        player.AddComponent<InventoryPlayer>();
-        player.AddComponent<UnityEngine.InputSystem.PlayerInput>();
-        var line = player.AddComponent<hilodepescarPlayer>();
-        Scenes.Wire(line);
-        line.puntacaña.AddComponent<LineRenderer>();
-        VariablesGlobales.VENTANACEBODEPESCAR = Scenes.Make("Canvas/CebodePescar");
-        VariablesGlobales.VENTANACEBODEPESCAR.AddComponent<UIWindow>();
-        var character = player.AddComponent<ThirdPersonCharacter>();
-        Scenes.Wire(character);
-        character.vehiculoenelquevasmontado = null;        // what it holds at play time, not in the prefab
-        character.cuadradoterreno = null;
-        character.canaactiva = null;
-        player.AddComponent<UnityStandardAssets.Characters.ThirdPerson.ThirdPersonUserControl>();
-        return character;
-    }
-
     // The player's body as the triggers see it, and the floating action icon they show on entry.
     static Collider PlayerBody()
     {

@@ -7,36 +7,13 @@ public class DayTests : GameTest
 {
     static GameObject Make(string path) => Scenes.Make(path);
 
-    /// <summary>The component of the object at the path, added unless the player's scene already holds it.</summary>
-    static T Add<T>(string path) where T : Component
-    {
-        var go = Make(path);
-        var c = go.GetComponent<T>();
-        return c != null ? c : go.AddComponent<T>();
-    }
+    static T Add<T>(string path) where T : Component => Scenes.Scene<T>(path);
 
-    /// <summary>The protagonist as the farm holds it (body, animator, inventory, stats) and the player's inventory window with money.</summary>
+    /// <summary>The protagonist as the farm holds it and the player's inventory window with money.</summary>
     static ThirdPersonCharacter Protagonist(float money = 0)
     {
         ThirdPersonCharacter tpc = null;
-        EngineHost.Build(() =>
-        {
-            var rider = Make("Protagonista Rider AC Riding Only HombreMujer");
-            rider.AddComponent<Animator>();
-            var sexo = rider.AddComponent<EscogeSexo>();
-            sexo.hombre = Make("Protagonista Rider AC Riding Only HombreMujer/hombre"); sexo.mujer = Make("Protagonista Rider AC Riding Only HombreMujer/mujer");
-            sexo.hombreavatar = sexo.hombre.AddComponent<Animator>(); sexo.mujeravatar = sexo.mujer.AddComponent<Animator>();
-            VariablesGlobales.protagonistaacaballoHOMBREMUJER = rider;
-            var p = Make("Protagonista");
-            p.tag = "Player";
-            p.AddComponent<Animator>(); p.AddComponent<Rigidbody>(); p.AddComponent<CapsuleCollider>();
-            p.AddComponent<UnityEngine.InputSystem.PlayerInput>(); p.AddComponent<hilodepescarPlayer>();
-            tpc = p.AddComponent<ThirdPersonCharacter>();
-            tpc.myPlayer = p.AddComponent<InventoryPlayer>(); tpc.m_Animator = p.GetComponent<Animator>();
-            Scenes.Wire(tpc);
-            tpc.vehiculoenelquevasmontado = null;
-            p.AddComponent<UnityStandardAssets.Characters.ThirdPerson.ThirdPersonUserControl>();
-        });
+        EngineHost.Build(() => tpc = GameTest.Protagonist());
         EngineHost.RunSeconds(1);
         InventoryManager.AddCurrency(1, money);
         return tpc;
@@ -51,9 +28,6 @@ public class DayTests : GameTest
         EngineHost.Build(() =>
         {
             Scenes.BuildFarm();
-            Add<InventoryUI>("Canvas/InventoryWindowPlayer"); Add<Devdog.General.UI.UIWindow>("Canvas/InventoryWindowPlayer");
-            Add<PlayerPrefsCollectionSaverLoader>("Canvas/InventoryWindowPlayer");
-            Add<SkillbarUI>("Canvas/Skillbar"); Add<PlayerPrefsCollectionSaverLoader>("Canvas/Skillbar");
             Add<EasyBuildSystem.Features.Scripts.Core.Base.Storage.BuildStorage>("BuildStorage");
             Add<Text>("Canvas/UI/MARCADOR/background/dia/DIA"); Add<Text>("Canvas/UI/MARCADOR/background/dia/ESTACION");
             var level = Make("LevelControl");
@@ -61,10 +35,10 @@ public class DayTests : GameTest
             Scenes.Wire(modulos);
             modulos.objetomovible1 = modulos.objetomovible2 = null;
             Add<AudioSource>("LevelControl"); Scenes.Wire(Add<MusicManager>("LevelControl"));
-            foreach (var w in new[] { "NombreCartelWindow", "ComprarAnimalesRanch", "AdoptarMascotaWindow", "INFOWindowBABY", "ResumenDiaWindow", "CebodePescar", "INFOsaving" })
+            foreach (var w in new[] { "NombreCartelWindow", "ComprarAnimalesRanch", "AdoptarMascotaWindow", "INFOWindowBABY", "ResumenDiaWindow", "CebodePescar" })
                 Add<Devdog.General.UI.UIWindow>("Canvas/" + w);
             Add<AudioSource>("FX sonido ambiente"); Add<AudioSource>("FX sonido ambiente nocturno");
-            Make("EVENTOS"); Make("ARTISANMARKET"); Make("MERCADILLO");
+            Make("ARTISANMARKET"); Make("MERCADILLO");
             Add<Light>("Sol/sol"); Add<Light>("Sol/moon"); Add<Light>("atardecer");
             Add<sunrotation>("Sol").retrasaanochecer = 0; // the sun keeps pace with the clock
             Add<Devdog.General.UI.UIWindow>("Canvas/Achievement"); Scenes.Wire(Add<ActualizaMenuAchievements>("Canvas/Achievement"));
@@ -137,28 +111,6 @@ public class DayTests : GameTest
         EngineHost.RunSeconds(2.5f);
         Assert.True(VariablesGlobales.PERSONAJEDESMAYADO);
         Assert.True(Make("Canvas/ResumenDiaWindow").GetComponent<Devdog.General.UI.UIWindow>().isVisible);
-    }
-
-    [Fact]
-    public void ShopHours_CloseAtTheClosingHourAndStayClosedOnAnEventDay()
-    {
-        var clock = Farm();
-        ActivateDoor door = null;
-        EngineHost.Build(() =>
-        {
-            door = Make("Tienda").AddComponent<ActivateDoor>();
-            door.horadeapertura = 9; door.horadecierre = 18; door.NPCasisteaeventos = true;
-            door.cartel1open = Make("Tienda/open");
-        });
-        EngineHost.Step();
-        clock.ActualizaAperturaPuertas(9);
-        Assert.True(door.cartel1open.activeSelf);
-        clock.ActualizaAperturaPuertas(18);
-        Assert.False(door.cartel1open.activeSelf);
-        VariablesGlobales.DIADEEVENTO = true;
-        clock.ActualizaAperturaPuertas(9);
-        Assert.False(door.cartel1open.activeSelf);
-        Assert.Equal(2, door.estadotienda);
     }
 
     [Fact]

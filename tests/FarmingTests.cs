@@ -7,7 +7,6 @@ using Devdog.InventoryPro;
 using Devdog.QuestSystemPro;
 using TMPro;
 using UnityEngine;
-using UnityEngine.InputSystem;
 using UnityEngine.UI;
 using Xunit;
 
@@ -18,7 +17,7 @@ public class FarmingTests : GameTest, IDisposable
 
     public FarmingTests() { Console.SetOut(log); }
 
-    public new void Dispose() { Console.SetOut(console); ItemManager.database = null; base.Dispose(); }
+    public new void Dispose() { Console.SetOut(console); base.Dispose(); }
 
     static InventoryItemBase Item(int id) => ItemManager.database.items[id];
 
@@ -27,7 +26,6 @@ public class FarmingTests : GameTest, IDisposable
     ThirdPersonCharacter Farm()
     {
         ThirdPersonCharacter player = null;
-        ItemManager.database = null; // the item database asset as shipped (tests change its items)
         EngineHost.Build(() =>
         {
             var level = Scenes.Make("LevelControl").AddComponent<moduloscomunes>();
@@ -35,31 +33,20 @@ public class FarmingTests : GameTest, IDisposable
             level.ICONOTRANSPARENTE = new Sprite { name = "transparente" };
             var camera = Scenes.Make("Main Camera"); camera.tag = "MainCamera"; camera.AddComponent<Camera>();
             Scenes.Make("3DCanvasIconosPantalla");
-            Scenes.Make("Canvas/CebodePescar").AddComponent<UIWindow>();
             Scenes.Make("Canvas/Skillbar").AddComponent<SkillbarUI>();
             Scenes.Make("Canvas/InventoryWindowPlayer").AddComponent<InventoryUI>();
             var achievement = Scenes.Make("Canvas/Achievement"); achievement.AddComponent<UIWindow>();
             Scenes.Wire(achievement.AddComponent<ActualizaMenuAchievements>());
             var quests = Scenes.Make("QuestManager").AddComponent<QuestManager>();
             quests.quests = new[] { Quest.Create(0, "Q0"), Quest.Create(1, "Q1"), Quest.Create(2, "Q2"), Quest.Create(3, "Q3") };
-            var rider = Scenes.Make("Protagonista Rider AC Riding Only HombreMujer"); rider.AddComponent<Animator>();
-            Scenes.Wire(rider.AddComponent<EscogeSexo>());
-            var body = Scenes.Make("Protagonista"); body.tag = "Player";
-            body.AddComponent<InventoryPlayer>(); body.AddComponent<PlayerInput>();
-            var rod = body.AddComponent<hilodepescarPlayer>();
-            Scenes.Wire(rod);
-            rod.puntacaña.AddComponent<LineRenderer>();
-            player = body.AddComponent<ThirdPersonCharacter>();
-            Scenes.Wire(player);
-            player.cuadradoterreno = player.vehiculoenelquevasmontado = player.canaactiva = null; // set at run time
+            player = Protagonist(userControl: false);
+            var body = player.gameObject;
             player.itemregadera = player.itemtorch = player.itemcubo = null;
             foreach (var item in body.GetComponentsInChildren<InventoryItemBase>(true)) UnityEngine.Object.Destroy(item.gameObject);
             body.GetComponent<Animator>().Play("Idle"); // the controller's standing state
         });
         // What LevelControl.Awake (moduloscomunes.CargaSkillBar, CargaColeccionInventario) and CargaProtagonistasACaballo
         // find at the farm's start.
-        VariablesGlobales.protagonistaacaballoHOMBREMUJER = GameObject.Find("Protagonista Rider AC Riding Only HombreMujer");
-        VariablesGlobales.VENTANACEBODEPESCAR = GameObject.Find("Canvas/CebodePescar");
         VariablesGlobales.VENTANASKILLBAR = GameObject.Find("Canvas/Skillbar");
         VariablesGlobales.COLECCIONSKILLBAR = VariablesGlobales.VENTANASKILLBAR.GetComponent<ItemCollectionBase>();
         VariablesGlobales.COLECCIONINVENTARIO = Inventory;

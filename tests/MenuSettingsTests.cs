@@ -185,12 +185,6 @@ public class MenuSettingsTests : GameTest
         Assert.True(VariablesGlobales.LEGENDARYPETS);
     }
 
-    static T Scene<T>(string path) where T : Component
-    {
-        var go = Scenes.Make(path);
-        return go.GetComponent<T>() ?? go.AddComponent<T>();
-    }
-
     [Fact]
     public void A11_PauseResumeAndExit()
     {
@@ -199,9 +193,9 @@ public class MenuSettingsTests : GameTest
         EngineHost.Build(() =>
         {
             Scenes.BuildFarm();
-            common = Scene<CommonManager>("CommonManager");
+            common = Scenes.Scene<CommonManager>("CommonManager");
             Scenes.Wire(common);
-            manager = Scene<HarvestDaysGeneralManager>("HarvestDaysGeneralManager");
+            manager = Scenes.Scene<HarvestDaysGeneralManager>("HarvestDaysGeneralManager");
             Scenes.Wire(manager);
             manager.pauseMenu.SetActive(false);
             manager.exitMessage.SetActive(false);
@@ -239,8 +233,8 @@ public class MenuSettingsTests : GameTest
         {
             Scenes.Make("MENUPRINCIPAL").AddComponent<moduloscomunes>();
             Scenes.Make("SelectKeyboardOrGamepadMenu");
-            Scene<UIWindow>("ControllerManager/INFOgamepad");
-            Scene<ControllerManager>("ControllerManager");
+            Scenes.Scene<UIWindow>("ControllerManager/INFOgamepad");
+            Scenes.Scene<ControllerManager>("ControllerManager");
         });
         Object.FindObjectOfType<moduloscomunes>().EligeNumerodePartida(1);
         if (more != null) EngineHost.RegisterScene(2, Scenes.Farm, () => { Scenes.BuildFarmScene(); more(); });
@@ -290,9 +284,9 @@ public class MenuSettingsTests : GameTest
     {
         var manager = NewGameOnTheFarm(() =>
         {
-            Scene<SteamScript>("SteamManager");
-            Scene<UIWindow>("Canvas/Achievement");
-            Scenes.Wire(Scene<ActualizaMenuAchievements>("Canvas/Achievement"));
+            Scenes.Scene<SteamScript>("SteamManager");
+            Scenes.Scene<UIWindow>("Canvas/Achievement");
+            Scenes.Wire(Scenes.Scene<ActualizaMenuAchievements>("Canvas/Achievement"));
         });
         manager.inputfieldTextPlayerName.text = "Ana";
         manager.PlayButtonCharacterCustomizationMenu();

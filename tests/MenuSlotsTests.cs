@@ -15,11 +15,7 @@ public class MenuSlotsTests : GameTest
     /// <summary>A saved game in the slot: the game's own write of the slot's CONFIG record (binary, or the older text one).</summary>
     static void SaveGame(int slot, string farm, int day, bool text = false)
     {
-        var hero = new GameObject("Player").AddComponent<ThirdPersonCharacter>();
-        var stat = new StatsCollection().Get("Default", "Hunger");
-        hero.WCStat = hero.HungerStat = hero.ThirstStat = hero.StaminaStat = hero.PlayerLevelStat = hero.FarmingStat =
-            hero.GatheringStat = hero.FishingStat = hero.MiningStat = hero.WoodcuttingStat = hero.CraftingStat =
-            hero.RecyclingStat = hero.CookingStat = hero.MerchantingStat = stat;
+        var hero = SavedCharacter(new GameObject("Player"));
         VariablesGlobales.IDPARTIDA = slot;
         VariablesGlobales.FARMNAME = farm;
         VariablesGlobales.PLAYERNAME = "Ana";

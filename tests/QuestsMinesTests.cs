@@ -526,7 +526,7 @@ public class QuestsMinesTests : GameTest
     [Fact]
     public void H2_MineLiftRisesThenComesDownAndOpensItsDoor()
     {
-        AscensorMinas lift = null; GameObject entrance = null;
+        AscensorMinas lift = null;
         EngineHost.Build(() =>
         {
             lift = new GameObject("AscensorMinas").AddComponent<AscensorMinas>();
@@ -537,8 +537,6 @@ public class QuestsMinesTests : GameTest
             lift.topesuperior.transform.position = new Vector3(0, 10, 0);
             lift.topeinferior = Scenes.Make("TopeInferior", lift.transform);
             lift.velocidad = 5;
-            entrance = new GameObject("PuertaAscensor");
-            entrance.AddComponent<PuertaAscensorMinas>().scriptascensor = lift;
         });
         EngineHost.Step(1);
         lift.ActivarAscensor();

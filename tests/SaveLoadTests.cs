@@ -63,12 +63,7 @@ public class SaveLoadTests : GameTest
     {
         var body = new GameObject("Protagonista");
         body.AddComponent<SAVEobject>().tipoobjeto = "PLAYER";
-        var hero = body.AddComponent<ThirdPersonCharacter>();
-        hero.enabled = false;
-        var stat = new StatsCollection().Get("Default", "Hunger");
-        hero.WCStat = hero.HungerStat = hero.ThirstStat = hero.StaminaStat = hero.PlayerLevelStat = hero.FarmingStat =
-            hero.GatheringStat = hero.FishingStat = hero.MiningStat = hero.WoodcuttingStat = hero.CraftingStat =
-            hero.RecyclingStat = hero.CookingStat = hero.MerchantingStat = stat;
+        SavedCharacter(body);
         VariablesGlobales.protagonista = body;
     }
 

@@ -28,9 +28,8 @@ public class ShopsTests : GameTest
 
     static T Ventana<T>(string ruta) where T : Component
     {
-        var go = Scenes.Make(ruta);
-        go.AddComponent<UIWindow>();
-        var menu = go.GetComponent<T>() ?? go.AddComponent<T>();
+        Scenes.Make(ruta).AddComponent<UIWindow>();
+        var menu = Scenes.Scene<T>(ruta);
         Scenes.Wire(menu);
         return menu;
     }
@@ -69,31 +68,11 @@ public class ShopsTests : GameTest
         return tienda;
     }
 
-    /// <summary>The protagonist, tagged Player, with what ThirdPersonCharacter reads at Start.</summary>
+    /// <summary>The protagonist in the scene, without its user control (Conductor adds it).</summary>
     static GameObject Protagonista()
     {
         GameObject go = null;
-        EngineHost.Build(() =>
-        {
-            var caballo = new GameObject("Protagonista Rider AC Riding Only HombreMujer");
-            caballo.AddComponent<Animator>();
-            var sexo = caballo.AddComponent<EscogeSexo>();
-            Scenes.Wire(sexo);
-            VariablesGlobales.protagonistaacaballoHOMBREMUJER = caballo;
-            go = new GameObject("Protagonista") { tag = "Player" };
-            go.AddComponent<Animator>();
-            go.AddComponent<Rigidbody>();
-            go.AddComponent<CapsuleCollider>();
-            go.AddComponent<InventoryPlayer>();
-            var punta = Scenes.Make("PuntaCana", go.transform);
-            punta.AddComponent<LineRenderer>();
-            go.AddComponent<hilodepescarPlayer>().puntacaña = punta;
-            VariablesGlobales.VENTANACEBODEPESCAR = Scenes.Make("Canvas/CebodePescar");
-            VariablesGlobales.VENTANACEBODEPESCAR.AddComponent<UIWindow>();
-            var tpc = go.AddComponent<ThirdPersonCharacter>();
-            Scenes.Wire(tpc);
-            tpc.vehiculoenelquevasmontado = null; // on foot
-        });
+        EngineHost.Build(() => go = Protagonist(userControl: false).gameObject);
         EngineHost.Step(1);
         return go;
     }

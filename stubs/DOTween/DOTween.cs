@@ -54,7 +54,6 @@ namespace DG.Tweening
         internal float duration, elapsed;
         internal Ease ease = Ease.OutQuad;
         internal bool isIndependentUpdate, active = true, started;
-        internal Action onComplete;
 
         internal void Advance(float dt)
         {
@@ -62,7 +61,7 @@ namespace DG.Tweening
             elapsed += dt;
             float t = duration <= 0 ? 1 : Mathf.Clamp01(elapsed / duration);
             Apply(t, Eased(t));
-            if (t >= 1) { active = false; onComplete?.Invoke(); }
+            if (t >= 1) active = false;
         }
 
         float Eased(float t)
@@ -138,6 +137,5 @@ namespace DG.Tweening
         // isIndependentUpdate true: the tween runs on unscaled time (goes on while timeScale is 0).
         public static T SetUpdate<T>(this T t, bool isIndependentUpdate) where T : Tween { t.isIndependentUpdate = isIndependentUpdate; return t; }
         public static T SetEase<T>(this T t, Ease ease) where T : Tween { t.ease = ease; return t; }
-        public static T OnComplete<T>(this T t, Action action) where T : Tween { t.onComplete = action; return t; }
     }
 }

@@ -24,12 +24,9 @@ namespace Devdog.InventoryPro
 
     public class ItemCollectionSlot : ICollectionItem
     {
-        internal ItemCollectionBase owner;
-        public uint index;
-        InventoryItemBase it;
-        public InventoryItemBase item { get => it; set { it = value; if (value != null) value.itemCollection = owner; } }
+        public InventoryItemBase item { get; set; }
         public virtual void Repaint() { }
-        public override string ToString() => it == null ? "(empty)" : it.name + " x" + it.currentStackSize;
+        public override string ToString() => item == null ? "(empty)" : item.name + " x" + item.currentStackSize;
     }
 
     public abstract class ItemCollectionBase : MonoBehaviour, IEnumerable<ICollectionItem>
@@ -75,7 +72,7 @@ namespace Devdog.InventoryPro
                 {
                     slots = new ItemCollectionSlot[old.Length];
                     for (int i = 0; i < old.Length; i++)
-                        slots[i] = new ItemCollectionSlot { owner = this, index = (uint)i, item = old[i].item == null ? null : old[i].item.Clone(old[i].item.currentStackSize) };
+                        slots[i] = new ItemCollectionSlot { item = old[i].item == null ? null : old[i].item.Clone(old[i].item.currentStackSize) };
                 }
             }
             int size = (int)initialCollectionSize;
@@ -84,7 +81,7 @@ namespace Devdog.InventoryPro
             {
                 int n = slots.Length;
                 Array.Resize(ref slots, size);
-                for (int i = n; i < size; i++) slots[i] = new ItemCollectionSlot { owner = this, index = (uint)i };
+                for (int i = n; i < size; i++) slots[i] = new ItemCollectionSlot();
             }
         }
 
@@ -347,7 +344,7 @@ namespace Devdog.InventoryPro
             return id < 10 ? "0" + id : id.ToString();
         }
 
-        static string Cut(int backup) => backup.ToString().Length > 1 ? backup.ToString().Substring(1, 1) : backup.ToString();
+        internal static string Cut(int backup) => backup.ToString().Length > 1 ? backup.ToString().Substring(1, 1) : backup.ToString();
         public static string KeyFor(string collectionName) => SlotPrefix() + "-InventoryPro_Collection_" + collectionName.ToLower().Replace(" ", "_");
         public static string BackupKeyFor(int backup, string collectionName) => SlotPrefix() + "-" + Cut(backup) + "-InventoryPro_Collection_" + collectionName.ToLower().Replace(" ", "_");
 

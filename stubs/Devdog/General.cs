@@ -57,18 +57,15 @@ namespace Devdog.General
 
     public abstract class TriggerBase : MonoBehaviour
     {
-        public bool isInUse { get; protected set; }
         // The window the trigger opens when used (set by the host, as in the scene); may be null.
         public Devdog.General.UI.UIWindow window;
         public virtual void Use()
         {
-            isInUse = true;
             Debug.Log("Trigger used: " + name);
             if (window != null) window.Show();
             var owner = GetComponent<DialogueOwner>();
             if (owner != null && owner.enabled) owner.ActivaDialogo();
         }
-        public virtual void UnUse() { isInUse = false; if (window != null) window.Hide(); }
     }
 
     public class Trigger : TriggerBase { }
@@ -82,7 +79,6 @@ namespace Devdog.General
     {
         public AudioClip audioClip;
         public float volume = 1f;
-        public float pitch = 1f;
     }
 
     public class AudioManager : ManagerBase<AudioManager>

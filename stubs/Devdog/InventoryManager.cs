@@ -15,24 +15,24 @@ namespace Devdog.InventoryPro
 
         static List<InventoryUI> Inventories => ItemCollectionBase.Live<InventoryUI>();
 
+        static ulong RoomFor(List<InventoryUI> invs, InventoryItemBase item)
+        {
+            ulong room = 0;
+            foreach (var c in invs) room += c.GetRoomFor(item);
+            return room;
+        }
+
         // ---- items ----
         public static bool CanAddItem(InventoryItemBase item)
-        {
-            if (item == null) return false;
-            ulong room = 0;
-            foreach (var c in Inventories) room += c.GetRoomFor(item);
-            return room >= Math.Max(1u, item.currentStackSize);
-        }
+            => item != null && RoomFor(Inventories, item) >= Math.Max(1u, item.currentStackSize);
 
         public static bool AddItem(InventoryItemBase item, object storedItems = null, bool repaint = true)
             => item != null && AddAmount(item, Math.Max(1u, item.currentStackSize));
 
         internal static bool AddAmount(InventoryItemBase item, uint amount)
         {
-            ulong room = 0;
             var invs = Inventories;
-            foreach (var c in invs) room += c.GetRoomFor(item);
-            if (room < amount) { Debug.Log("Inventory full: cannot add " + amount + " x " + item.name); return false; }
+            if (RoomFor(invs, item) < amount) { Debug.Log("Inventory full: cannot add " + amount + " x " + item.name); return false; }
             foreach (var c in invs)
             {
                 if (amount == 0) break;

@@ -43,8 +43,6 @@ namespace Devdog.InventoryPro
         public uint var3;
         public int var4;
         public int var5;
-        // The collection this instance sits in (null for database prototypes and items in the world).
-        public ItemCollectionBase itemCollection;
 
         // A copy holding `stack` units, kept outside the scene like the items Inventory Pro keeps in its collections.
         internal InventoryItemBase Clone(uint stack)

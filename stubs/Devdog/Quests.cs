@@ -24,7 +24,6 @@ namespace Devdog.QuestSystemPro
         public string message;
         public ConditionInfo(bool status, string message = "") { this.status = status; this.message = message; }
         public static ConditionInfo success => new ConditionInfo(true);
-        public static ConditionInfo failed => new ConditionInfo(false);
     }
 
     // The game's Reward*coins classes implement this.
@@ -45,7 +44,6 @@ namespace Devdog.QuestSystemPro
         public Quest owner;
 
         public bool isCompleted => status == TaskStatus.Completed;
-        public bool isActive => status == TaskStatus.Active;
 
         public bool Activate()
         {
@@ -135,13 +133,6 @@ namespace Devdog.QuestSystemPro
             foreach (var r in rewardGivers) r.GiveRewards(this);
             return true;
         }
-
-        public void Cancel()
-        {
-            status = QuestStatus.Cancelled;
-            foreach (var t in tasks) if (t.status == TaskStatus.Active) t.status = TaskStatus.Cancelled;
-            Debug.Log("Quest cancelled: " + ID + " " + name);
-        }
     }
 
     public class QuestSettingsDatabase : ScriptableObject
@@ -162,9 +153,6 @@ namespace Devdog.QuestSystemPro
         public Quest[] quests = new Quest[0];
         public QuestSettingsDatabase settingsDatabase = new QuestSettingsDatabase();
 
-        public IEnumerable<Quest> activeQuests => quests.Where(q => q != null && q.status == QuestStatus.Active);
-        public IEnumerable<Quest> completedQuests => quests.Where(q => q != null && q.status == QuestStatus.Completed);
-
         public bool HasActiveQuest(Quest quest) => quest != null && quest.status == QuestStatus.Active;
         public bool HasCompletedQuest(Quest quest) => quest != null && quest.status == QuestStatus.Completed;
     }
@@ -180,7 +168,7 @@ namespace Devdog.QuestSystemPro
     {
         const string Name = "QUEST_SYSTEM_PRO_QUEST_STATES_";
         static string Key() => CollectionSaverLoaderBase.SlotPrefix() + "_" + Name + "0";
-        static string BackupKey(int b) => CollectionSaverLoaderBase.SlotPrefix() + "_" + (b.ToString().Length > 1 ? b.ToString().Substring(1, 1) : b.ToString()) + "_" + Name + "0";
+        static string BackupKey(int b) => CollectionSaverLoaderBase.SlotPrefix() + "_" + CollectionSaverLoaderBase.Cut(b) + "_" + Name + "0";
 
         // Saved form: one "questID:status:task=progress/status,..." per quest, ';'-separated.
         public void GuardarMisionesPrincipales()
@@ -262,7 +250,6 @@ namespace Devdog.QuestSystemPro.Dialogue
     {
         public bool isActive;
         public void StartDialogue() { isActive = true; Debug.Log("Dialogue started: " + name); }
-        public void StopDialogue() { isActive = false; }
     }
 
     public class DialogueOwner : MonoBehaviour

@@ -27,8 +27,6 @@ namespace Devdog.General.UI
             if (gameObject.activeSelf) gameObject.SetActive(false);
         }
 
-        public void Toggle() { if (isVisible) Hide(); else Show(); }
-
         // The game's addition: hides every visible page below this window; true when one was hidden.
         public bool HideAllPages(float delay)
         {

@@ -2,7 +2,6 @@
 // <data>/Resources, prefabs registered by the host, blank placeholders otherwise) and TextAsset: written from the callers in src.
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using System.Text;
 
@@ -58,15 +57,8 @@ namespace UnityEngine
         public static void SetString(string key, string value) => Set(key, 's', value ?? "");
         public static string GetString(string key) => GetString(key, "");
         public static string GetString(string key, string defaultValue) => Get(key, 's') ?? defaultValue;
-        public static void SetInt(string key, int value) => Set(key, 'i', value.ToString(CultureInfo.InvariantCulture));
-        public static int GetInt(string key) => GetInt(key, 0);
-        public static int GetInt(string key, int defaultValue) => Get(key, 'i') is string s ? int.Parse(s, CultureInfo.InvariantCulture) : defaultValue;
-        public static void SetFloat(string key, float value) => Set(key, 'f', value.ToString("R", CultureInfo.InvariantCulture));
-        public static float GetFloat(string key) => GetFloat(key, 0f);
-        public static float GetFloat(string key, float defaultValue) => Get(key, 'f') is string s ? float.Parse(s, CultureInfo.InvariantCulture) : defaultValue;
         public static bool HasKey(string key) => Values.ContainsKey(key);
         public static void DeleteKey(string key) { if (Values.Remove(key)) Save(); }
-        public static void DeleteAll() { Values.Clear(); Save(); }
 
         internal static void Forget() { values = null; loadedFrom = null; }
     }
@@ -74,8 +66,6 @@ namespace UnityEngine
     public class TextAsset : Object
     {
         readonly byte[] data;
-        public TextAsset() : this("") { }
-        public TextAsset(string text) { data = Encoding.UTF8.GetBytes(text ?? ""); }
         internal TextAsset(byte[] bytes) { data = bytes; }
         public string text
         {
@@ -85,7 +75,6 @@ namespace UnityEngine
                 return Encoding.UTF8.GetString(data, skip, data.Length - skip);
             }
         }
-        public byte[] bytes => data;
         public override string ToString() => text;
     }
 
@@ -138,20 +127,6 @@ namespace UnityEngine
                 return prefabs.TryGetValue(key, out var g) && !Object.IsNull(g) ? g.GetComponent(t) : null;
             }
             return Placeholder(Norm(path), t);
-        }
-        public static T[] LoadAll<T>(string path) where T : Object
-        {
-            var l = new List<T>();
-            var dir = Path.Combine(EngineHost.DataPath, "Resources", Norm(path));
-            if (typeof(T).IsAssignableFrom(typeof(TextAsset)) && Directory.Exists(dir))
-                foreach (var f in Directory.GetFiles(dir))
-                    if (Array.IndexOf(textExtensions, Path.GetExtension(f).ToLowerInvariant()) >= 0)
-                        l.Add((T)(Object)new TextAsset(File.ReadAllBytes(f)) { name = Path.GetFileNameWithoutExtension(f) });
-            var prefix = Norm(path) + "/";
-            if (typeof(T).IsAssignableFrom(typeof(GameObject)))
-                foreach (var kv in prefabs)
-                    if (kv.Key.StartsWith(prefix, StringComparison.OrdinalIgnoreCase) && kv.Key.IndexOf('/', prefix.Length) < 0) l.Add((T)(Object)kv.Value);
-            return l.ToArray();
         }
 
         internal static void ForgetPlaceholders() => placeholders.Clear();

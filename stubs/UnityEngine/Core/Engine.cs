@@ -28,7 +28,6 @@ namespace UnityEngine
             g.sceneHandle = Scenes.activeHandle;
             live.Add(g);
         }
-        internal static List<GameObject> LiveObjects() => live;
 
         internal static List<GameObject> Subtree(GameObject root)
         {
@@ -36,12 +35,6 @@ namespace UnityEngine
             void Walk(Transform t) { l.Add(t.go); foreach (var c in t.children) Walk(c); }
             Walk(root.tr);
             return l;
-        }
-        internal static int RootIndex(GameObject g)
-        {
-            int i = 0;
-            foreach (var o in live) { if (o == g) return i; if (o.tr.parentTr == null && o.sceneHandle == g.sceneHandle) i++; }
-            return 0;
         }
 
         internal static void SetAsset(GameObject root, bool asset)
@@ -85,7 +78,6 @@ namespace UnityEngine
                     if (n == preferArgs) { best = mi; break; }
                     if (best == null) best = mi;
                 }
-                if (best != null && best.GetParameters().Length == preferArgs) break;
                 if (best != null) break;
             }
             methodCache[key] = best;
@@ -107,7 +99,7 @@ namespace UnityEngine
             try
             {
                 var r = m.Invoke(target, args);
-                if (r is IEnumerator e && target is MonoBehaviour mb) StartCoroutine(mb, e, null);
+                if (r is IEnumerator e && target is MonoBehaviour mb) StartCoroutine(mb, e);
             }
             catch (TargetInvocationException ex) { Debug.LogException(ex.InnerException ?? ex); }
             catch (ArgumentException ex) { Debug.LogException(ex); }
@@ -123,8 +115,8 @@ namespace UnityEngine
         }
 
         // ---------------------------------------------------------------- components and activation
-        // A script with no parameterless constructor is still made, its constructors not run, as Unity makes it.
-        static object NewComponent(Type type) => type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+        // A script (or a serialized class) with no parameterless constructor is still made, its constructors not run, as Unity makes it.
+        static object NewInstance(Type type) => type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
             ? Activator.CreateInstance(type, true) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
         internal static Component AddComponent(GameObject g, Type type)
         {
@@ -136,9 +128,8 @@ namespace UnityEngine
             if (type == typeof(Transform)) return g.tr;
             if (type == typeof(RectTransform)) return MakeRect(g);
             foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (var req in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
-                    if (req != null && g.GetComponent(req) == null) AddComponent(g, req);
-            var c = (Component)NewComponent(type);
+                if (rc.m_Type0 != null && g.GetComponent(rc.m_Type0) == null) AddComponent(g, rc.m_Type0);
+            var c = (Component)NewInstance(type);
             c.go = g;
             g.components.Add(c);
             if (c is MonoBehaviour mb && !g.isAsset)
@@ -174,7 +165,6 @@ namespace UnityEngine
         {
             foreach (var c in g.components.ToArray()) if (c is MonoBehaviour mb) Sync(mb);
         }
-        internal static void EnabledChanged(MonoBehaviour mb) => Sync(mb);
 
         // Brings a behaviour's Awake/OnEnable/OnDisable state in line with its object's state.
         internal static void Sync(MonoBehaviour mb)
@@ -274,7 +264,6 @@ namespace UnityEngine
                 Debug.LogWarning("DontDestroyOnLoad only works for root GameObjects or components on root GameObjects.");
                 return;
             }
-            g.dontDestroy = true;
             if (!g.isAsset) SetScene(g, Scenes.DontDestroyHandle);
         }
 
@@ -390,7 +379,7 @@ namespace UnityEngine
                     map[st] = g.tr;
                     continue;
                 }
-                var nc = (Component)NewComponent(c.GetType());
+                var nc = (Component)NewInstance(c.GetType());
                 nc.go = g;
                 if (nc is Behaviour nb) nb.enabledFlag = ((Behaviour)c).enabledFlag;
                 g.components.Add(nc);
@@ -470,8 +459,7 @@ namespace UnityEngine
             // a [Serializable] plain class of the game's scripts is serialized by value, as Unity does
             if (type.Assembly != stubAssembly && type.IsSerializable && !typeof(Delegate).IsAssignableFrom(type) && type.Assembly != typeof(object).Assembly)
             {
-                var copy = type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
-                    ? Activator.CreateInstance(type, true) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
+                var copy = NewInstance(type);
                 CopyFields(v, copy, map, depth + 1);
                 return copy;
             }
@@ -479,7 +467,7 @@ namespace UnityEngine
         }
 
         // ---------------------------------------------------------------- coroutines
-        internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine, string methodName)
+        internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine)
         {
             if (routine == null) { Debug.LogError("StartCoroutine: routine is null"); return null; }
             if (mb.go == null || !mb.go.activeInHierarchy)
@@ -487,7 +475,7 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + mb.name + "' is inactive!");
                 return null;
             }
-            var c = new Coroutine { owner = mb, root = routine, methodName = methodName };
+            var c = new Coroutine { owner = mb, root = routine };
             c.stack.Push(routine);
             coroutines.Add(c);
             if (!routinesOf.TryGetValue(mb, out var l)) routinesOf[mb] = l = new List<Coroutine>();
@@ -559,11 +547,6 @@ namespace UnityEngine
         internal static void CancelInvokes(MonoBehaviour mb, string name)
         {
             foreach (var e in invokes) if (e.mb == mb && (name == null || e.name == name)) e.dead = true;
-        }
-        internal static bool IsInvoking(MonoBehaviour mb, string name)
-        {
-            foreach (var e in invokes) if (!e.dead && e.mb == mb && (name == null || e.name == name)) return true;
-            return false;
         }
         static void RunInvokes()
         {

@@ -43,16 +43,11 @@ namespace UnityEngine
 
         // ------------------------------------------------------------ scenes and prefabs
         public static void RegisterScene(int index, string name, Action build)
-            => Scenes.registered[index] = new Scenes.Entry { index = index, name = name, build = build };
+            => Scenes.registered[index] = new Scenes.Entry { name = name, build = build };
         /// <summary>Loads a registered scene now (drops the current scene's objects, runs its builder; Awake/OnEnable run after the builder).</summary>
         public static void LoadScene(int index)
         {
             var e = Scenes.ByIndex(index) ?? throw new ArgumentException("No scene registered with index " + index);
-            Scenes.Load(e);
-        }
-        public static void LoadScene(string name)
-        {
-            var e = Scenes.ByName(name) ?? throw new ArgumentException("No scene registered with name " + name);
             Scenes.Load(e);
         }
         /// <summary>Runs code that creates objects as a scene file would: Awake/OnEnable of the new components run after it returns.</summary>
@@ -81,15 +76,11 @@ namespace UnityEngine
         public static void SetScreenSize(int width, int height) { Screen.width = width; Screen.height = height; }
 
         // ------------------------------------------------------------ input (takes effect at the next Step)
-        /// <summary>The key is down for the next frame only (GetKeyDown and GetKey true in it, GetKeyUp the frame after).</summary>
+        /// <summary>The key is down for the next frame only (GetKeyDown and GetKey true in it).</summary>
         public static void PressKey(KeyCode key) => Input.PressKey(key);
-        /// <summary>Holds the key down from the next frame until released.</summary>
-        public static void HoldKey(KeyCode key, bool down) => Input.HoldKey(key, down);
         public static void PressButton(string buttonName) => Input.PressButton(buttonName);
-        public static void HoldButton(string buttonName, bool down) => Input.HoldButton(buttonName, down);
         public static void PressMouseButton(int button) => Input.PressMouse(button);
         public static void SetMousePosition(Vector3 position) => Input.mousePosition = position;
-        public static void SetAxis(string axisName, float value) => Input.SetAxis(axisName, value);
 
         // ------------------------------------------------------------ messages
         /// <summary>Calls the message by name (private too) on every MonoBehaviour of the object, as Unity does for
@@ -125,15 +116,6 @@ namespace UnityEngine
             PartsReset.Reset();
             UIReset.Reset();
             VendorsReset.Reset();
-        }
-        /// <summary>Reset() and also forgets registered scenes and prefabs, DataPath and the frame length.</summary>
-        public static void ResetAll()
-        {
-            Reset();
-            Scenes.registered.Clear();
-            Resources.prefabs.Clear();
-            dataPath = null;
-            Time.frameDelta = 1f / 60f;
         }
     }
 }

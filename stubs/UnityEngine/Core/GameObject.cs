@@ -2,7 +2,6 @@
 // the callers in src and the host's needs.
 using System;
 using System.Collections.Generic;
-using UnityEngine.SceneManagement;
 
 namespace UnityEngine
 {
@@ -13,8 +12,6 @@ namespace UnityEngine
         internal bool activeSelfFlag = true;
         internal bool isAsset;          // prefab template / placeholder: not in any scene, gets no messages
         internal int sceneHandle;
-        internal bool dontDestroy;
-        internal bool pendingDestroy;
         string tagValue = "Untagged";
 
         public GameObject() : this("New Game Object") { }
@@ -47,7 +44,6 @@ namespace UnityEngine
         public bool isStatic { get; set; }
         public string tag { get => tagValue; set => tagValue = value ?? "Untagged"; }
         public bool CompareTag(string tag) => tagValue == tag;
-        public Scene scene => new Scene(isAsset ? -1 : sceneHandle);
 
         public bool activeSelf => activeSelfFlag;
         public bool activeInHierarchy
@@ -80,18 +76,11 @@ namespace UnityEngine
             foreach (var c in components) if (type.IsInstanceOfType(c) && !c.destroyed) return c;
             return null;
         }
-        public bool TryGetComponent<T>(out T component) { component = GetComponent<T>(); return component != null; }
         public T[] GetComponents<T>() { var l = new List<T>(); GetComponents(l); return l.ToArray(); }
         public void GetComponents<T>(List<T> results)
         {
             results.Clear();
             foreach (var c in components) if (c is T t && !c.destroyed) results.Add(t);
-        }
-        public Component[] GetComponents(Type type)
-        {
-            var l = new List<Component>();
-            foreach (var c in components) if (type.IsInstanceOfType(c) && !c.destroyed) l.Add(c);
-            return l.ToArray();
         }
 
         public T GetComponentInChildren<T>() => GetComponentInChildren<T>(false);
@@ -131,22 +120,8 @@ namespace UnityEngine
             }
             return default;
         }
-        public T[] GetComponentsInParent<T>() => GetComponentsInParent<T>(false);
-        public T[] GetComponentsInParent<T>(bool includeInactive)
-        {
-            var l = new List<T>();
-            for (var t = tr; t != null; t = t.parentTr)
-            {
-                if (!includeInactive && !t.go.activeInHierarchy) continue;
-                foreach (var c in t.go.components) if (c is T x && !c.destroyed) l.Add(x);
-            }
-            return l.ToArray();
-        }
 
         // Messages
-        public void SendMessage(string methodName) => SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
-        public void SendMessage(string methodName, object value) => SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
-        public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
             if (!activeInHierarchy) return;
@@ -154,44 +129,27 @@ namespace UnityEngine
             if (n == 0 && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }
-        public void BroadcastMessage(string methodName) => BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver);
-        public void BroadcastMessage(string methodName, object parameter) => BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver);
-        public void BroadcastMessage(string methodName, SendMessageOptions options) => BroadcastMessage(methodName, null, options);
-        public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
-        {
-            if (!activeInHierarchy) return;
-            int n = 0;
-            foreach (var g in Engine.Subtree(this))
-                if (g.activeInHierarchy) n += Engine.SendToObject(g, methodName, parameter, true);
-            if (n == 0 && options == SendMessageOptions.RequireReceiver)
-                Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
-        }
 
         // Finding
         public static GameObject Find(string name) => Engine.FindGameObject(name);
         public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
         public static GameObject FindGameObjectWithTag(string tag)
         {
-            foreach (var g in Engine.LiveObjects()) if (g.tagValue == tag && g.activeInHierarchy) return g;
+            foreach (var g in Engine.live) if (g.tagValue == tag && g.activeInHierarchy) return g;
             return null;
         }
         public static GameObject[] FindGameObjectsWithTag(string tag)
         {
             var l = new List<GameObject>();
-            foreach (var g in Engine.LiveObjects()) if (g.tagValue == tag && g.activeInHierarchy) l.Add(g);
+            foreach (var g in Engine.live) if (g.tagValue == tag && g.activeInHierarchy) l.Add(g);
             return l.ToArray();
         }
 
         public static GameObject CreatePrimitive(PrimitiveType type)
         {
             var g = new GameObject(type.ToString());
-            string kind = type.ToString();
-            string collider = kind == "Sphere" ? "SphereCollider" : kind == "Capsule" ? "CapsuleCollider" : kind == "Cube" ? "BoxCollider" : "MeshCollider";
-            foreach (var n in new[] { "MeshFilter", "MeshRenderer", collider })
-            {
-                var t = typeof(GameObject).Assembly.GetType("UnityEngine." + n);
-                if (t != null && typeof(Component).IsAssignableFrom(t) && !t.IsAbstract) g.AddComponent(t);
-            }
+            g.AddComponent<MeshRenderer>();
+            g.AddComponent<BoxCollider>(); // PrimitiveType has only Cube
             return g;
         }
     }

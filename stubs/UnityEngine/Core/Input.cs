@@ -24,55 +24,35 @@ namespace UnityEngine
         sealed class Set<T>
         {
             internal HashSet<T> held = new HashSet<T>(), prev = new HashSet<T>();
-            internal readonly HashSet<T> next = new HashSet<T>(), sticky = new HashSet<T>();
+            internal readonly HashSet<T> next = new HashSet<T>();
             internal void Begin()
             {
                 prev = held;
                 held = new HashSet<T>(next);
-                held.UnionWith(sticky);
                 next.Clear();
             }
             internal bool Down(T k) => held.Contains(k) && !prev.Contains(k);
             internal bool Up(T k) => prev.Contains(k) && !held.Contains(k);
-            internal void Clear() { held.Clear(); prev.Clear(); next.Clear(); sticky.Clear(); }
+            internal void Clear() { held.Clear(); prev.Clear(); next.Clear(); }
         }
         static readonly Set<KeyCode> keys = new Set<KeyCode>();
         static readonly Set<string> buttons = new Set<string>();
         static readonly Set<int> mouse = new Set<int>();
-        static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 
         public static bool GetKey(KeyCode key) => keys.held.Contains(key);
         public static bool GetKeyDown(KeyCode key) => keys.Down(key);
-        public static bool GetKeyUp(KeyCode key) => keys.Up(key);
         public static bool GetButton(string buttonName) => buttons.held.Contains(buttonName);
         public static bool GetButtonDown(string buttonName) => buttons.Down(buttonName);
-        public static bool GetButtonUp(string buttonName) => buttons.Up(buttonName);
-        public static float GetAxis(string axisName) => axes.TryGetValue(axisName, out var v) ? v : 0f;
-        public static float GetAxisRaw(string axisName) => GetAxis(axisName);
         public static bool GetMouseButton(int button) => mouse.held.Contains(button);
-        public static bool GetMouseButtonDown(int button) => mouse.Down(button);
         public static bool GetMouseButtonUp(int button) => mouse.Up(button);
         public static Vector3 mousePosition { get; internal set; }
-        public static bool anyKey => keys.held.Count > 0 || buttons.held.Count > 0 || mouse.held.Count > 0;
-        public static bool anyKeyDown
-        {
-            get
-            {
-                foreach (var k in keys.held) if (!keys.prev.Contains(k)) return true;
-                foreach (var b in mouse.held) if (!mouse.prev.Contains(b)) return true;
-                return false;
-            }
-        }
         public static string[] GetJoystickNames() => Array.Empty<string>();
 
         // host side
         internal static void BeginFrame() { keys.Begin(); buttons.Begin(); mouse.Begin(); }
         internal static void PressKey(KeyCode k) => keys.next.Add(k);
-        internal static void HoldKey(KeyCode k, bool down) { if (down) keys.sticky.Add(k); else keys.sticky.Remove(k); }
         internal static void PressButton(string b) => buttons.next.Add(b);
-        internal static void HoldButton(string b, bool down) { if (down) buttons.sticky.Add(b); else buttons.sticky.Remove(b); }
         internal static void PressMouse(int b) => mouse.next.Add(b);
-        internal static void SetAxis(string name, float v) => axes[name] = v;
-        internal static void ResetAll() { keys.Clear(); buttons.Clear(); mouse.Clear(); axes.Clear(); mousePosition = Vector3.zero; }
+        internal static void ResetAll() { keys.Clear(); buttons.Clear(); mouse.Clear(); mousePosition = Vector3.zero; }
     }
 }

@@ -1,22 +1,15 @@
-// Stand-in for Unity's UnityEngine.SceneManagement (Scene, SceneManager, LoadSceneMode): a scene is a builder the
+// Stand-in for Unity's UnityEngine.SceneManagement (Scene, SceneManager): a scene is a builder the
 // host registered; loading drops the objects not kept by DontDestroyOnLoad and calls it; written from the callers in src.
 using System;
 using System.Collections.Generic;
 
 namespace UnityEngine.SceneManagement
 {
-    public enum LoadSceneMode { Single = 0, Additive = 1 }
-
     public struct Scene
     {
         internal readonly int handle;
         internal Scene(int handle) { this.handle = handle; }
         public string name => Scenes.NameOf(handle);
-        public int buildIndex => Scenes.IndexOf(handle);
-        public bool isLoaded => handle == Scenes.activeHandle || handle == Scenes.DontDestroyHandle;
-        public bool IsValid() => Scenes.Known(handle);
-        public int rootCount => GetRootGameObjects().Length;
-        public GameObject[] GetRootGameObjects() { var l = new List<GameObject>(); GetRootGameObjects(l); return l.ToArray(); }
         public void GetRootGameObjects(List<GameObject> rootGameObjects)
         {
             rootGameObjects.Clear();
@@ -24,15 +17,12 @@ namespace UnityEngine.SceneManagement
             foreach (var g in Engine.live)
                 if (!g.destroyed && g.sceneHandle == handle && g.transform.parent == null) rootGameObjects.Add(g);
         }
-        public static bool operator ==(Scene a, Scene b) => a.handle == b.handle;
-        public static bool operator !=(Scene a, Scene b) => a.handle != b.handle;
         public override bool Equals(object o) => o is Scene s && s.handle == handle;
         public override int GetHashCode() => handle;
     }
 
     public static class SceneManager
     {
-        public static int sceneCount => 1;
         public static Scene GetActiveScene() => new Scene(Scenes.activeHandle);
         public static Scene GetSceneAt(int index)
         {
@@ -41,8 +31,6 @@ namespace UnityEngine.SceneManagement
         }
         public static void LoadScene(int sceneBuildIndex) => Scenes.Request(Scenes.ByIndex(sceneBuildIndex), "index " + sceneBuildIndex);
         public static void LoadScene(string sceneName) => Scenes.Request(Scenes.ByName(sceneName), "'" + sceneName + "'");
-        public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode) => LoadScene(sceneBuildIndex);
-        public static void LoadScene(string sceneName, LoadSceneMode mode) => LoadScene(sceneName);
     }
 }
 
@@ -51,15 +39,15 @@ namespace UnityEngine
     // Scene bookkeeping of the stand-in engine (not a Unity type).
     internal static class Scenes
     {
-        internal sealed class Entry { public int index; public string name; public Action build; }
+        internal sealed class Entry { public string name; public Action build; }
         internal const int DontDestroyHandle = 1;
         internal static readonly Dictionary<int, Entry> registered = new Dictionary<int, Entry>();
         static readonly Dictionary<int, Entry> loaded = new Dictionary<int, Entry>();
         static int nextHandle = 2;
         internal static int activeHandle = 2;
         static Entry pending;
-        static readonly Entry untitled = new Entry { index = -1, name = "" };
-        static readonly Entry dontDestroy = new Entry { index = -1, name = "DontDestroyOnLoad" };
+        static readonly Entry untitled = new Entry { name = "" };
+        static readonly Entry dontDestroy = new Entry { name = "DontDestroyOnLoad" };
 
         static Scenes() { ResetAll(); }
 
@@ -73,8 +61,6 @@ namespace UnityEngine
         }
         static Entry Of(int handle) => handle == DontDestroyHandle ? dontDestroy : loaded.TryGetValue(handle, out var e) ? e : null;
         internal static string NameOf(int handle) => Of(handle)?.name;
-        internal static int IndexOf(int handle) => Of(handle)?.index ?? -1;
-        internal static bool Known(int handle) => Of(handle) != null;
 
         internal static void Request(Entry e, string what)
         {

@@ -6,12 +6,10 @@ namespace UnityEngine
 {
     public static class Time
     {
-        internal static double timeD, unscaledD, realtimeD, fixedTimeD;
+        internal static double timeD, realtimeD, fixedTimeD;
         internal static float frameDelta = 1f / 60f;
         public static int frameCount { get; private set; }
         public static float time => (float)timeD;
-        public static float unscaledTime => (float)unscaledD;
-        public static float realtimeSinceStartup => (float)realtimeD;
         public static float deltaTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
         public static float timeScale { get; set; } = 1f;
@@ -25,12 +23,11 @@ namespace UnityEngine
             unscaledDeltaTime = frameDelta;
             deltaTime = Math.Min(frameDelta, maximumDeltaTime) * timeScale;
             timeD += deltaTime;
-            unscaledD += frameDelta;
             realtimeD += frameDelta;
         }
         internal static void ResetAll()
         {
-            timeD = unscaledD = realtimeD = fixedTimeD = 0;
+            timeD = realtimeD = fixedTimeD = 0;
             frameCount = 0; deltaTime = 0f; unscaledDeltaTime = 0f;
             timeScale = 1f; fixedDeltaTime = 0.02f; maximumDeltaTime = 1f / 3f;
         }
@@ -45,11 +42,9 @@ namespace UnityEngine
             Console.Out.Flush();
         }
         public static void Log(object message) => Write("", message);
-        public static void Log(object message, Object context) => Write("", message);
         public static void LogWarning(object message) => Write("Warning: ", message);
         public static void LogWarning(object message, Object context) => Write("Warning: ", message);
         public static void LogError(object message) => Write("Error: ", message);
-        public static void LogError(object message, Object context) => Write("Error: ", message);
         public static void LogException(Exception exception) => LogException(exception, null);
         public static void LogException(Exception exception, Object context)
         {

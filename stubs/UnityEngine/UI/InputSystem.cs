@@ -109,7 +109,6 @@ namespace UnityEngine.InputSystem
 
         public string name { get; }
         public InputActionType type { get; }
-        public InputActionMap actionMap { get; internal set; }
         public bool enabled => enabledActions.Contains(this);
 
         public event Action<CallbackContext> started;
@@ -120,9 +119,9 @@ namespace UnityEngine.InputSystem
         public void Enable() { if (!enabled) enabledActions.Add(this); }
         public void Disable() { enabledActions.Remove(this); }
 
-        public override string ToString() => actionMap != null ? actionMap.name + "/" + name : name;
+        public override string ToString() => name;
 
-        // Host side: presses and releases, within the current frame, every enabled action whose name, "Map/Name" or
+        // Host side: presses and releases, within the current frame, every enabled action whose name or
         // binding path (e.g. "<Keyboard>/escape") matches (ignoring case): started, performed, then canceled.
         // Returns how many actions were pressed.
         public static int HostPress(string nameOrBindingPath)
@@ -140,31 +139,18 @@ namespace UnityEngine.InputSystem
         bool Matches(string s)
         {
             var ic = StringComparison.OrdinalIgnoreCase;
-            if (string.Equals(name, s, ic) || string.Equals(ToString(), s, ic)) return true;
+            if (string.Equals(name, s, ic)) return true;
             foreach (var b in bindings) if (string.Equals(b, s, ic)) return true;
             return false;
         }
     }
 
+    // A map is known by its name only: the game's actions (PAUInputActions) are made without one.
     public class InputActionMap
     {
-        readonly List<InputAction> list = new List<InputAction>();
         public InputActionMap(string name = null) { this.name = name; }
         public string name { get; }
         public InputActionAsset asset { get; internal set; }
-        public IReadOnlyList<InputAction> actions => list;
-        public bool enabled => list.Count > 0 && list.TrueForAll(a => a.enabled);
-
-        public InputAction AddAction(string name, InputActionType type = default, string binding = null)
-        {
-            var a = new InputAction(name, type, binding) { actionMap = this };
-            list.Add(a);
-            return a;
-        }
-        public InputAction FindAction(string actionName) =>
-            list.Find(a => string.Equals(a.name, actionName, StringComparison.OrdinalIgnoreCase));
-        public void Enable() { foreach (var a in list) a.Enable(); }
-        public void Disable() { foreach (var a in list) a.Disable(); }
 
         // As Unity prints it: "<asset name> (UnityEngine.InputSystem.InputActionAsset):<map>", or the bare name.
         public override string ToString() =>
@@ -174,7 +160,6 @@ namespace UnityEngine.InputSystem
     public class InputActionAsset : ScriptableObject
     {
         readonly List<InputActionMap> maps = new List<InputActionMap>();
-        public IReadOnlyList<InputActionMap> actionMaps => maps;
 
         public InputActionMap AddActionMap(string name)
         {
@@ -184,8 +169,6 @@ namespace UnityEngine.InputSystem
         }
         public InputActionMap FindActionMap(string nameOrId) =>
             maps.Find(m => string.Equals(m.name, nameOrId, StringComparison.OrdinalIgnoreCase));
-        public void Enable() { foreach (var m in maps) m.Enable(); }
-        public void Disable() { foreach (var m in maps) m.Disable(); }
     }
 
     // The value an action hands to an On<Action>(InputValue) message of PlayerInput.
@@ -215,9 +198,7 @@ namespace UnityEngine.InputSystem
         public void SwitchCurrentActionMap(string mapNameOrId)
         {
             if (actions == null) actions = new InputActionAsset();
-            currentActionMap?.Disable();
             currentActionMap = actions.FindActionMap(mapNameOrId) ?? actions.AddActionMap(mapNameOrId);
-            currentActionMap.Enable();
         }
 
         void OnEnable()

@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityEngine.UI (Graphic, Text, Image, RawImage, Selectable, Button, Toggle, Slider, Scrollbar, ScrollRect, InputField, Dropdown, CanvasScaler, Navigation): stores what is set and raises onClick/onValueChanged as Unity does; written from the callers in src.
+// Stand-in for Unity's UnityEngine.UI (Graphic, Text, Image, RawImage, Selectable, Button, Slider, Scrollbar, ScrollRect, InputField, Dropdown, CanvasScaler, Navigation): stores what is set and raises onClick/onValueChanged as Unity does; written from the callers in src.
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using UnityEngine.Events;
@@ -68,18 +68,6 @@ namespace UnityEngine.UI
         }
     }
 
-    public class Toggle : Selectable
-    {
-        public class ToggleEvent : UnityEvent<bool> { }
-        bool on;
-        public ToggleEvent onValueChanged => EventOf<ToggleEvent>.Get(this);
-        public bool isOn
-        {
-            get => on;
-            set { if (on == value) return; on = value; onValueChanged.Invoke(on); }
-        }
-    }
-
     public class Slider : Selectable
     {
         public class SliderEvent : UnityEvent<float> { }
@@ -123,11 +111,8 @@ namespace UnityEngine.UI
     public class InputField : Selectable
     {
         public class OnChangeEvent : UnityEvent<string> { }
-        public class SubmitEvent : UnityEvent<string> { }
         string txt = "";
         public OnChangeEvent onValueChanged => EventOf<OnChangeEvent>.Get(this);
-        // Raised by the host when the player finishes typing (Enter or focus lost), as Unity does.
-        public SubmitEvent onEndEdit => EventOf<SubmitEvent>.Get(this);
         public int characterLimit { get; set; }
         public string text
         {
@@ -152,22 +137,8 @@ namespace UnityEngine.UI
             public string text { get; set; }
             public Sprite image { get; set; }
         }
-        public class DropdownEvent : UnityEvent<int> { }
-        int val;
         public List<OptionData> options { get; set; } = new List<OptionData>();
-        public DropdownEvent onValueChanged => EventOf<DropdownEvent>.Get(this);
-        public int value
-        {
-            get => val;
-            set
-            {
-                int v = options.Count == 0 ? 0 : Mathf.Clamp(value, 0, options.Count - 1);
-                if (val == v) return;
-                val = v;
-                onValueChanged.Invoke(v);
-            }
-        }
-        public void ClearOptions() { options.Clear(); val = 0; }
+        public void ClearOptions() { options.Clear(); }
         public void AddOptions(List<OptionData> list) { options.AddRange(list); }
     }
 
