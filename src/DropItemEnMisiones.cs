@@ -156,9 +156,8 @@ public class DropItemEnMisiones : MonoBehaviour, IDropHandler, IPointerEnterHand
                 APARATOSCRIPT.RellenaContenido((int)itemsumado);
                 tienesitem = (float)APARATOSCRIPT.PrefabItemContenido;
 
-                // Removes exactly the amount given, unlike the feeder, which always removes one. It
-                // runs on LevelControl: the hand-in that completes the quest has closed this window.
-                moduloscomunes.THISMODULOSCOMUNES.GetComponent<moduloscomunes>().StartCoroutine(RestaItem(itemsumado));
+                // Removes exactly the amount given, unlike the feeder, which always removes one.
+                StartCoroutine(RestaItem(itemsumado));
 
                 Debug.Log("añadido item " + PrefabItem.name);
                 ActualizaTextoCantidadItem(tienesitem, contenidomax);

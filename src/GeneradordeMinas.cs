@@ -33,9 +33,8 @@ public class GeneradordeMinas : MonoBehaviour
 	/// &lt;door&gt;", one module name per kept piece, and "PUERTAFINAL". The last entry is
 	/// "ASCENSOR nn". indicesave is pre-incremented, so it must start at 0.
 	/// </summary>
-	public void GeneraNiveldeMinas(int nivel, bool LoGuarda = true)
+	private void GeneraNiveldeMinas(int nivel, bool LoGuarda = true)
 	{
-		ReiniciaMatrizSave();
 		// puertasfinales is not reset here, so end doors from an earlier call on the same object
 		// remain and are counted by CierraPasadizosyColocaAscensor.
 		this.InicializaMatrizpuertasabiertas();

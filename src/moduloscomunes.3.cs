@@ -155,22 +155,41 @@ public partial class moduloscomunes : MonoBehaviour
         InicializaVariablesGlobales();
 
         // The items and icons set on this component in the scene are the ones the game reads from VariablesGlobales.
-        VariablesGlobales.sandia = sandia; VariablesGlobales.zanahoria = zanahoria; VariablesGlobales.tomate = tomate;
-        VariablesGlobales.calabaza = calabaza; VariablesGlobales.patata = patata; VariablesGlobales.rabano = rabano;
-        VariablesGlobales.brocoli = brocoli; VariablesGlobales.pepino = pepino; VariablesGlobales.lechuga = lechuga;
-        VariablesGlobales.calabazarallada = calabazarallada; VariablesGlobales.esparrago = esparrago;
-        VariablesGlobales.manzana = manzana; VariablesGlobales.albaricoque = albaricoque; VariablesGlobales.naranja = naranja;
-        VariablesGlobales.ciruela = ciruela; VariablesGlobales.dollar = dollar; VariablesGlobales.penny = penny;
-        VariablesGlobales.guano = guano; VariablesGlobales.huevopajaro = huevopajaro;
-        VariablesGlobales.ICONOTRANSPARENTE = ICONOTRANSPARENTE; VariablesGlobales.iconoexclamacion = iconoexclamacion;
-        VariablesGlobales.iconoinfo = iconoinfo; VariablesGlobales.iconoPCdance = iconoPCdance;
-        VariablesGlobales.iconoCONTROLLERdance = iconoCONTROLLERdance; VariablesGlobales.iconocorazon = iconocorazon;
-        VariablesGlobales.iconorastrillo = iconorastrillo; VariablesGlobales.iconohazada = iconohazada;
-        VariablesGlobales.iconoregadera = iconoregadera; VariablesGlobales.iconoguadaña = iconoguadaña;
-        VariablesGlobales.iconohacha = iconohacha; VariablesGlobales.iconopico = iconopico;
-        VariablesGlobales.iconocubodeagua = iconocubodeagua; VariablesGlobales.iconosemillaSPRING = iconosemillaSPRING;
-        VariablesGlobales.iconosemillaSUMMER = iconosemillaSUMMER; VariablesGlobales.iconosemillaFALL = iconosemillaFALL;
-        VariablesGlobales.iconosemillaWINTER = iconosemillaWINTER; VariablesGlobales.iconosemillaHIBERNADERO = iconosemillaHIBERNADERO;
+        VariablesGlobales.sandia = sandia;
+        VariablesGlobales.zanahoria = zanahoria;
+        VariablesGlobales.tomate = tomate;
+        VariablesGlobales.calabaza = calabaza;
+        VariablesGlobales.patata = patata;
+        VariablesGlobales.rabano = rabano;
+        VariablesGlobales.brocoli = brocoli;
+        VariablesGlobales.pepino = pepino;
+        VariablesGlobales.lechuga = lechuga;
+        VariablesGlobales.calabazarallada = calabazarallada;
+        VariablesGlobales.esparrago = esparrago;
+        VariablesGlobales.manzana = manzana;
+        VariablesGlobales.albaricoque = albaricoque;
+        VariablesGlobales.naranja = naranja;
+        VariablesGlobales.ciruela = ciruela;
+        VariablesGlobales.guano = guano;
+        VariablesGlobales.huevopajaro = huevopajaro;
+        VariablesGlobales.ICONOTRANSPARENTE = ICONOTRANSPARENTE;
+        VariablesGlobales.iconoexclamacion = iconoexclamacion;
+        VariablesGlobales.iconoinfo = iconoinfo;
+        VariablesGlobales.iconoPCdance = iconoPCdance;
+        VariablesGlobales.iconoCONTROLLERdance = iconoCONTROLLERdance;
+        VariablesGlobales.iconocorazon = iconocorazon;
+        VariablesGlobales.iconorastrillo = iconorastrillo;
+        VariablesGlobales.iconohazada = iconohazada;
+        VariablesGlobales.iconoregadera = iconoregadera;
+        VariablesGlobales.iconoguadaña = iconoguadaña;
+        VariablesGlobales.iconohacha = iconohacha;
+        VariablesGlobales.iconopico = iconopico;
+        VariablesGlobales.iconocubodeagua = iconocubodeagua;
+        VariablesGlobales.iconosemillaSPRING = iconosemillaSPRING;
+        VariablesGlobales.iconosemillaSUMMER = iconosemillaSUMMER;
+        VariablesGlobales.iconosemillaFALL = iconosemillaFALL;
+        VariablesGlobales.iconosemillaWINTER = iconosemillaWINTER;
+        VariablesGlobales.iconosemillaHIBERNADERO = iconosemillaHIBERNADERO;
 
         Debug.Log("ejecutado Awake en moduloscomunes");
 

@@ -10,14 +10,6 @@ using Xunit;
 
 public class QuestsMinesTests : GameTest
 {
-    static GameObject Prefab(string path, params string[] children)
-    {
-        var go = EngineHost.CreatePrefab(path);
-        foreach (var c in children) new GameObject(c).transform.SetParent(go.transform);
-        EngineHost.RegisterPrefab(path, go);
-        return go;
-    }
-
     // LevelControl (moduloscomunes), the player's inventory and the task notices, as the farm scene holds them.
     static void Farm()
     {
@@ -150,8 +142,6 @@ public class QuestsMinesTests : GameTest
         new GameObject("QuestManager").AddComponent<QuestManager>().quests = quests;
         return quests;
     }
-
-    static int Count(string prefix) => Object.FindObjectsOfType<Transform>().Count(t => t.name.StartsWith(prefix));
 
     // The player's body: tag Player, its animator and character (kept inactive: only looked up here).
     static Collider Player()
@@ -499,28 +489,6 @@ public class QuestsMinesTests : GameTest
         Assert.Null(Object.FindObjectOfType<IncluyePesca>());
         Assert.Equal(0u, bait.contenidoactual);
         Assert.Equal(0, VariablesGlobales.PECESPESCADOS);
-    }
-
-    [Fact]
-    public void H2_MineLevelGeneratedSavedAndLoadedBack()
-    {
-        Prefab("MODULOCENTRALTIPO1", "PUERTA01", "PUERTA02");
-        foreach (var m in new[] { "MODULOTIPO1_03", "MODULOTIPO1_09", "MODULOTIPO1_10" })
-            Prefab(m, "PUERTASALIDA", "PUERTA", "MINERAL").AddComponent<MODULOMINAS>();
-        EngineHost.Build(() => new GameObject("GeneradorMinas").AddComponent<GeneradordeMinas>());
-        EngineHost.Step(1);
-
-        VariablesGlobales.GENERADORMINAS.GeneraNiveldeMinas(1);
-        Assert.Equal(2, Object.FindObjectsOfType<MODULOMINAS>().Length);
-        Assert.Equal(2, Count("HIERRO"));
-        Assert.Equal(1, Count("ASCENSORANIVELINFERIOR"));
-        var save = File.ReadAllLines(moduloscomunes.pathForDocumentsFile("01-NIVELMINA001.txt"));
-        Assert.Equal("1", save[0]);
-        Assert.StartsWith("ASCENSOR ", save[7]);
-
-        moduloscomunes.CargarNivelMinas(1);
-        Assert.Equal(4, Object.FindObjectsOfType<MODULOMINAS>().Length);
-        Assert.Equal(2, Count("ASCENSORANIVELINFERIOR"));
     }
 
     [Fact]

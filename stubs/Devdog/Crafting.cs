@@ -89,7 +89,7 @@ namespace Devdog.InventoryPro
         }
 
         public readonly List<Entry> craftingQueue = new List<Entry>();
-        // The blueprint chosen in the crafting window (set by CraftingWindowStandardUI.SelectBlueprint or the host).
+        // The blueprint chosen in the crafting window (the window's asset sets it; no script does).
         public CraftingBlueprint currentBlueprint;
 
         public void AddBlueprintToCraftingQueue(InventoryPlayer player, CraftingCategory category, CraftingBlueprint blueprint, int amount)
@@ -133,16 +133,7 @@ namespace Devdog.InventoryPro
     public class CraftingWindowStandardUI : MonoBehaviour
     {
         public CraftingCategory currentCategory;
-        public CraftingBlueprint currentBlueprint;
-        public CraftingProgressContainer progressContainer;
 
         public void SetCraftingCategory(CraftingCategory category) { currentCategory = category; }
-
-        // Host side: the player picks a blueprint in the window.
-        public void SelectBlueprint(CraftingBlueprint blueprint)
-        {
-            currentBlueprint = blueprint;
-            if (progressContainer != null) progressContainer.currentBlueprint = blueprint;
-        }
     }
 }

@@ -1,7 +1,8 @@
 // Stand-in for Devdog General's UI windows (Devdog.General.UI: UIWindow, UIWindowPage): a window is shown by activating
-// its GameObject (so OnEnable/OnDisable of the scripts on it run, as the game expects) and hidden by deactivating it;
-// written from the callers in src.
+// its GameObject (so OnEnable/OnDisable of the scripts on it run, as the game expects) and hidden by deactivating it
+// (see Hide); written from the callers in src.
 using System;
+using System.Collections;
 using UnityEngine;
 
 namespace Devdog.General.UI
@@ -20,11 +21,21 @@ namespace Devdog.General.UI
             OnShow?.Invoke();
         }
 
+        // A hidden window goes inactive at the end of the frame, once the coroutines its scripts started have ended
+        // (the mission hand-in takes the items a moment after the quest it completes has hidden the window).
         public virtual void Hide()
         {
             isVisible = false;
             OnHide?.Invoke();
-            if (gameObject.activeSelf) gameObject.SetActive(false);
+            if (gameObject.activeInHierarchy) StartCoroutine(Deactivate());
+            else if (gameObject.activeSelf) gameObject.SetActive(false);
+        }
+
+        IEnumerator Deactivate()
+        {
+            yield return new WaitForEndOfFrame();
+            yield return new WaitWhile(() => Engine.Running(gameObject, this));
+            if (!isVisible) gameObject.SetActive(false);
         }
 
         // The game's addition: hides every visible page below this window; true when one was hidden.

@@ -7,7 +7,6 @@ namespace UnityEngine
         {
             DG.Tweening.DOTween.active.Clear();
             FBPP.config = null; FBPP.data.Clear();
-            Steamworks.SteamUserStats.achievements.Clear();
             EasyBuildSystem.Features.Scripts.Core.Base.Builder.BuilderBehaviour.Instance = null;
             EasyBuildSystem.Features.Scripts.Core.Base.Storage.BuildStorage.Instance = null;
             SpaceInvadersManager.Instance = null;

@@ -1,8 +1,7 @@
 // Stand-in for Steamworks.NET (SteamAPI, SteamFriends, SteamUserStats, Callback<>, GameOverlayActivated_t): a platform and
-// sign-in service that is not rebuilt. Steam never initialises (SteamAPI.Init() answers false); achievements set through it
-// are kept in memory only; nothing is owned or bought (src asks for no purchase). Written from the callers in src.
+// sign-in service that is not rebuilt. Steam never initialises (SteamAPI.Init() answers false), so it knows of no
+// achievement and sets none; nothing is owned or bought (src asks for no purchase). Written from the callers in src.
 using System;
-using System.Collections.Generic;
 
 namespace Steamworks
 {
@@ -19,17 +18,16 @@ namespace Steamworks
 
     public static class SteamUserStats
     {
-        internal static readonly Dictionary<string, bool> achievements = new Dictionary<string, bool>();
-
         public static bool RequestCurrentStats() => false; // not logged in
         public static bool StoreStats() => false;
 
         public static bool GetAchievement(string name, out bool achieved)
         {
-            return achievements.TryGetValue(name, out achieved);
+            achieved = false;
+            return false;
         }
 
-        public static bool SetAchievement(string name) { achievements[name] = true; return true; }
+        public static bool SetAchievement(string name) => false;
     }
 
     public struct GameOverlayActivated_t

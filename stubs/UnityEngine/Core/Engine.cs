@@ -532,6 +532,13 @@ namespace UnityEngine
             coroutines.RemoveAll(c => c.done);
         }
 
+        // Whether a behaviour on g other than but still runs a coroutine.
+        internal static bool Running(GameObject g, MonoBehaviour but)
+        {
+            foreach (var r in routinesOf) if (r.Key.go == g && r.Key != but) return true;
+            return false;
+        }
+
         internal static void StopCoroutines(MonoBehaviour mb, Predicate<Coroutine> which)
         {
             if (!routinesOf.TryGetValue(mb, out var l)) return;

@@ -69,18 +69,13 @@ namespace UnityEngine
             }
             Resources.prefabs[(resourcesPath ?? "").Replace('\\', '/').Trim('/')] = prefab;
         }
-        /// <summary>Defines a named layer for LayerMask.NameToLayer (Unity's project settings).</summary>
-        public static void DefineLayer(string name, int index) => LayerMask.layers[name] = index;
         /// <summary>Seeds UnityEngine.Random.</summary>
         public static void SeedRandom(int seed) => Random.Seed(seed);
-        public static void SetScreenSize(int width, int height) { Screen.width = width; Screen.height = height; }
 
         // ------------------------------------------------------------ input (takes effect at the next Step)
         /// <summary>The key is down for the next frame only (GetKeyDown and GetKey true in it).</summary>
         public static void PressKey(KeyCode key) => Input.PressKey(key);
         public static void PressButton(string buttonName) => Input.PressButton(buttonName);
-        public static void PressMouseButton(int button) => Input.PressMouse(button);
-        public static void SetMousePosition(Vector3 position) => Input.mousePosition = position;
 
         // ------------------------------------------------------------ messages
         /// <summary>Calls the message by name (private too) on every MonoBehaviour of the object, as Unity does for
@@ -108,7 +103,6 @@ namespace UnityEngine
             Input.ResetAll();
             PlayerPrefs.Forget();
             Resources.ForgetPlaceholders();
-            LayerMask.ResetLayers();
             Cursor.visible = true; Cursor.lockState = CursorLockMode.None;
             Screen.width = 1920; Screen.height = 1080;
             QuitRequested = false;

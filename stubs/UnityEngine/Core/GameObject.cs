@@ -132,7 +132,6 @@ namespace UnityEngine
 
         // Finding
         public static GameObject Find(string name) => Engine.FindGameObject(name);
-        public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
         public static GameObject FindGameObjectWithTag(string tag)
         {
             foreach (var g in Engine.live) if (g.tagValue == tag && g.activeInHierarchy) return g;

@@ -52,7 +52,6 @@ namespace UnityEngine
         internal static void BeginFrame() { keys.Begin(); buttons.Begin(); mouse.Begin(); }
         internal static void PressKey(KeyCode k) => keys.next.Add(k);
         internal static void PressButton(string b) => buttons.next.Add(b);
-        internal static void PressMouse(int b) => mouse.next.Add(b);
         internal static void ResetAll() { keys.Clear(); buttons.Clear(); mouse.Clear(); mousePosition = Vector3.zero; }
     }
 }

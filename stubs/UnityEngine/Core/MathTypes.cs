@@ -243,10 +243,8 @@ namespace UnityEngine
     [Serializable]
     public struct LayerMask
     {
-        internal static readonly Dictionary<string, int> layers = Builtin();
-        static Dictionary<string, int> Builtin() => new Dictionary<string, int>
+        static readonly Dictionary<string, int> layers = new Dictionary<string, int>
             { ["Default"] = 0, ["TransparentFX"] = 1, ["Ignore Raycast"] = 2, ["Water"] = 4, ["UI"] = 5 };
-        internal static void ResetLayers() { layers.Clear(); foreach (var kv in Builtin()) layers[kv.Key] = kv.Value; }
         public static int NameToLayer(string layerName) => layerName != null && layers.TryGetValue(layerName, out var i) ? i : -1;
     }
 }
