@@ -42,7 +42,11 @@ public static class Player
         {
             case "quit": return false;
             case "key": EngineHost.PressKey(Enum.Parse<KeyCode>(arg, true)); break;
-            case "action": InputAction.HostPress(arg); break;
+            case "action":
+                // An input action, and the message of the same action that PlayerInput sends (On<action>).
+                InputAction.HostPress(arg);
+                PlayerInput.HostSend(arg);
+                break;
             case "type":
                 var words = arg.Split(' ', 2);
                 var field = GameObject.Find(words[0]);
@@ -73,7 +77,7 @@ public static class Player
 /// <summary>The builders of scenes 0 (splash), 1 (main menu) and 2 (the farm).</summary>
 public static class Scenes
 {
-    public const string Splash = "SplashScreen", Menu = "MenuPrincipal", Farm = "HarvestDays";
+    public const string Splash = "SplashScreen", Menu = "MenuPrincipal", Farm = "Farm";
 
     public static void Register()
     {
@@ -99,7 +103,16 @@ public static class Scenes
         Scene<UIWindow>("ControllerManager/INFOgamepad");
         Scene<ControllerManager>("ControllerManager");
         var common = Make("CommonManager").AddComponent<CommonManager>();
+        // The settings menu with its manager and options, hidden until the menu's Settings button opens it.
+        var settings = Make("SettingsManager").AddComponent<SettingsManager>();
+        settings.gameObject.AddComponent<bl_AllOptionsPro>();
+        common.settingsManager = settings.gameObject;
         Wire(common);
+        Wire(settings);
+        common.settingsMenu.SetActive(false);
+        common.controlsSettingsSelectTabKeyboardAndMouse.AddComponent<ActualizaMenuINFO01b>();
+        foreach (var slider in settings.GetComponentsInChildren<Slider>())
+            Make("Text", slider.transform).AddComponent<Text>();
         var principal = Make("MENUPRINCIPAL");
         var menu = principal.AddComponent<MenuPrincipal>();
         Wire(menu);
@@ -109,7 +122,15 @@ public static class Scenes
         Wire(manager);
         Make("Text", manager.loadingText.transform).AddComponent<Text>();
         manager.firstSelectedDeGameSlotsMenu.AddComponent<LeanButton>();
+        manager.firstSelectedDeMainMenu.AddComponent<LeanButton>();
+        manager.AchievementsMenu.SetActive(false);
         Make("Play").AddComponent<Button>().onClick.AddListener(manager.ActivateGameSlotsMenu);
+        // The menu's other buttons, and the ones that close what they open.
+        Button(principal, "Settings", common.ActivateSettingsMenu);
+        Button(common.settingsMenu, "CloseSettings", common.DeactivateSettingsMenu);
+        Button(principal, "Achievements", manager.ActivateAchievementsMenu);
+        Button(manager.AchievementsMenu, "CloseAchievements", manager.DeactivateAchievementsMenu);
+        Button(principal, "Exit", manager.Exit);
         // The save slots (backup n of slot s is number s*10+n); each picks its slot and loads the farm, as the
         // scene's slot buttons do.
         var slots = new[] { manager.gameSlots1, manager.gameSlots2, manager.gameSlots3 };
@@ -165,17 +186,45 @@ public static class Scenes
     /// editor and the intro (placeholder styles, colours and materials of the sizes its ids use).</summary>
     public static void BuildFarmScene()
     {
-        // The protagonist prefab that a new or continued game spawns (an asset of the project).
-        var protagonist = EngineHost.CreatePrefab("Protagonista");
-        protagonist.AddComponent<Animator>();
-        protagonist.AddComponent<Rigidbody>();
-        protagonist.AddComponent<CapsuleCollider>();
-        protagonist.AddComponent<PlayerInput>().defaultActionMap = "Player";
-        protagonist.AddComponent<InventoryPlayer>();
-        Wire(protagonist.AddComponent<ThirdPersonCharacter>());
-        protagonist.AddComponent<hilodepescarPlayer>();
-        protagonist.AddComponent<UnityStandardAssets.Characters.ThirdPerson.ThirdPersonUserControl>();
-        EngineHost.RegisterPrefab("Protagonista", protagonist);
+        // The protagonist prefabs, man and woman, that a new or continued game spawns (assets of the project).
+        foreach (var name in new[] { "Protagonista", "ProtagonistaFemenina" })
+        {
+            var protagonist = EngineHost.CreatePrefab(name);
+            protagonist.AddComponent<Animator>();
+            protagonist.AddComponent<Rigidbody>();
+            protagonist.AddComponent<CapsuleCollider>();
+            protagonist.AddComponent<PlayerInput>().defaultActionMap = "Player";
+            protagonist.AddComponent<InventoryPlayer>();
+            protagonist.AddComponent<SAVEobject>().tipoobjeto = "PLAYER";
+            var character = protagonist.AddComponent<ThirdPersonCharacter>();
+            Wire(character);
+            character.vehiculoenelquevasmontado = character.cuadradoterreno = character.canaactiva = null; // held at play time
+            protagonist.AddComponent<hilodepescarPlayer>();
+            protagonist.AddComponent<UnityStandardAssets.Characters.ThirdPerson.ThirdPersonUserControl>();
+            EngineHost.RegisterPrefab(name, protagonist);
+        }
+        // The letter prefabs that the mailbox creates (placeholders: their senders, texts and gifts are assets).
+        var letters = "carta006desmayo cartaNPC cartaNPCpaqueteconregalo cartaNPCmisionsecundaria cartaObjetoPerdido " +
+            "cartaParcelaComprada cartaParcelaConstruida carta007scooter carta006desmayocansancio " +
+            "cartaNPCPeterDia07StreetMarket cartaNPCPeterDia09StreetMarket cartaNPCPeterDia23ArtisanMarket " +
+            "cartaNPCPeterDia01Primavera cartaNPCRachelDia03Primavera cartaNPCEvaDia04Primavera " +
+            "cartaNPCAnneDia05Primavera cartaNPCMarcusDia06Primavera cartaNPCSeanDia06Primavera " +
+            "cartaNPCmisionprincipalMarcusDia08Primavera cartaNPCmisionsecundariaMaryDia12Primavera " +
+            "cartaNPCmisionprincipalAnneDia17Primavera cartaNPCMatthewDia28Primavera cartaNPCEvaDia04Verano " +
+            "cartaNPCSeanDia06Verano cartaNPCmisionsecundariaKikoDia08Verano " +
+            "cartaNPCmisionsecundariaSarahDia12Verano cartaNPCMatthewDia28Verano " +
+            "cartaNPCmisionsecundariaMaryDia02Fall cartaNPCEvaDia04Fall cartaNPCSeanDia06Fall " +
+            "cartaNPCmisionsecundariaAnneDia12Fall cartaNPCmisionsecundariaMichaelDia17Fall " +
+            "cartaNPCmisionsecundariaEvaDia22Fall cartaNPCMatthewDia28Fall cartaNPCEvaDia04Invierno " +
+            "cartaNPCSeanDia06Invierno cartaNPCmisionsecundariaSeanDia08Invierno " +
+            "cartaNPCmisionsecundariaLydiaDia12Invierno cartaNPCmisionsecundariaMatthewDia22Invierno " +
+            "cartaNPCMatthewDia28Invierno";
+        foreach (var name in letters.Split(' '))
+        {
+            var letter = EngineHost.CreatePrefab(name);
+            letter.AddComponent<Carta>().remitente = name;
+            EngineHost.RegisterPrefab(name, letter);
+        }
         BuildFarm();
         var level = UnityEngine.Object.FindObjectOfType<moduloscomunes>();
         // Unity serializes an unset array as empty.
@@ -189,20 +238,56 @@ public static class Scenes
         rig.AddComponent<Rigidbody>();
         rig.AddComponent<FreeLookCamRancher>();
         rig.AddComponent<ProtectCameraFromWallClip>();
+        Scene<Text>("Canvas/UI/MARCADOR/background/dia/DIA");
+        Scene<Text>("Canvas/UI/MARCADOR/background/dia/ESTACION");
         Scene<Text>("Canvas/UI/MARCADOR/Timer/TextSCRIPT");
         Wire(Scene<Clock>("Canvas/UI/MARCADOR/Timer/TextSCRIPT"));
         foreach (var ambience in new[] { "FX sonido ambiente", "FX sonido ambiente nocturno" })
             Scene<AudioSource>(ambience);
+        Scene<AudioSource>("LevelControl");
+        Wire(Scene<MusicManager>("LevelControl"));
+        // The sun (its light, moon and dusk light), the terrain with one layer and the season marker.
+        Scene<Light>("Sol/sol");
+        Scene<Light>("Sol/moon");
+        Scene<Light>("atardecer");
+        Scene<sunrotation>("Sol");
+        Scene<Terrain>("Terrain Grande").terrainData = new TerrainData { terrainLayers = new[] { new TerrainLayer() } };
+        new GameObject("estacionesselector", typeof(RectTransform)).transform.SetParent(Make("Canvas/UI/MARCADOR/estaciones").transform);
         var seasons = Scene<GestordeEstaciones>("GestordeEstaciones");
-        seasons.Materials = new Material[12];
-        for (int i = 0; i < 12; i++) seasons.Materials[i] = new Material();
+        seasons.Materials = new Material[14];
+        for (int i = 0; i < 14; i++) seasons.Materials[i] = new Material();
+        seasons.Texturas = new Texture2D[4];
+        for (int i = 0; i < 4; i++) seasons.Texturas[i] = new Texture2D();
         Wire(seasons);
+        seasons.RAYOprefab.AddComponent<ParticleSystem>();
         Scene<Animator>("Protagonista Rider AC Riding Only HombreMujer");
         Wire(Scene<EscogeSexo>("Protagonista Rider AC Riding Only HombreMujer"));
         Make("Protagonista Rider AC Riding Only HombreMujer/ProtagonistaRider");
         Make("Protagonista Rider AC Riding Only HombreMujer/ProtagonistaFemeninaRider");
-        foreach (var window in new[] { "NombreCartelWindow", "ComprarAnimalesRanch", "AdoptarMascotaWindow", "INFOWindowBABY", "CebodePescar" })
+        foreach (var window in new[] { "NombreCartelWindow", "ComprarAnimalesRanch", "AdoptarMascotaWindow", "INFOWindowBABY", "CebodePescar",
+                     "AffinityWindowPlayer/InfoNPC", "INFOWindow", "INFOWindow01b" })
             Scene<UIWindow>("Canvas/" + window);
+        for (int i = 1; i <= 9; i++) Scene<UIWindow>("Canvas/INFOWindow0" + i); // the clock's tips
+        // The day's summary windows, filled when they are shown.
+        var summary = Scene<ActualizaMenuResumenDia>("Canvas/ResumenDiaWindow");
+        Wire(summary);
+        Scene<UIWindow>("Canvas/ResumenDiaWindow").OnShow += summary.ActualizaDatosMenuResumenDia;
+        var skills = Scene<ActualizaMenuResumenSkillsDia>("Canvas/ResumenSkillsDiaWindow");
+        Wire(skills);
+        Scene<UIWindow>("Canvas/ResumenSkillsDiaWindow").OnShow += skills.ActualizaDatosMenuResumenSkillsDia;
+        // The achievement notice, the building storage and the markets that the day shows or hides.
+        Scene<UIWindow>("Canvas/Achievement");
+        Wire(Scene<ActualizaMenuAchievements>("Canvas/Achievement"));
+        Scene<EasyBuildSystem.Features.Scripts.Core.Base.Storage.BuildStorage>("BuildStorage");
+        Make("ARTISANMARKET");
+        Make("MERCADILLO");
+        // The mailbox, where the day's letters arrive.
+        Wire(Make("BUZON").AddComponent<Buzon>());
+        Make("BUZON/exclamacion");
+        Make("BUZON/nuevacarta");
+        // The quest list (the first quests start on day 1) and the rewards a letter's request draws from.
+        Scene<QuestManager>("QuestManager").quests = Enumerable.Range(1, 4).Select(i => Quest.Create((uint)i, "Quest" + i, "Task")).ToArray();
+        level.itemsrecompensatablon = new[] { ItemManager.database.items[5] };
         var common = Scene<CommonManager>("CommonManager");
         common.mainCamera = rig;
         Wire(common);
@@ -211,6 +296,8 @@ public static class Scenes
         Wire(manager);
         manager.iconoGenderMale.AddComponent<Image>();
         manager.iconoGenderFemale.AddComponent<Image>();
+        manager.pauseMenu.SetActive(false);
+        manager.exitMessage.SetActive(false);
         var intro = Make("3DCanvasVideoIntro");
         intro.AddComponent<AudioSource>();
         var slides = intro.AddComponent<ActualizaVideoIntroImagenes>();
@@ -236,6 +323,19 @@ public static class Scenes
         Wire(Scene<MenuEscogerPersonaje>("MenuEscogerPersonaje"));
         var play = Make("PlayCharacter", manager.characterCustomizationMenu.transform).AddComponent<Button>();
         play.onClick.AddListener(manager.PlayButtonCharacterCustomizationMenu);
+        Button(manager.characterCustomizationMenu, "Man", manager.ActualizaProtagonistaAChico);
+        Button(manager.characterCustomizationMenu, "Woman", manager.ActualizaProtagonistaAChica);
+        // The pause menu's buttons and its exit message.
+        Button(manager.pauseMenu, "Continue", manager.DeActivatePauseMenu);
+        Button(manager.pauseMenu, "Settings", common.ActivateSettingsMenu);
+        Button(manager.pauseMenu, "Exit", manager.ActivateExitMessage);
+        Button(manager.exitMessage, "ExitNo", manager.DeActivateExitMessage);
+    }
+
+    /// <summary>A button under the parent whose click calls the handler, as the scene wires its buttons.</summary>
+    static void Button(GameObject parent, string name, UnityEngine.Events.UnityAction handler)
+    {
+        Make(name, parent.transform).AddComponent<Button>().onClick.AddListener(handler);
     }
 
     /// <summary>The component of the object at the path, added unless the scene already holds it.</summary>

@@ -51,7 +51,9 @@ namespace UnityEngine
             if (exception == null) { Write("Exception: ", "null"); return; }
             var where = "";
             var st = exception.StackTrace;
-            if (!string.IsNullOrEmpty(st)) where = " " + st.Trim().Split('\n')[0].Trim();
+            // The first frame with a source line: the game's own code rather than the framework's.
+            var frames = string.IsNullOrEmpty(st) ? null : st.Trim().Split('\n');
+            if (frames != null) where = " " + (Array.Find(frames, f => f.Contains(":line ")) ?? frames[0]).Trim();
             Write("Exception: ", exception.GetType().Name + ": " + exception.Message + where);
         }
     }
