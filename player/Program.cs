@@ -62,7 +62,12 @@ public static class Player
             case "click":
                 var button = UnityEngine.Object.FindObjectsOfType<Button>().FirstOrDefault(b => b.gameObject.name == arg);
                 if (button == null) Console.WriteLine("no button " + arg);
-                else button.onClick.Invoke();
+                else
+                {
+                    // As the event system delivers a click: an exception in its handler is logged.
+                    try { button.onClick.Invoke(); }
+                    catch (Exception e) { Debug.LogException(e); }
+                }
                 break;
             default:
                 if (int.TryParse(parts[0], out var frames)) EngineHost.Step(frames);
@@ -103,16 +108,7 @@ public static class Scenes
         Scene<UIWindow>("ControllerManager/INFOgamepad");
         Scene<ControllerManager>("ControllerManager");
         var common = Make("CommonManager").AddComponent<CommonManager>();
-        // The settings menu with its manager and options, hidden until the menu's Settings button opens it.
-        var settings = Make("SettingsManager").AddComponent<SettingsManager>();
-        settings.gameObject.AddComponent<bl_AllOptionsPro>();
-        common.settingsManager = settings.gameObject;
-        Wire(common);
-        Wire(settings);
-        common.settingsMenu.SetActive(false);
-        common.controlsSettingsSelectTabKeyboardAndMouse.AddComponent<ActualizaMenuINFO01b>();
-        foreach (var slider in settings.GetComponentsInChildren<Slider>())
-            Make("Text", slider.transform).AddComponent<Text>();
+        Settings(common);
         var principal = Make("MENUPRINCIPAL");
         var menu = principal.AddComponent<MenuPrincipal>();
         Wire(menu);
@@ -265,7 +261,8 @@ public static class Scenes
         Make("Protagonista Rider AC Riding Only HombreMujer/ProtagonistaRider");
         Make("Protagonista Rider AC Riding Only HombreMujer/ProtagonistaFemeninaRider");
         foreach (var window in new[] { "NombreCartelWindow", "ComprarAnimalesRanch", "AdoptarMascotaWindow", "INFOWindowBABY", "CebodePescar",
-                     "AffinityWindowPlayer/InfoNPC", "INFOWindow", "INFOWindow01b" })
+                     "AffinityWindowPlayer/InfoNPC", "INFOWindow", "INFOWindow01b",
+                     "ItemIntValDialog", "ItemBuySellDialog", "InventoryWindow" })
             Scene<UIWindow>("Canvas/" + window);
         for (int i = 1; i <= 9; i++) Scene<UIWindow>("Canvas/INFOWindow0" + i); // the clock's tips
         // The day's summary windows, filled when they are shown.
@@ -290,7 +287,7 @@ public static class Scenes
         level.itemsrecompensatablon = new[] { ItemManager.database.items[5] };
         var common = Scene<CommonManager>("CommonManager");
         common.mainCamera = rig;
-        Wire(common);
+        Settings(common);
         var manager = Scene<HarvestDaysGeneralManager>("HarvestDaysGeneralManager");
         manager.characterCustomizationMenu = Make("CharacterCustomizationMenu");
         Wire(manager);
@@ -330,6 +327,20 @@ public static class Scenes
         Button(manager.pauseMenu, "Settings", common.ActivateSettingsMenu);
         Button(manager.pauseMenu, "Exit", manager.ActivateExitMessage);
         Button(manager.exitMessage, "ExitNo", manager.DeActivateExitMessage);
+    }
+
+    /// <summary>The common manager with the settings menu, its manager and options, hidden until a Settings button opens it.</summary>
+    static void Settings(CommonManager common)
+    {
+        var settings = Make("SettingsManager").AddComponent<SettingsManager>();
+        settings.gameObject.AddComponent<bl_AllOptionsPro>();
+        common.settingsManager = settings.gameObject;
+        Wire(common);
+        Wire(settings);
+        common.settingsMenu.SetActive(false);
+        common.controlsSettingsSelectTabKeyboardAndMouse.AddComponent<ActualizaMenuINFO01b>();
+        foreach (var slider in settings.GetComponentsInChildren<Slider>())
+            Make("Text", slider.transform).AddComponent<Text>();
     }
 
     /// <summary>A button under the parent whose click calls the handler, as the scene wires its buttons.</summary>
