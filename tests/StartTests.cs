@@ -1,4 +1,7 @@
+using Console = System.Console;
+using System.IO;
 using System.Linq;
+using Devdog.InventoryPro;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -18,13 +21,38 @@ public class StartTests : GameTest
     }
 
     [Fact]
-    public void Start_SlotOneStartsANewGameOnTheFarm()
+    public void Start_ANewGamePlaysIntoDayTwoAndASecondRunContinuesIt()
+    {
+        var output = new StringWriter();
+        var console = Console.Out;
+        Console.SetOut(output);
+        try { NewGameThenContinue(); }
+        finally { Console.SetOut(console); }
+        foreach (var line in output.ToString().Split('\n')) Assert.DoesNotContain("Exception", line);
+    }
+
+    void NewGameThenContinue()
     {
         EngineHost.LoadScene(0);
-        foreach (var line in new[] { "200", "click Slot1", "60" }) Player.Run(line);
+        foreach (var line in new[] { "200", "click Play", "click Slot1", "120", "type inputfieldTextPlayerName Ana", "click PlayCharacter", "3000" })
+            Player.Run(line);
         Assert.Equal(Scenes.Farm, SceneManager.GetActiveScene().name);
-        Assert.Equal(1, VariablesGlobales.IDPARTIDA);
-        Assert.True(VariablesGlobales.NUEVAPARTIDA);
-        Assert.Equal("TEXT 113", VariablesGlobales.VENTANAcomprarGallinaWindowCOMPRA.GetComponent<Text>().text);
+        Assert.Equal("Ana", VariablesGlobales.PLAYERNAME);
+        InventoryManager.AddCurrency(1, 500); // the day's earnings
+        Player.Run("200000");
+        Assert.Equal(2, VariablesGlobales.DIAGAME);
+        Assert.True(File.Exists(Path.Combine(DataPath, "Resources/save/01-CONFIGbinary")));
+        float money = InventoryManager.GetCurrencyCount(1);
+        Assert.InRange(money, 450, 475); // less the faint's fine
+
+        // A second run of the program on the same data folder continues slot 1.
+        Restart();
+        Scenes.Register();
+        EngineHost.LoadScene(0);
+        foreach (var line in new[] { "200", "click Play", "click Slot1", "600" }) Player.Run(line);
+        Assert.False(VariablesGlobales.NUEVAPARTIDA);
+        Assert.Equal(2, VariablesGlobales.DIAGAME);
+        Assert.Equal("Ana", VariablesGlobales.PLAYERNAME);
+        Assert.Equal(money, InventoryManager.GetCurrencyCount(1));
     }
 }
