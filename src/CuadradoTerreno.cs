@@ -350,7 +350,7 @@ public partial class CuadradoTerreno : MonoBehaviour
         int estadoAuxiliar = estadoTerreno;
 
         // The plot's look is rebuilt from the saved state. States 3 and 4 replant the saved seed
-        // and repeat one growth step for each saved growth day.
+        // and scale it to the saved maturity.
         switch (estadoAuxiliar)
         {
             case 0:
@@ -376,10 +376,7 @@ public partial class CuadradoTerreno : MonoBehaviour
 
                 plantarSemilla(tipoSemillaPlantada);
 
-                for (int i = 0; i < DIASDECRECIMIENTO; i++)
-                {
-                    plantaCreciendo();
-                }
+                CrecimientoInicialalPlantar();
 
                 break;
             case 4:
@@ -393,10 +390,7 @@ public partial class CuadradoTerreno : MonoBehaviour
                 {
                     InicializaArbolFrutal();
                 }
-                for (int i = 0; i < DIASDECRECIMIENTO; i++)
-                {
-                    plantaCreciendo();
-                }
+                CrecimientoInicialalPlantar();
 
 
 

@@ -126,6 +126,7 @@ public class LevelControl : MonoBehaviour {
 
         VariablesGlobales.MENUPRINCIPALACTIVADO = false;
         GetComponent<moduloscomunes>().CargaColeccionInventario();
+        GetComponent<moduloscomunes>().CargaProtagonistasACaballo();
     }
 
 

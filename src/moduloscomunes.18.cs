@@ -136,8 +136,8 @@ public partial class moduloscomunes : MonoBehaviour
         BinaryFormatter bf = new BinaryFormatter();
         bf.Binder = new VariablesGlobalesBinder();
         // FileMode.Open throws if the file is missing. Callers reach this only after finding it.
-        FileStream file = File.Open(pathfilename, FileMode.Open);
-        // If the stream is empty or malformed, Deserialize throws and the file stays open.
+        // If the stream is empty or malformed, Deserialize throws and the using closes the file.
+        using FileStream file = File.Open(pathfilename, FileMode.Open);
         VariablesGlobalesTodasLasPartidas savedata = (bf.Deserialize(file) as VariablesGlobalesTodasLasPartidas);
 
         file.Close();

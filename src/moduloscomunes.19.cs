@@ -653,6 +653,7 @@ public partial class moduloscomunes : MonoBehaviour
                                                 LoadCARTA();
                                                 break;
                                             case "ATRACSAVED":
+                                                InicializaMatrizCartasGuardadas();
                                                 LoadCARTASGUARDADAS();
                                                 break;
 

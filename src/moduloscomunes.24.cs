@@ -438,12 +438,12 @@ public partial class moduloscomunes : MonoBehaviour
                 {
                     //Corregir el creci,miento de la planta a 1 porque al parecer no crecía al cargar
                     cuadradobuscado.GetComponent<CuadradoTerreno>().DIASDECRECIMIENTO = 1;
-                    // With growth set to 1 and the last growth day set to yesterday,
-                    // ActualizaCrecimientoGuardado sees one day as having passed.
+                    // With growth set to 1 and the last growth day set to yesterday, the next
+                    // CreceHuerto grows it one day.
                     cuadradobuscado.GetComponent<CuadradoTerreno>().DIAULTIMODECRECIMIENTO = VariablesGlobales.DIAGAME - 1;
                 }
             }
-            //aplicar avance de crecimiento si ha pasado el tiempo
+            //aplicar el crecimiento guardado
             cuadradobuscado.GetComponent<CuadradoTerreno>().ActualizaCrecimientoGuardado();
 
             //aparcion objeto arbol si el abol frutal está crecido

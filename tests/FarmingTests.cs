@@ -470,10 +470,10 @@ public class FarmingTests : GameTest, IDisposable
     {
         Farm();
         var plot = Plot();
-        plot.CARGADO = true; plot.estadoTerreno = 4; plot.tipoSemillaPlantada = 7; plot.DIASDECRECIMIENTO = 5;
+        plot.CARGADO = true; plot.estadoTerreno = 4; plot.tipoSemillaPlantada = 7; plot.DIASDECRECIMIENTO = 5; plot.madurezPlanta = 1.2f;
         plot.ActualizaCrecimientoGuardado();
-        Assert.NotNull(plot.vegetal1);
-        Assert.True(plot.madurezPlanta > 0.5f);
+        Assert.Equal(1.2f, plot.madurezPlanta);                           // as saved, not grown again per growth day
+        Assert.Equal(1.3f, plot.vegetal1.transform.localScale.y, 3);
         Assert.True(plot.arado.activeSelf);
         NoExceptions();
     }

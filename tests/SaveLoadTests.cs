@@ -58,28 +58,53 @@ public class SaveLoadTests : GameTest
         return go;
     }
 
-    /// <summary>The protagonist whose stats the CONFIG record holds (its scripts do not run here).</summary>
-    static void Protagonist()
+    /// <summary>The player's farm scene with what its start finds beyond it: the terrain, the season selector, the
+    /// seasons' trees, materials and textures, and the female protagonist prefab (the same body here).</summary>
+    static void FarmScene()
     {
-        var body = new GameObject("Protagonista");
+        Scenes.BuildFarmScene();
+        new GameObject("estacionesselector", typeof(RectTransform)).transform.SetParent(Scenes.Make("Canvas/UI/MARCADOR/estaciones").transform);
+        Scenes.Scene<Terrain>("Terrain Grande").terrainData = new TerrainData { terrainLayers = new[] { new TerrainLayer() } };
+        var estaciones = Object.FindObjectOfType<GestordeEstaciones>();
+        estaciones.Materials = new Material[14]; estaciones.Texturas = new Texture2D[4];
+        for (int i = 0; i < 14; i++) estaciones.Materials[i] = new Material();
+        for (int i = 0; i < 4; i++) estaciones.Texturas[i] = new Texture2D { name = "estacion" + (i + 1) };
+        estaciones.Prefabs = new[] { Scenes.Make("Arbol0"), Scenes.Make("Arbol1") };
+        foreach (var a in estaciones.Prefabs) a.AddComponent<MeshRenderer>();
+        var body = (GameObject)Resources.Load("Protagonista");
         body.AddComponent<SAVEobject>().tipoobjeto = "PLAYER";
-        SavedCharacter(body);
-        VariablesGlobales.protagonista = body;
+        EngineHost.RegisterPrefab("ProtagonistaFemenina", body);
+        Scenes.Wire(Scenes.Scene<Buzon>("BUZON"));
+        Scenes.Make("BUZON/exclamacion"); Scenes.Make("BUZON/nuevacarta");
+        var carta = EngineHost.CreatePrefab("CartaMarcus");
+        carta.AddComponent<Carta>().remitente = "Marcus";
+        EngineHost.RegisterPrefab("CartaMarcus", carta);
     }
 
-    /// <summary>A day played in slot 1: money, the calendar, names, a coop with a hen, the cyber car, a kept letter; then
-    /// the game saves. Returns the names the coop and the hen were given.</summary>
+    static void Click(string button) => Object.FindObjectsOfType<Button>().First(b => b.name == button).onClick.Invoke();
+
+    /// <summary>A new game in slot 1 (Ana, a girl, skipping the intro); then a day played: money, hunger,
+    /// the calendar, a coop with a hen, the cyber car, a letter from Marcus; then the game saves. Returns the names the coop
+    /// and the hen were given.</summary>
     (string coop, string hen) PlayAndSave()
     {
-        VariablesGlobales.IDPARTIDA = 1;
-        VariablesGlobales.MENUPRINCIPALACTIVADO = false;
         Prefabs();
-        EngineHost.Build(Scenes.BuildFarm);
-        EngineHost.Step();
+        EngineHost.RegisterScene(2, Scenes.Farm, FarmScene);
+        EngineHost.LoadScene(1);
+        Click("Slot1");
+        EngineHost.Step(2);
+        var manager = Object.FindObjectOfType<HarvestDaysGeneralManager>();
+        manager.ActualizaProtagonistaAChica();
+        manager.inputfieldTextPlayerName.text = "Ana";
+        manager.PlayButtonCharacterCustomizationMenu();
+        EngineHost.Step(1);
+        Object.FindObjectOfType<MenuEscogerPersonaje>().SkipVideoIntro();
+        EngineHost.RunSeconds(2);
+        var hero = VariablesGlobales.protagonista.GetComponent<ThirdPersonCharacter>();
+        hero.AumentaStatHambrePlayer(-30);
         GameObject coop = null, hen = null;
         EngineHost.Build(() =>
         {
-            Protagonist();
             coop = Place("Coop", new Vector3(10, 0, 5));
             hen = Place("Toon Chickenita", new Vector3(12, 0, 7));
             hen.GetComponent<Mascota>().migallinero = coop;
@@ -94,12 +119,9 @@ public class SaveLoadTests : GameTest
         GameObject.Find("CyberCar").GetComponent<CarTrigger>().cantidadSEMILLAS = 20;
         InventoryManager.AddCurrency(1, 1234.5f);
         VariablesGlobales.DIAGAME = 12;
-        VariablesGlobales.ESTACIONGAME = 3;
+        VariablesGlobales.ESTACIONGAME = 2;
         VariablesGlobales.YEARGAME = 2;
-        VariablesGlobales.FARMNAME = "Sunny Farm";
-        VariablesGlobales.PLAYERNAME = "Ana";
-        VariablesGlobales.ERESHOMBRE = false;
-        moduloscomunes.CreaCartaenMatrizCartasGuardadas("CartaMarcus", "Marcus: 7, Autumn (2)");
+        moduloscomunes.CreaCartaenBuzon("CartaMarcus");
 
         moduloscomunes.GuardarPartida();
         return (coop.name, hen.name);
@@ -110,7 +132,7 @@ public class SaveLoadTests : GameTest
     {
         Restart();
         EngineHost.LoadScene(1);
-        Object.FindObjectsOfType<Button>().First(b => b.name == "Slot" + slot).onClick.Invoke();
+        Click("Slot" + slot);
         EngineHost.RunSeconds(2);
     }
 
@@ -155,6 +177,12 @@ public class SaveLoadTests : GameTest
         EngineHost.Step();
         Assert.Equal(volume, VariablesGlobales.VOLUMEGLOBAL);
         Assert.Equal("TEXT 100", Object.FindObjectOfType<MenuPrincipal>().textoplay.text);
+
+        VariablesGlobales.MADERASRECOGIDAS = 7;                   // the damaged file is written again in that run
+        GameObject.Find("LevelControl").GetComponent<moduloscomunes>().GuardaVariablesGlobalesaTodaslasPartidas();
+        Restart();
+        EngineHost.LoadScene(1);
+        Assert.Equal(7, VariablesGlobales.MADERASRECOGIDAS);
     }
 
     [Fact]
@@ -162,7 +190,7 @@ public class SaveLoadTests : GameTest
     {
         var (coop, hen) = PlayAndSave();
 
-        foreach (var file in new[] { "01-CONFIGbinary", "01-Protagonistabinary", "01-" + coop + "binary", "01-" + hen + "binary",
+        foreach (var file in new[] { "01-CONFIGbinary", "01-Protagonista(Clone)binary", "01-" + coop + "binary", "01-" + hen + "binary",
                      "01-CyberCarbinary", "01-ATRACSAVED.txt", "00-CONFIGb" })
             Assert.True(File.Exists(Save(file)), file);
         Assert.True(FBPP.HasKey("01-InventoryPro_Collection_inventorywindowplayer"));
@@ -177,14 +205,16 @@ public class SaveLoadTests : GameTest
 
         Assert.False(VariablesGlobales.NUEVAPARTIDA);
         Assert.Equal(1234.5f, InventoryManager.GetCurrencyCount(1));
-        Assert.Equal(11, VariablesGlobales.DIAGAME);            // the loader steps the saved day back one
-        Assert.Equal(3, VariablesGlobales.ESTACIONGAME);
+        Assert.Equal(12, VariablesGlobales.DIAGAME);            // the loader steps the saved day back one, the start begins it
+        Assert.Equal(2, VariablesGlobales.ESTACIONGAME);
         Assert.Equal(2, VariablesGlobales.YEARGAME);
-        Assert.Equal("Sunny Farm", VariablesGlobales.FARMNAME);
+        Assert.Equal("Ana's Farm", VariablesGlobales.FARMNAME);
         Assert.Equal("Ana", VariablesGlobales.PLAYERNAME);
-        Assert.Equal("Sunny Farm", Object.FindObjectOfType<moduloscomunes>().textoFARMname.text);
+        Assert.Equal("Ana's Farm", Object.FindObjectOfType<moduloscomunes>().textoFARMname.text);
         Assert.False(VariablesGlobales.ERESHOMBRE);
-        Assert.Equal("CartaMarcus", VariablesGlobales.CARTASGUARDADAS[0, 0]);
+        var hero = VariablesGlobales.protagonista.GetComponent<ThirdPersonCharacter>();
+        Assert.Equal(70f, hero.HungerStat.currentValue);
+        Assert.Equal(("CartaMarcus", ""), (VariablesGlobales.CARTASGUARDADAS[0, 0], VariablesGlobales.CARTASGUARDADAS[1, 0]));
         var coopGo = GameObject.Find(coop);
         Assert.Equal(new Vector3(10, 0, 5), coopGo.transform.position);
         Assert.Equal("Hens", coopGo.GetComponentInChildren<Cartel>().textocartel.text);
@@ -208,12 +238,12 @@ public class SaveLoadTests : GameTest
 
         Assert.NotNull(GameObject.Find(coop));
         Assert.Null(GameObject.Find("CyberCar"));
-        Assert.Equal("", VariablesGlobales.CARTASGUARDADAS[0, 0]);
+        Assert.Equal(("CartaMarcus", ""), (VariablesGlobales.CARTASGUARDADAS[0, 0], VariablesGlobales.CARTASGUARDADAS[1, 0])); // the mailbox's letter only
         Assert.False(File.Exists(Save("01-ATRACSAVED.txt")));      // a text record from another day is deleted
 
         Continue(2);                                               // a slot without a save is a new game
         Assert.True(VariablesGlobales.NUEVAPARTIDA);
-        Assert.NotEqual("Sunny Farm", VariablesGlobales.FARMNAME);
+        Assert.NotEqual("Ana's Farm", VariablesGlobales.FARMNAME);
         Assert.Null(GameObject.Find(coop));
     }
 }
