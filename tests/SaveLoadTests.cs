@@ -58,24 +58,13 @@ public class SaveLoadTests : GameTest
         return go;
     }
 
-    /// <summary>The player's farm scene with what its start finds beyond it: the terrain, the season selector, the
-    /// seasons' trees, materials and textures, and the female protagonist prefab (the same body here).</summary>
+    /// <summary>The player's farm scene with the seasons' trees and a letter from Marcus.</summary>
     static void FarmScene()
     {
         Scenes.BuildFarmScene();
-        new GameObject("estacionesselector", typeof(RectTransform)).transform.SetParent(Scenes.Make("Canvas/UI/MARCADOR/estaciones").transform);
-        Scenes.Scene<Terrain>("Terrain Grande").terrainData = new TerrainData { terrainLayers = new[] { new TerrainLayer() } };
         var estaciones = Object.FindObjectOfType<GestordeEstaciones>();
-        estaciones.Materials = new Material[14]; estaciones.Texturas = new Texture2D[4];
-        for (int i = 0; i < 14; i++) estaciones.Materials[i] = new Material();
-        for (int i = 0; i < 4; i++) estaciones.Texturas[i] = new Texture2D { name = "estacion" + (i + 1) };
         estaciones.Prefabs = new[] { Scenes.Make("Arbol0"), Scenes.Make("Arbol1") };
         foreach (var a in estaciones.Prefabs) a.AddComponent<MeshRenderer>();
-        var body = (GameObject)Resources.Load("Protagonista");
-        body.AddComponent<SAVEobject>().tipoobjeto = "PLAYER";
-        EngineHost.RegisterPrefab("ProtagonistaFemenina", body);
-        Scenes.Wire(Scenes.Scene<Buzon>("BUZON"));
-        Scenes.Make("BUZON/exclamacion"); Scenes.Make("BUZON/nuevacarta");
         var carta = EngineHost.CreatePrefab("CartaMarcus");
         carta.AddComponent<Carta>().remitente = "Marcus";
         EngineHost.RegisterPrefab("CartaMarcus", carta);
@@ -136,6 +125,9 @@ public class SaveLoadTests : GameTest
         EngineHost.RunSeconds(2);
     }
 
+    /// <summary>The first three entries of the saved-letters list.</summary>
+    static string[] Letters() => new[] { VariablesGlobales.CARTASGUARDADAS[0, 0], VariablesGlobales.CARTASGUARDADAS[1, 0], VariablesGlobales.CARTASGUARDADAS[2, 0] };
+
     [Fact]
     public void C1_SharedSettingsReadBackFromBinaryThenText()
     {
@@ -190,7 +182,7 @@ public class SaveLoadTests : GameTest
     {
         var (coop, hen) = PlayAndSave();
 
-        foreach (var file in new[] { "01-CONFIGbinary", "01-Protagonista(Clone)binary", "01-" + coop + "binary", "01-" + hen + "binary",
+        foreach (var file in new[] { "01-CONFIGbinary", "01-ProtagonistaFemenina(Clone)binary", "01-" + coop + "binary", "01-" + hen + "binary",
                      "01-CyberCarbinary", "01-ATRACSAVED.txt", "00-CONFIGb" })
             Assert.True(File.Exists(Save(file)), file);
         Assert.True(FBPP.HasKey("01-InventoryPro_Collection_inventorywindowplayer"));
@@ -214,7 +206,7 @@ public class SaveLoadTests : GameTest
         Assert.False(VariablesGlobales.ERESHOMBRE);
         var hero = VariablesGlobales.protagonista.GetComponent<ThirdPersonCharacter>();
         Assert.Equal(70f, hero.HungerStat.currentValue);
-        Assert.Equal(("CartaMarcus", ""), (VariablesGlobales.CARTASGUARDADAS[0, 0], VariablesGlobales.CARTASGUARDADAS[1, 0]));
+        Assert.Equal(new[] { "cartaNPCPeterDia01Primavera", "CartaMarcus", "" }, Letters());
         var coopGo = GameObject.Find(coop);
         Assert.Equal(new Vector3(10, 0, 5), coopGo.transform.position);
         Assert.Equal("Hens", coopGo.GetComponentInChildren<Cartel>().textocartel.text);
@@ -238,7 +230,7 @@ public class SaveLoadTests : GameTest
 
         Assert.NotNull(GameObject.Find(coop));
         Assert.Null(GameObject.Find("CyberCar"));
-        Assert.Equal(("CartaMarcus", ""), (VariablesGlobales.CARTASGUARDADAS[0, 0], VariablesGlobales.CARTASGUARDADAS[1, 0])); // the mailbox's letter only
+        Assert.Equal(new[] { "", "CartaMarcus", "cartaNPCPeterDia01Primavera" }, Letters().OrderBy(l => l, StringComparer.Ordinal)); // the mailbox's letters only
         Assert.False(File.Exists(Save("01-ATRACSAVED.txt")));      // a text record from another day is deleted
 
         Continue(2);                                               // a slot without a save is a new game
