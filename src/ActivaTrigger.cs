@@ -154,6 +154,7 @@ public class ActivaTrigger : MonoBehaviour {
 					}
                 else
                 {
+						VariablesGlobales.SELECTEDTRIGGERRANGERHANDLER = this.gameObject; // a shop's or plot's window reads it
 						GetComponent<Devdog.General.Trigger>().Use();
 						guiON = false;
 					}					

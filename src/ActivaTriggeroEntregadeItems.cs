@@ -112,6 +112,9 @@ public class ActivaTriggeroEntregadeItems : MonoBehaviour
 			moduloscomunes.ActualizaTablondeMisiones();
 			VariablesGlobales.TABLONDEMISIONES
 				.GetComponent<ActualizaTablonMisiones>().TablonCompletaMision();
+			// The paid request leaves the quest list and MISIONESSEC, as in the letter branch.
+			VariablesGlobales.VENTANAQUEST.GetComponent<ActualizaMenuQuestWindow>().EliminaBotonMisionSecundariaenMenuQuest(VariablesGlobales.MISIONESSEC[idQuestSecondary].GetComponent<MISIONSECUNDARIA>());
+			Destroy(VariablesGlobales.MISIONESSEC[idQuestSecondary]);
 		}
 		else
 		{

@@ -369,7 +369,7 @@ VenderVehiculoDatosBoton textos = newEntry.GetComponent<VenderVehiculoDatosBoton
 
     /// <summary>
     /// Sells by object name. The save file name is the game id padded to two digits, e.g. game 7
-    /// and "Arador1" give "07-Arador1.txt". The money is added whether or not the file was deleted.
+    /// and "Arador1" give "07-Arador1binary". The money is added whether or not the file was deleted.
     /// </summary>
     public void VenderVehiculo()
     {
@@ -397,7 +397,7 @@ VenderVehiculoDatosBoton textos = newEntry.GetComponent<VenderVehiculoDatosBoton
                 idparidastringvehiculos=VariablesGlobales.IDPARTIDA.ToString();
             }
 
-            string ficherovehiculos = idparidastringvehiculos+"-"+VehiculoenBusqueda.name+".txt";
+            string ficherovehiculos = idparidastringvehiculos+"-"+VehiculoenBusqueda.name+"binary";
 
 
             //compruebo que existe el fichero de ese vehiculo y lo borro

@@ -491,6 +491,7 @@ public class AnimalsAndPlayerTests : GameTest
         EngineHost.Build(() =>
         {
             Level(); player = Protagonist(); CameraRig();
+            Scenes.Make("Terrain Grande").AddComponent<Terrain>();   // the ground it stands on
             rig = GameObject.Find("FreeLookCameraRig").AddComponent<UnityStandardAssets.Cameras.FreeLookCamRancher>();
         });
         rig.SetTarget(player.transform);                  // as the spawn of the protagonist does
@@ -508,12 +509,14 @@ public class AnimalsAndPlayerTests : GameTest
         player.transform.position = new Vector3(10, 0, 0);  // where the walk took it (no physics here)
         EngineHost.RunSeconds(1);
         Assert.True(rig.transform.position.x > 0.5f);      // the camera follows
+        var parado = player.transform.position;            // on the ground (it spawned in the air)
 
         UnityEngine.InputSystem.PlayerInput.HostSend("Move", Vector2.zero);
         UnityEngine.InputSystem.PlayerInput.HostSend("Fire1");
         EngineHost.RunSeconds(1);
         Assert.True(player.GetComponent<Animator>().GetBool("arar"));
         Assert.True(VariablesGlobales.m_Fire1Terreno);
+        Assert.Equal(parado, player.transform.position);   // grounded, it does not drift without input
     }
 
     // ---- I2 windows ----

@@ -545,14 +545,22 @@ public class FarmingTests : GameTest, IDisposable
         GeneradorDeRecursos generator = null;
         EngineHost.Build(() =>
         {
+            // The terrain (layer 11) under the generator, on a hill: the generator reads a ground height of 0 as no ground.
+            var terrain = Scenes.Make("Terrain Grande");
+            terrain.layer = 11;
+            terrain.transform.position = new Vector3(0, 3, 0);
+            terrain.AddComponent<Terrain>();
             generator = Scenes.Make("GeneradorSetas").AddComponent<GeneradorDeRecursos>();
+            generator.transform.position = new Vector3(0, 3, 0);
             generator.recursoSpring = mushroom; generator.DIASparaREGENERARSE = 2;
         });
         EngineHost.Step();
         moduloscomunes.ActualizaGeneradoresdeRecursos(); // a new day
         Assert.Null(GameObject.Find("Seta(Clone)"));
         moduloscomunes.ActualizaGeneradoresdeRecursos();
-        Assert.NotNull(GameObject.Find("Seta(Clone)"));
+        moduloscomunes.ActualizaGeneradoresdeRecursos(); // a day later it is still there, on the ground
+        EngineHost.Step();
+        Assert.Equal(3f, GameObject.Find("Seta(Clone)").transform.position.y);
         NoExceptions();
     }
 }

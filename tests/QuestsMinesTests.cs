@@ -267,6 +267,8 @@ public class QuestsMinesTests : GameTest
         Assert.False(npc.MISIONACTIVADA);
         Assert.False(VariablesGlobales.TABLONDEMISIONES.GetComponent<ActualizaTablonMisiones>().MISIONACTIVADA);
         Assert.True(VariablesGlobales.VENTANACOMPLETEDQUEST.GetComponent<UIWindow>().isVisible);
+        Assert.True(VariablesGlobales.MISIONESSEC[0] == null);     // the paid request cannot expire later
+        Assert.Equal(0, VariablesGlobales.VENTANAQUEST.GetComponent<ActualizaMenuQuestWindow>().containermisionsecundaria.childCount);
     }
 
     [Fact]
@@ -457,6 +459,7 @@ public class QuestsMinesTests : GameTest
         EngineHost.Step(1);
         Assert.True(window.isVisible);
         Assert.Equal("Onion rings", notice.Iblueprint.itemName.text);
+        Assert.Equal(VariablesGlobales.TEXT[2876], notice.info.text);   // the cooking station
         Assert.True(ItemManager.database.craftingCategories.SelectMany(c => c.blueprints).Single(b => b.customName == "Onion rings").playerLearnedBlueprint);
 
         window.Hide();

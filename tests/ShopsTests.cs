@@ -1,3 +1,4 @@
+using System.IO;
 using Devdog.General;
 using Devdog.General.UI;
 using Devdog.InventoryPro;
@@ -95,13 +96,17 @@ public class ShopsTests : GameTest
     public void F1_VendorBuyAndSellWithAffinityDiscount()
     {
         Textos();
+        Iconos();
         var inv = Inventario(10);
         Vendedor("Pedro", 0.6f);
-        var tienda = Tienda("Pedro");
         var menu = Ventana<ActualizaMenuBuyorSellWindow>("Canvas/BuyorSellWindow");
-        // The player walks into the shop's trigger range, and the shop's window opens.
-        VariablesGlobales.SELECTEDTRIGGERRANGERHANDLER = tienda;
-        menu.ActualizaDatosMenu();
+        menu.GetComponent<UIWindow>().OnShow += menu.ActualizaDatosMenu;   // the window's OnShow event, as the scene sets it
+        var tienda = Tienda("Pedro");
+        tienda.AddComponent<ActivaTrigger>();
+        tienda.AddComponent<Trigger>().window = menu.GetComponent<UIWindow>();
+        // The player uses the shop's sign, and the shop's window opens.
+        Usa(tienda, Protagonista().GetComponent<Collider>());
+        Assert.True(menu.GetComponent<UIWindow>().isVisible);
         var vendor = tienda.GetComponentInChildren<VendorTrigger>(true);
         Assert.Equal(0.7f, vendor.buyPriceFactor, 3);
         Assert.True(tienda.transform.Find("BuyTrigger").gameObject.activeSelf);
@@ -114,7 +119,6 @@ public class ShopsTests : GameTest
         Assert.Equal(10u, InventoryManager.GetItemCount(7));
 
         // Sell the stack at the counter: 10 x 1 x 1.6 (the affinity's sell percentage).
-        Protagonista();
         MostradorVenta();
         menu.AbreMenuSell();
         Assert.False(tienda.transform.Find("BuyTrigger").gameObject.activeSelf);
@@ -283,8 +287,7 @@ public class ShopsTests : GameTest
         inv.AddItembyID(inv, 66, 100);
         inv.AddItembyID(inv, 8, 200);
         var (parcela, menu) = ParcelaEnVenta();
-        // The player walks up to the plot's sign (its trigger range selects it) and opens the window.
-        VariablesGlobales.SELECTEDTRIGGERRANGERHANDLER = parcela.gameObject;
+        // The player walks up to the plot's sign and opens the window.
         Usa(parcela.gameObject, Jugador().GetComponent<Collider>());
         Assert.True(menu.GetComponent<UIWindow>().isVisible);
         menu.ActualizaDatosMenuComprarParcelaSegunBotonPulsado(1);
@@ -343,6 +346,7 @@ public class ShopsTests : GameTest
         coche.tag = "Vehiculo";
         coche.AddComponent<Rigidbody>();
         coche.AddComponent<BoxCollider>();
+        coche.AddComponent<SAVEobject>().tipoobjeto = "VEHICLE";
         coche.AddComponent<UnityStandardAssets.Vehicles.Car.CarController>();
         coche.AddComponent<UnityStandardAssets.Vehicles.Car.CarAudio>();
         var trigger = coche.AddComponent<CarTrigger>();
@@ -380,6 +384,10 @@ public class ShopsTests : GameTest
         // It is delivered the next morning.
         moduloscomunes.MuestraAnimalesComprados();
         Assert.True(coche.activeSelf);
+        new GameObject("FBPP").AddComponent<FBPPInitializationManager>();   // the session's save folder, from the main menu
+        coche.GetComponent<SAVEobject>().SaveObjeto();                      // a save of the game
+        var registro = moduloscomunes.pathForDocumentsFile(moduloscomunes.DevuelvePartida2Digitos() + "-" + coche.name + "binary");
+        Assert.True(File.Exists(registro));
 
         var venta = VentanaListado<ActualizaMenuVenderVehiculo, VenderVehiculoDatosBoton>("Canvas/VenderVehiculoWindow");
         VariablesGlobales.VENTANAVENDERVEHICULO = venta.gameObject;
@@ -390,6 +398,7 @@ public class ShopsTests : GameTest
         Assert.Equal(250000f, Dinero);
         EngineHost.Step(1);
         Assert.True(coche == null);
+        Assert.False(File.Exists(registro));              // the next load does not bring it back
     }
 
     static GameObject Vehiculo(string nombre)
@@ -722,7 +731,7 @@ public class ShopsTests : GameTest
 
         // Plot: short of materials; then short of money.
         var (parcela, menu) = ParcelaEnVenta();
-        VariablesGlobales.SELECTEDTRIGGERRANGERHANDLER = parcela.gameObject;
+        Usa(parcela.gameObject, jugador);
         menu.ActualizaDatosMenuComprarParcelaSegunBotonPulsado(1);
         menu.ComprasParcela();
         Assert.Equal(VariablesGlobales.TEXT[475], menu.mensaje.text);

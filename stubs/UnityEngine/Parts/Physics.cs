@@ -1,4 +1,5 @@
-// Stand-in for Unity's physics (Collider family, Rigidbody, Physics, Ray, RaycastHit ...): stores what is set, simulates nothing; written from the callers in src.
+// Stand-in for Unity's physics (Collider family, Rigidbody, Physics, Ray, RaycastHit ...): stores what is set, simulates nothing
+// but the casts and overlaps below; written from the callers in src.
 namespace UnityEngine
 {
     public enum ForceMode { Force = 0, Impulse = 1, VelocityChange = 2 }
@@ -71,16 +72,58 @@ namespace UnityEngine
         public Vector3 normal { get; set; }
     }
 
-    // There are no physics shapes: casts hit nothing; a sphere or box overlap finds the enabled colliders whose
-    // object's position lies inside it.
+    // Plain shapes: a ray hits the nearest, on a layer of its mask, of an enabled terrain's flat surface (at its object's
+    // height) and an enabled collider's box (its bounds around its object's position; a collider without bounds is a
+    // point, never hit, and a ray that starts inside a box does not hit it). A sphere cast hits nothing; a sphere or box
+    // overlap finds the enabled colliders whose object's position lies inside it.
     public class Physics
     {
         public static Vector3 gravity { get; set; } = new Vector3(0f, -9.81f, 0f);
 
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = ~0)
-        { hitInfo = default; return false; }
+        {
+            hitInfo = default;
+            bool hit = false;
+            foreach (var t in Object.FindObjectsOfType<Terrain>())
+            {
+                float d = (t.transform.position.y - ray.origin.y) / ray.direction.y;
+                if (!t.enabled || !OnLayer(t, layerMask) || ray.direction.y == 0 || d < 0 || d > maxDistance) continue;
+                maxDistance = d; hit = true;
+                hitInfo = new RaycastHit { point = ray.origin + ray.direction * d, normal = Vector3.up };
+            }
+            foreach (var c in Object.FindObjectsOfType<Collider>())
+                if (c.enabled && OnLayer(c, layerMask) && c.bounds.extents != Vector3.zero && HitsBox(ray, c.transform.position, c.bounds.extents, ref maxDistance, out var normal))
+                {
+                    hit = true;
+                    hitInfo = new RaycastHit { point = ray.origin + ray.direction * maxDistance, normal = normal };
+                }
+            return hit;
+        }
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = ~0)
-        { hitInfo = default; return false; }
+            => Raycast(new Ray(origin, direction), out hitInfo, maxDistance, layerMask);
+
+        static bool OnLayer(Component c, int layerMask) => (layerMask & (1 << c.gameObject.layer)) != 0;
+
+        // Slab test: the distance at which the ray enters the box, when within maxDistance; the face it enters gives the normal.
+        static bool HitsBox(Ray ray, Vector3 centre, Vector3 extents, ref float maxDistance, out Vector3 normal)
+        {
+            float[] o = { ray.origin.x - centre.x, ray.origin.y - centre.y, ray.origin.z - centre.z };
+            float[] d = { ray.direction.x, ray.direction.y, ray.direction.z }, e = { extents.x, extents.y, extents.z };
+            float near = float.NegativeInfinity, far = float.PositiveInfinity;
+            var n = new float[3];
+            normal = default;
+            for (int i = 0; i < 3; i++)
+            {
+                if (d[i] == 0) { if (Mathf.Abs(o[i]) > e[i]) return false; continue; }
+                float t1 = (-e[i] - o[i]) / d[i], t2 = (e[i] - o[i]) / d[i];
+                if (System.Math.Min(t1, t2) > near) { near = System.Math.Min(t1, t2); n = new float[3]; n[i] = -System.Math.Sign(d[i]); }
+                far = System.Math.Min(far, System.Math.Max(t1, t2));
+            }
+            if (near < 0 || near > far || near > maxDistance) return false;
+            maxDistance = near;
+            normal = new Vector3(n[0], n[1], n[2]);
+            return true;
+        }
         public static bool SphereCast(Ray ray, float radius, float maxDistance, int layerMask, QueryTriggerInteraction queryTriggerInteraction) => false;
         public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask = ~0)
         {
