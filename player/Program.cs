@@ -58,6 +58,8 @@ public static class Player
             case "texts":
                 foreach (var text in UnityEngine.Object.FindObjectsOfType<Text>())
                     Console.WriteLine(text.gameObject.name + ": " + text.text);
+                foreach (var text in UnityEngine.Object.FindObjectsOfType<TMP_Text>())
+                    Console.WriteLine(text.gameObject.name + ": " + text.text);
                 return true;
             case "click":
                 var button = UnityEngine.Object.FindObjectsOfType<Button>().FirstOrDefault(b => b.gameObject.name == arg);
@@ -221,6 +223,26 @@ public static class Scenes
             letter.AddComponent<Carta>().remitente = name;
             EngineHost.RegisterPrefab(name, letter);
         }
+        // The seasons start before LevelControl (the project's script order): the sun (its light, moon and dusk
+        // light), the terrain with one layer and the season marker.
+        Scene<Light>("Sol/sol");
+        Scene<Light>("Sol/moon");
+        Scene<Light>("atardecer");
+        Scene<sunrotation>("Sol");
+        var terrain = Scene<Terrain>("Terrain Grande");
+        terrain.terrainData = new TerrainData { terrainLayers = new[] { new TerrainLayer() } };
+        terrain.transform.position = new Vector3(0, 0.8f, 0); // flat, at the height where the protagonist spawns
+        terrain.gameObject.layer = 11;
+        new GameObject("estacionesselector", typeof(RectTransform)).transform.SetParent(Make("Canvas/UI/MARCADOR/estaciones").transform);
+        var seasons = Scene<GestordeEstaciones>("GestordeEstaciones");
+        seasons.Materials = new Material[14];
+        for (int i = 0; i < 14; i++) seasons.Materials[i] = new Material();
+        seasons.Texturas = new Texture2D[4];
+        for (int i = 0; i < 4; i++) seasons.Texturas[i] = new Texture2D();
+        seasons.Prefabs = new[] { Make("Arbol0"), Make("Arbol1") }; // the trees whose material follows the season
+        foreach (var tree in seasons.Prefabs) tree.AddComponent<MeshRenderer>();
+        Wire(seasons);
+        seasons.RAYOprefab.AddComponent<ParticleSystem>();
         BuildFarm();
         var level = UnityEngine.Object.FindObjectOfType<moduloscomunes>();
         // Unity serializes an unset array as empty.
@@ -242,20 +264,6 @@ public static class Scenes
             Scene<AudioSource>(ambience);
         Scene<AudioSource>("LevelControl");
         Wire(Scene<MusicManager>("LevelControl"));
-        // The sun (its light, moon and dusk light), the terrain with one layer and the season marker.
-        Scene<Light>("Sol/sol");
-        Scene<Light>("Sol/moon");
-        Scene<Light>("atardecer");
-        Scene<sunrotation>("Sol");
-        Scene<Terrain>("Terrain Grande").terrainData = new TerrainData { terrainLayers = new[] { new TerrainLayer() } };
-        new GameObject("estacionesselector", typeof(RectTransform)).transform.SetParent(Make("Canvas/UI/MARCADOR/estaciones").transform);
-        var seasons = Scene<GestordeEstaciones>("GestordeEstaciones");
-        seasons.Materials = new Material[14];
-        for (int i = 0; i < 14; i++) seasons.Materials[i] = new Material();
-        seasons.Texturas = new Texture2D[4];
-        for (int i = 0; i < 4; i++) seasons.Texturas[i] = new Texture2D();
-        Wire(seasons);
-        seasons.RAYOprefab.AddComponent<ParticleSystem>();
         Scene<Animator>("Protagonista Rider AC Riding Only HombreMujer");
         Wire(Scene<EscogeSexo>("Protagonista Rider AC Riding Only HombreMujer"));
         Make("Protagonista Rider AC Riding Only HombreMujer/ProtagonistaRider");

@@ -117,7 +117,6 @@ public class LevelControl : MonoBehaviour {
     void Awake()
     {
         Debug.Log("intenta encontrar al protagonista");
-        GetComponent<moduloscomunes>().CargaSkillBar();
         // The cursor is hidden on level load only when the start menu is not running.
         if (!VariablesGlobales.MENUINICIALENMARCHA)  {
             //ocultamos el cursor
@@ -169,8 +168,14 @@ public class LevelControl : MonoBehaviour {
 
     private void Start()
     {
-        // A continued slot (EligeNumerodePartida found its save) loads it as the farm starts.
-        if (!VariablesGlobales.NUEVAPARTIDA) moduloscomunes.CargarPartida();
+        // After the seasons' Start has found its selector: CargaSkillBar hides the HUD while the start menu runs.
+        GetComponent<moduloscomunes>().CargaSkillBar();
+        // A continued slot (EligeNumerodePartida found its save) loads it as the farm starts, and shows its season.
+        if (!VariablesGlobales.NUEVAPARTIDA)
+        {
+            moduloscomunes.CargarPartida();
+            VariablesGlobales.GestordeEstaciones.GetComponent<GestordeEstaciones>().CambiardeEstacion();
+        }
 
         StartCoroutine(ActualizadiaINICIO());
 

@@ -58,13 +58,10 @@ public class SaveLoadTests : GameTest
         return go;
     }
 
-    /// <summary>The player's farm scene with the seasons' trees and a letter from Marcus.</summary>
+    /// <summary>The player's farm scene with a letter from Marcus.</summary>
     static void FarmScene()
     {
         Scenes.BuildFarmScene();
-        var estaciones = Object.FindObjectOfType<GestordeEstaciones>();
-        estaciones.Prefabs = new[] { Scenes.Make("Arbol0"), Scenes.Make("Arbol1") };
-        foreach (var a in estaciones.Prefabs) a.AddComponent<MeshRenderer>();
         var carta = EngineHost.CreatePrefab("CartaMarcus");
         carta.AddComponent<Carta>().remitente = "Marcus";
         EngineHost.RegisterPrefab("CartaMarcus", carta);
@@ -94,11 +91,11 @@ public class SaveLoadTests : GameTest
         GameObject coop = null, hen = null;
         EngineHost.Build(() =>
         {
-            coop = Place("Coop", new Vector3(10, 0, 5));
-            hen = Place("Toon Chickenita", new Vector3(12, 0, 7));
+            coop = Place("Coop", new Vector3(10, 0.8f, 5));
+            hen = Place("Toon Chickenita", new Vector3(12, 0.8f, 7));
             hen.GetComponent<Mascota>().migallinero = coop;
             hen.GetComponent<Mascota>().NOMBREMASCOTA = "Clucky";
-            var car = Place("CyberCar", new Vector3(-4, 0, 2));
+            var car = Place("CyberCar", new Vector3(-4, 0.8f, 2));
             car.name = "CyberCar";
         });
         EngineHost.Step(2);
@@ -199,6 +196,7 @@ public class SaveLoadTests : GameTest
         Assert.Equal(1234.5f, InventoryManager.GetCurrencyCount(1));
         Assert.Equal(12, VariablesGlobales.DIAGAME);            // the loader steps the saved day back one, the start begins it
         Assert.Equal(2, VariablesGlobales.ESTACIONGAME);
+        Assert.Same(Object.FindObjectOfType<GestordeEstaciones>().Texturas[1], Terrain.activeTerrain.terrainData.terrainLayers[0].diffuseTexture); // summer's look
         Assert.Equal(2, VariablesGlobales.YEARGAME);
         Assert.Equal("Ana's Farm", VariablesGlobales.FARMNAME);
         Assert.Equal("Ana", VariablesGlobales.PLAYERNAME);
@@ -208,14 +206,14 @@ public class SaveLoadTests : GameTest
         Assert.Equal(70f, hero.HungerStat.currentValue);
         Assert.Equal(new[] { "cartaNPCPeterDia01Primavera", "CartaMarcus", "" }, Letters());
         var coopGo = GameObject.Find(coop);
-        Assert.Equal(new Vector3(10, 0, 5), coopGo.transform.position);
+        Assert.Equal(new Vector3(10, 0.8f, 5), coopGo.transform.position);
         Assert.Equal("Hens", coopGo.GetComponentInChildren<Cartel>().textocartel.text);
         var henGo = GameObject.Find(hen);
-        Assert.Equal(new Vector3(12, 0, 7), henGo.transform.position);
+        Assert.Equal(new Vector3(12, 0.8f, 7), henGo.transform.position);
         Assert.Equal("Clucky", henGo.GetComponent<Mascota>().NOMBREMASCOTA);
         Assert.Equal(coopGo, henGo.GetComponent<Mascota>().migallinero);
         var car = GameObject.Find("CyberCar");
-        Assert.Equal(new Vector3(-4, 0, 2), car.transform.position);
+        Assert.Equal(new Vector3(-4, 0.8f, 2), car.transform.position);
         Assert.Equal("ANA-01", car.GetComponentInChildren<Cartel>().textocartel.text);
         Assert.Equal((5, 20), (car.GetComponent<CarTrigger>().idSEMILLA, car.GetComponent<CarTrigger>().cantidadSEMILLAS));
     }
