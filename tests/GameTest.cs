@@ -58,7 +58,7 @@ public abstract class GameTest : IDisposable
         var rider = Scenes.Make("Protagonista Rider AC Riding Only HombreMujer");
         rider.AddComponent<Animator>();
         Scenes.Wire(rider.AddComponent<EscogeSexo>());
-        VariablesGlobales.protagonistaacaballoHOMBREMUJER = rider;
+        UnityEngine.Object.FindObjectOfType<moduloscomunes>()?.CargaProtagonistasACaballo(); // as the farm's LevelControl.Awake
         var body = Scenes.Make("Protagonista");
         body.tag = "Player";
         body.AddComponent<Animator>();

@@ -11,7 +11,13 @@ public class ShopsTests : GameTest
 {
     // ---- the scene pieces the jobs look up ----
 
-    static void Textos() => new GameObject("LevelControl").AddComponent<CargaTextosIdiomas>().CargaFileIdioma("LANGUAGE_ENGLISH.txt");
+    /// <summary>The farm's LevelControl with the game's common code, and the English texts.</summary>
+    static void Textos()
+    {
+        var level = new GameObject("LevelControl");
+        level.AddComponent<moduloscomunes>();
+        level.AddComponent<CargaTextosIdiomas>().CargaFileIdioma("LANGUAGE_ENGLISH.txt");
+    }
 
     static float Dinero => InventoryManager.GetCurrencyCount(1);
 
