@@ -88,6 +88,7 @@ public class SaveLoadTests : GameTest
         EngineHost.RunSeconds(2);
         var hero = VariablesGlobales.protagonista.GetComponent<ThirdPersonCharacter>();
         hero.AumentaStatHambrePlayer(-30);
+        hero.FarmingStat.ChangeExperience(30f, true);
         GameObject coop = null, hen = null;
         EngineHost.Build(() =>
         {
@@ -204,6 +205,7 @@ public class SaveLoadTests : GameTest
         Assert.False(VariablesGlobales.ERESHOMBRE);
         var hero = VariablesGlobales.protagonista.GetComponent<ThirdPersonCharacter>();
         Assert.Equal(70f, hero.HungerStat.currentValue);
+        Assert.Equal(30f, hero.FarmingStat.currentExperience);
         Assert.Equal(new[] { "cartaNPCPeterDia01Primavera", "CartaMarcus", "" }, Letters());
         var coopGo = GameObject.Find(coop);
         Assert.Equal(new Vector3(10, 0.8f, 5), coopGo.transform.position);

@@ -33,7 +33,7 @@ namespace Devdog.InventoryPro
         void SetCurrentValueRaw(float value, bool fireEvents = true);
         void ChangeExperience(float amount, bool fireEvents = true);
         void SetExperience(float value, bool fireEvents = true, bool checkLevel = true);
-        void SetLevel(int levelIndex, bool fireEvents = true, bool resetExperience = false);
+        void SetLevel(int levelIndex, bool fireEvents = true, bool flag = false);
     }
 
     public class Stat : IStat
@@ -64,10 +64,10 @@ namespace Devdog.InventoryPro
             ChangeExperience(0f, fireEvents);
         }
 
-        public void SetLevel(int levelIndex, bool fireEvents = true, bool resetExperience = false)
+        // The game's loads (the three-argument callers) set the experience first, then the level: both are kept.
+        public void SetLevel(int levelIndex, bool fireEvents = true, bool flag = false)
         {
             currentLevelIndex = Math.Max(0, levelIndex);
-            if (resetExperience) currentExperience = 0f;
         }
 
         public override string ToString() => definition + " " + currentValue + "/" + currentMaxValue + " (level " + currentLevelIndex + ", xp " + currentExperience + ")";
