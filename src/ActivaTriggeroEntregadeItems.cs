@@ -132,7 +132,7 @@ public class ActivaTriggeroEntregadeItems : MonoBehaviour
 			// Save file name is the two digit game slot, "-NOISIM" and the quest id, so it must
 			// match the name used when the quest was saved.
 			var fileName = moduloscomunes.DevuelvePartida2Digitos() + "-NOISIM" +
-			               mision.idMISIONSECUNDARIA + ".txt";
+			               mision.idMISIONSECUNDARIA + "binary";
 			Debug.Log("fichero mision secundaria: " + fileName);
 			fileName = moduloscomunes.pathForDocumentsFile(fileName);
 			Debug.Log("fichero mision secundaria: " + fileName);

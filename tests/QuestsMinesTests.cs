@@ -266,15 +266,16 @@ public class QuestsMinesTests : GameTest
     {
         var npc = Board();
         var letter = new GameObject("Carta").AddComponent<Carta>();
-        letter.idCARTA = 12; letter.remitente = "Peter"; letter.idTextoMisionSecundaria = -1;
+        letter.idCARTA = 12; letter.remitente = "Peter"; letter.idTextoMisionSecundaria = -1; letter.textocarta = letter.textocarta1linea = "TEXT 500";
         letter.NPCitemaentregar = ItemManager.database.items[5]; letter.NPCNUMERODEITEMS = 3; letter.NPCRECOMPENSA = 50;
         letter.IDitemregaloalcumplirmision = 6; letter.cantidaditemregaloalcumplirmision = 2; letter.IDdialogoalcumplirmisionsecundaria = -1;
         ActualizaMenuCarta menu = null;
         EngineHost.Build(() => menu = Window<ActualizaMenuCarta>("Canvas/CartaWindow"));
         menu.AceptarMisionSecundariaCarta(letter);                  // the letter's accept button
         Assert.True(npc.MISIONACTIVADA);
-        var saved = moduloscomunes.pathForDocumentsFile(moduloscomunes.DevuelvePartida2Digitos() + "-NOISIM12.txt");
-        File.WriteAllText(saved, "");
+        moduloscomunes.GuardaMISIONESSECUNDARIAS();                 // the game saves its quests
+        var saved = moduloscomunes.pathForDocumentsFile(moduloscomunes.DevuelvePartida2Digitos() + "-NOISIM12binary");
+        Assert.True(File.Exists(saved));
 
         HandIn(npc, 5, 3);
         Assert.Equal(0u, InventoryManager.GetItemCount(5));
