@@ -112,8 +112,9 @@ public class ActivaTriggeroEntregadeItems : MonoBehaviour
 			moduloscomunes.ActualizaTablondeMisiones();
 			VariablesGlobales.TABLONDEMISIONES
 				.GetComponent<ActualizaTablonMisiones>().TablonCompletaMision();
-			// The paid request leaves the quest list and MISIONESSEC, as in the letter branch.
+			// The paid request leaves the quest list, MISIONESSEC and its saved record, as in the letter branch.
 			VariablesGlobales.VENTANAQUEST.GetComponent<ActualizaMenuQuestWindow>().EliminaBotonMisionSecundariaenMenuQuest(VariablesGlobales.MISIONESSEC[idQuestSecondary].GetComponent<MISIONSECUNDARIA>());
+			File.Delete(moduloscomunes.pathForDocumentsFile(moduloscomunes.DevuelvePartida2Digitos() + "-NOISIM" + VariablesGlobales.MISIONESSEC[idQuestSecondary].GetComponent<MISIONSECUNDARIA>().idMISIONSECUNDARIA + "binary"));
 			Destroy(VariablesGlobales.MISIONESSEC[idQuestSecondary]);
 		}
 		else

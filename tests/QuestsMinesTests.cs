@@ -246,6 +246,9 @@ public class QuestsMinesTests : GameTest
     {
         var npc = Board();
         AcceptTheBoardRequest();
+        moduloscomunes.GuardaMISIONESSECUNDARIAS();                 // the game saves its quests
+        var saved = Directory.GetFiles(Path.GetDirectoryName(moduloscomunes.pathForDocumentsFile("x")), "*NOISIM*");
+        Assert.Single(saved);
         var reward = VariablesGlobales.NPCRECOMPENSA;
         HandIn(npc, 5, VariablesGlobales.NPCNUMERODEITEMS - 1);
         Assert.Equal(0f, InventoryManager.GetCurrencyCount(1));   // one short: nothing yet
@@ -258,6 +261,7 @@ public class QuestsMinesTests : GameTest
         Assert.False(VariablesGlobales.TABLONDEMISIONES.GetComponent<ActualizaTablonMisiones>().MISIONACTIVADA);
         Assert.True(VariablesGlobales.VENTANACOMPLETEDQUEST.GetComponent<UIWindow>().isVisible);
         Assert.True(VariablesGlobales.MISIONESSEC[0] == null);     // the paid request cannot expire later
+        Assert.False(File.Exists(saved[0]));                       // nor come back with a load
         Assert.Equal(0, VariablesGlobales.VENTANAQUEST.GetComponent<ActualizaMenuQuestWindow>().containermisionsecundaria.childCount);
     }
 
