@@ -47,9 +47,9 @@ public class ActivaTriggerRecreativaPeluche : MonoBehaviour {
 	}
 	void OnTriggerEnter(Collider col)
 	{
-		// Unlike exit and stay, entry does not exclude "TriggerPlayer", so that collider can show
-		// the icon and the price too.
-		if (col.gameObject.tag == "Player")
+		// Like exit and stay, entry excludes "TriggerPlayer", so that collider does not show
+		// the icon and the price.
+		if (col.gameObject.tag == "Player" && col.gameObject.name != "TriggerPlayer")
 		{
 			guiON = true;
 			if(guiON)
