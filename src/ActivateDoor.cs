@@ -504,10 +504,17 @@ public class ActivateDoor : MonoBehaviour
 	{
 		if (estado != 1 && estado != 2)
 		{
+			bool desdecerrada = estado == 0;
 			estado = 1;
-			contadorgiro = 0;
+			if (desdecerrada)
+			{
+				contadorgiro = 0;
+			}
 			Instantiate(FXdoor, transform.position, Quaternion.identity);
-			CalculaSentidodeGiro(col);
+			if (desdecerrada)
+			{
+				CalculaSentidodeGiro(col);
+			}
 		}
 	}
 
@@ -532,11 +539,18 @@ public class ActivateDoor : MonoBehaviour
 	{
 		if (estado != 1 && estado != 2)
 		{
+			bool desdecerrada = estado == 0;
 			estado = 1;
-			contadorgiro = 0;
+			if (desdecerrada)
+			{
+				contadorgiro = 0;
+			}
 			contadorseguridadcierre = 15f;
 			Instantiate(FXdoor, transform.position, Quaternion.identity);
-			CalculaSentidodeGiro(col);
+			if (desdecerrada)
+			{
+				CalculaSentidodeGiro(col);
+			}
 			StartCoroutine(NPCcierrapuerta(10f));
 		}
 	}
