@@ -21,10 +21,9 @@ public class ActivateHouseEvolution : MonoBehaviour {
        
         if(col.gameObject.tag == "Player")
         {
-            // Each entry starts another repeating call without cancelling the earlier ones, so
-            // re-entering makes the stages advance faster. The repeat is never cancelled, so fase
-            // keeps counting after the last stage.
-            InvokeRepeating("muestraevolucion",0,retardo); 
+            // Only one repeating call runs at a time; it is cancelled after the last stage.
+            if(!IsInvoking("muestraevolucion"))
+                InvokeRepeating("muestraevolucion",0,retardo); 
         }
     }
 
@@ -66,8 +65,10 @@ public class ActivateHouseEvolution : MonoBehaviour {
 
         }
 
-        // When fase is 8 or more no case matches, so it keeps increasing with no visible change.
+        // When fase is 8 or more no case matches, so the repeat is stopped.
         fase++;
+        if(fase >= 8)
+            CancelInvoke("muestraevolucion");
     }
 
 

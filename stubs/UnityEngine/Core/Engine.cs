@@ -555,6 +555,7 @@ namespace UnityEngine
         {
             foreach (var e in invokes) if (e.mb == mb && (name == null || e.name == name)) e.dead = true;
         }
+        internal static bool IsInvoking(MonoBehaviour mb, string name) => invokes.Exists(e => e.mb == mb && e.name == name && !e.dead);
         static void RunInvokes()
         {
             int n = invokes.Count;
