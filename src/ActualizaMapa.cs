@@ -93,8 +93,8 @@ public class ActualizaMapa : MonoBehaviour
         Debug.Log("centroX " + centroMx + " centroY " + centroMy);
         Debug.Log("coordmapaXmin+centroMx*scalemapa.x " + centroMx + " coordmapaYmin+centroMy*scalemapa.y " + centroMy);
 
-        float posYjugador = (centroMy - VariablesGlobales.protagonista.transform.position.z) * relacy * scalemapa.y;
-        float posXjugador = (centroMx - VariablesGlobales.protagonista.transform.position.x) * relacx * scalemapa.x;
+        float posYjugador = (centroMy - VariablesGlobales.protagonista.transform.position.z) * relacy;
+        float posXjugador = (centroMx - VariablesGlobales.protagonista.transform.position.x) * relacx;
 
         posicionPlayer.GetComponent<RectTransform>().localPosition = new Vector3(-posXjugador, -posYjugador, 0);//Nos aseguramos que la posición y rotación sea la del mapa, ya que DOTween crea conflictos de posición y rotación
         Vector3 rotQ = posicionPlayer.GetComponent<RectTransform>().transform.eulerAngles;
