@@ -46,10 +46,13 @@ public class ActualizaMenuBuyorAdoptWindow : MonoBehaviour
                 //update afinidad y descuentos
 
                 NPC mynpc = moduloscomunes.DevuelveNPCpornombre(vendorname);
-                // mynpc is used without a null check, so a vendor name with no matching NPC throws
-                // here.
-                Debug.Log("localiza a vendor NPC " + mynpc.nombre + " afinid: " + mynpc.afinidad);
-                float afinidad = mynpc.afinidad;
+                // mynpc is null when no NPC has this vendor name; affinity then stays at 0.
+                float afinidad = 0f;
+                if (mynpc != null)
+                {
+                    Debug.Log("localiza a vendor NPC " + mynpc.nombre + " afinid: " + mynpc.afinidad);
+                    afinidad = mynpc.afinidad;
+                }
 
                 // Affinity is clamped to 0..1 so the price factors stay between 0.5 and 1.5.
                 if (afinidad < 0f)
