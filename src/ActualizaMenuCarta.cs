@@ -495,6 +495,7 @@ public class ActualizaMenuCarta : MonoBehaviour
             else
             {
                 AceptarMisionSecundariaCarta(cartaactiva);
+                cartaactiva.creamisionsecundaria = false;
             }
         }
     }
