@@ -39,9 +39,10 @@ public class ActualizaMenuDesbloqueoRecetaNPC : MonoBehaviour
 
 
         info.text = "";
-        // The search runs even when bp is null, and bp.name is dereferenced in the comparison. A
+        // The search runs only when bp is set, since bp.name is dereferenced in the comparison. A
         // match by either the custom name or the asset name counts; surrounding whitespace is
         // ignored.
+        if(bp != null)
         foreach(var category in ItemManager.database.craftingCategories)
         {
             foreach(var blueprint in category.blueprints)
