@@ -191,10 +191,10 @@ public class ActualizaMenuQuestWindow : MonoBehaviour
         misionsecundariaUI.transform.localRotation = Quaternion.identity;
         misionsecundariaUI.transform.localScale = Vector3.one;
 
-        RectTransform rt = transform.GetComponent<RectTransform>();
+        RectTransform rt = misionsecundariaUI.transform.GetComponent<RectTransform>();
         if (rt != null)
         {
-            // This moves the rect of the window itself, not the new entry.
+            // This moves the rect of the new entry.
             rt.anchoredPosition = new Vector2(0, -190.0f);
         }
 
