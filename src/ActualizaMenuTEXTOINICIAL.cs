@@ -69,7 +69,7 @@ public class ActualizaMenuTEXTOINICIAL : MonoBehaviour {
 	
 
 	/// <summary>
-	/// IDIOMA 6 matches no case, so no file is loaded for it.
+	/// Each IDIOMA set in Awake, 0 to 6, loads its own file.
 	/// </summary>
 	void CargaTextos(){
         switch(VariablesGlobales.IDIOMA){
@@ -90,6 +90,9 @@ public class ActualizaMenuTEXTOINICIAL : MonoBehaviour {
                 break;
             case 5: // FRENCH   
                 CargaFileIdiomaTxT("LANGUAGE_FRENCH");    
+                break;
+            case 6: // JAPANESE
+                CargaFileIdiomaTxT("LANGUAGE_JAPANESE");
                 break;
         }
     }
