@@ -33,10 +33,13 @@ public class ActualizaNombreGranjaPersonaje : MonoBehaviour {
         SeleccionNombreGranja();
 
 
+    }
+
+    private void OnEnable()
+    {
         // Every 3 s the keyboard is shown when a controller is active and hidden otherwise.
         // OnDisable cancels this.
         InvokeRepeating(nameof(CompruebaConexionController), 0f, 3f);
-
     }
 
     private void OnDisable()
@@ -102,7 +105,7 @@ public class ActualizaNombreGranjaPersonaje : MonoBehaviour {
   {
       campoactivo=1-campoactivo;
 
-      if (campoactivo==0)
+      if (campoactivo==1)
       {
         SeleccionNombrePersonaje();
       } else
