@@ -30,7 +30,7 @@ public class ActualizaVendorTrigger : MonoBehaviour
         // With the buy object hidden, the sell/buy trigger gets 1.5 reach and the vendor trigger
         // 0.1.
         triggersellbuy.useRange = 1.5f;
-        triggervendor.GetComponent<SphereCollider>().radius = 1.5f;
+        triggersellbuy.GetComponent<SphereCollider>().radius = 1.5f;
 
         triggervendor.useRange = 0.1f;
         triggervendor.GetComponent<SphereCollider>().radius = 0.1f;
@@ -44,7 +44,7 @@ public class ActualizaVendorTrigger : MonoBehaviour
         BuyTriggerObject.SetActive(true);
         // The reverse of OcultaBuyTriggerObject: vendor trigger 1.5 reach, sell/buy trigger 0.1.
         triggersellbuy.useRange = 0.1f;
-        triggervendor.GetComponent<SphereCollider>().radius = 0.1f;
+        triggersellbuy.GetComponent<SphereCollider>().radius = 0.1f;
 
         triggervendor.useRange = 1.5f;
         triggervendor.GetComponent<SphereCollider>().radius = 1.5f;

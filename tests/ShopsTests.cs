@@ -67,6 +67,7 @@ public class ShopsTests : GameTest
         vendor.items = new[] { ItemManager.database.items[7] };
         var rangos = tienda.AddComponent<ActualizaVendorTrigger>();
         rangos.BuyTriggerObject = buy;
+        tienda.AddComponent<SphereCollider>();
         rangos.triggersellbuy = tienda.AddComponent<TriggerRangeHandler>();
         var rango = new GameObject("VendorRange");
         rango.transform.SetParent(tienda.transform);
