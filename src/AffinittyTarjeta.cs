@@ -112,7 +112,11 @@ public class AffinittyTarjeta : MonoBehaviour
     /// Stores the name, not the object, of the selected UI element.
     /// </summary>
     public void GuardaSelectedNPC() {
-        VariablesGlobales.selectedElementAffinity = (EventSystem.current.currentSelectedGameObject ? EventSystem.current.currentSelectedGameObject.GetComponent<Selectable>() : null).gameObject.name;
+        Selectable seleccionado = EventSystem.current.currentSelectedGameObject ? EventSystem.current.currentSelectedGameObject.GetComponent<Selectable>() : null;
+        if (seleccionado != null)
+        {
+            VariablesGlobales.selectedElementAffinity = seleccionado.gameObject.name;
+        }
 		Debug.Log("guarda npc affinity VariablesGlobales.selectedElementAffinity: "+ VariablesGlobales.selectedElementAffinity);
     }
 }
