@@ -195,9 +195,18 @@ public class Alimentador : MonoBehaviour
             }
         }
         
-        // When every spot is taken, a random slot among indices 0 to 5 is returned without being
-        // marked, so several callers can share it.
-        int aleatorio = UnityEngine.Random.Range(0, 6);
+        // When every spot is taken, a random spot of the requested kind (a mother spot when the
+        // feeder has no sub-spots) is returned without being marked, so several callers can share
+        // it; a feeder without spots returns null.
+        if (madre == false && subslots.Length > 0)
+        {
+            return subslots[UnityEngine.Random.Range(0, subslots.Length)];
+        }
+        if (slots.Length == 0)
+        {
+            return null;
+        }
+        int aleatorio = UnityEngine.Random.Range(0, slots.Length);
         return slots[aleatorio];
     }
 
