@@ -90,7 +90,7 @@ public class AscensorMinas : MonoBehaviour
     }
     void OnTriggerEnter(Collider col)
     {
-        if (col.gameObject.tag == "Player")
+        if (col.gameObject.tag == "Player" && col.gameObject.name != "TriggerPlayer")
         {
             // The player is parented to the lift so it rides along with the platform.
             // OnTriggerExit undoes this.
