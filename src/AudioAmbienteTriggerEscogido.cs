@@ -37,6 +37,8 @@ public class AudioAmbienteTriggerEscogido : MonoBehaviour
     {
         if (col.gameObject.tag == "Player")
         {
+            // Clears the flag before any fade below starts, so the fade-out runs its steps.
+            fundidoterminado = false;
             if (pueblo)
             {
                 // Town zone: this only acts when a zone loop is active. It fades that loop out and
@@ -58,14 +60,15 @@ public class AudioAmbienteTriggerEscogido : MonoBehaviour
                 else
                 {
                     // The same zone loop is already assigned, so this returns without restarting
-                    // the fade. It also skips the flag reset below.
+                    // the fade.
                     if (VariablesGlobales.FXSONIDOAMBIENTE2.GetComponent<AudioSource>().clip == VariablesGlobales.FXSONIDOAMBIENTEplaya.GetComponent<AudioSource>().clip) 
                     {
                         return;
                     }
 
+                    AudioSource anterior = VariablesGlobales.FXSONIDOAMBIENTE2.GetComponent<AudioSource>();
                     VariablesGlobales.FXSONIDOAMBIENTE2 = VariablesGlobales.FXSONIDOAMBIENTEplaya;
-                    StartCoroutine(FadeOUT(VariablesGlobales.FXSONIDOAMBIENTE.GetComponent<AudioSource>(), VariablesGlobales.FXSONIDOAMBIENTE2.GetComponent<AudioSource>()));
+                    StartCoroutine(FadeOUT(anterior, VariablesGlobales.FXSONIDOAMBIENTE2.GetComponent<AudioSource>()));
                 }
             }
             if (bosque)
@@ -82,8 +85,9 @@ public class AudioAmbienteTriggerEscogido : MonoBehaviour
                         return;
                     }
 
+                    AudioSource anterior = VariablesGlobales.FXSONIDOAMBIENTE2.GetComponent<AudioSource>();
                     VariablesGlobales.FXSONIDOAMBIENTE2 = VariablesGlobales.FXSONIDOAMBIENTEbosque;
-                    StartCoroutine(FadeOUT(VariablesGlobales.FXSONIDOAMBIENTE.GetComponent<AudioSource>(), VariablesGlobales.FXSONIDOAMBIENTE2.GetComponent<AudioSource>()));
+                    StartCoroutine(FadeOUT(anterior, VariablesGlobales.FXSONIDOAMBIENTE2.GetComponent<AudioSource>()));
                 }
             }
             if (desierto)
@@ -103,8 +107,9 @@ public class AudioAmbienteTriggerEscogido : MonoBehaviour
                     }
 
                     Debug.Log("llega a desierto audio punto 3 - asigna al audio2 el sonido del desierto");
+                    AudioSource anterior = VariablesGlobales.FXSONIDOAMBIENTE2.GetComponent<AudioSource>();
                     VariablesGlobales.FXSONIDOAMBIENTE2 = VariablesGlobales.FXSONIDOAMBIENTEdesierto;
-                    StartCoroutine(FadeOUT(VariablesGlobales.FXSONIDOAMBIENTE.GetComponent<AudioSource>(), VariablesGlobales.FXSONIDOAMBIENTE2.GetComponent<AudioSource>()));
+                    StartCoroutine(FadeOUT(anterior, VariablesGlobales.FXSONIDOAMBIENTE2.GetComponent<AudioSource>()));
                 }
             }
             if (mina)
@@ -120,15 +125,13 @@ public class AudioAmbienteTriggerEscogido : MonoBehaviour
                     {
                         return;
                     }
+                    AudioSource anterior = VariablesGlobales.FXSONIDOAMBIENTE2.GetComponent<AudioSource>();
                     VariablesGlobales.FXSONIDOAMBIENTE2 = VariablesGlobales.FXSONIDOAMBIENTEmina;
-                    StartCoroutine(FadeOUT(VariablesGlobales.FXSONIDOAMBIENTE.GetComponent<AudioSource>(), VariablesGlobales.FXSONIDOAMBIENTE2.GetComponent<AudioSource>()));
+                    StartCoroutine(FadeOUT(anterior, VariablesGlobales.FXSONIDOAMBIENTE2.GetComponent<AudioSource>()));
                 }
             }
 
 
-            // StartCoroutine has already run the fade's first step by here. This clears the flag
-            // for the remaining steps.
-            fundidoterminado = false;
         }
     }
 
