@@ -24,8 +24,8 @@ public class Buzon : MonoBehaviour {
     }
     public void AbreBuzon()
     {
-        BisagraTapa.transform.rotation = new Quaternion(180, 0, 0, 0);
-        BisagraPalo.transform.rotation = new Quaternion(90, 0, 0, 0);
+        BisagraTapa.transform.rotation = Quaternion.Euler(180, 0, 0);
+        BisagraPalo.transform.rotation = Quaternion.Euler(90, 0, 0);
         CERRADO = false;
     }
 
