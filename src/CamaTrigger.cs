@@ -316,8 +316,9 @@ public class CamaTrigger : MonoBehaviour
 		// Negative z means the bed is behind the camera, so the icon is hidden.
 		if (position.z < 0)
 		{
-			icon = null;
+			miicon.enabled = false;
 			GUION = true;
+			return;
 		}
 
 		if (icon == null)
@@ -326,6 +327,7 @@ public class CamaTrigger : MonoBehaviour
 		}
 		else
 		{
+			miicon.enabled = true;
 			if (GUION)
 			{
 				if (miicon == null)
