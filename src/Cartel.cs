@@ -38,13 +38,13 @@ public class Cartel : MonoBehaviour
 
     /// <summary>
     /// Copies NOMBREMASCOTA to this sign and then to the selected one. If the selected one is this
-    /// same object, the method calls itself with no end.
+    /// same object, or none is selected, only this sign is updated.
     /// </summary>
     public void ActualizaTextoCartel()
     {
         textocartel.text = VariablesGlobales.NOMBREMASCOTA;
         if (textocartel2 != null) textocartel2.text = VariablesGlobales.NOMBREMASCOTA;
-        VariablesGlobales.SELECTEDTRIGGERRANGERHANDLER.GetComponent<Cartel>().ActualizaTextoCartel();
+        if (VariablesGlobales.SELECTEDTRIGGERRANGERHANDLER != null && VariablesGlobales.SELECTEDTRIGGERRANGERHANDLER != gameObject) VariablesGlobales.SELECTEDTRIGGERRANGERHANDLER.GetComponent<Cartel>().ActualizaTextoCartel();
     }
 
     public void CargaTextoCartel()

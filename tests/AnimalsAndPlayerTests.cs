@@ -294,6 +294,12 @@ public class AnimalsAndPlayerTests : GameTest
         Assert.Equal("Rex", house.GetComponent<Cartel>().textocartel.text);
         Assert.True(menu.iconoOK.activeSelf);
         Assert.Equal(VariablesGlobales.TEXT[113], menu.textoinfo.text);
+
+        // Renamed at the sign itself: the player steps up to it and confirms a new name.
+        EngineHost.Send(house.gameObject, "OnTriggerEnter", PlayerBody());
+        menu.nombremascota.text = "Max";
+        moduloscomunes.ActualizaTextoCartel();
+        Assert.Equal("Max", house.GetComponent<Cartel>().textocartel.text);
     }
 
     [Fact]
