@@ -393,6 +393,7 @@ public class ControllerManager : MonoBehaviour
         // Empty, "PC" and "NULL" all mean keyboard and mouse. Any unknown value falls back to the
         // Xbox layout.
         string mandoconectado = DevuelveTipodeMandoConectado();
+        if (mandoconectado == "PC" && Gamepad.current != null) mandoconectado = "XBOX";
 
         switch (mandoconectado)
         {
