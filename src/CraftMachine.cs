@@ -76,6 +76,7 @@ public class CraftMachine : MonoBehaviour
     TextMeshProUGUI mitextoB;
     public Texture2D iconB;
     public bool OCUPADA = false;
+    private Coroutine contador;
 
     void OnEnable()
     {
@@ -106,6 +107,14 @@ public class CraftMachine : MonoBehaviour
             {
                 ParteMovible.GetComponent<RotateGameObject>().anglez = 0f;
             }
+        }
+        else
+        {
+            if (contador != null)
+            {
+                StopCoroutine(contador);
+            }
+            contador = StartCoroutine(IniciaContador());
         }
     }
 
@@ -220,7 +229,11 @@ public class CraftMachine : MonoBehaviour
             miaudio.Play();
         }
         
-        StartCoroutine(IniciaContador());
+        if (contador != null)
+        {
+            StopCoroutine(contador);
+        }
+        contador = StartCoroutine(IniciaContador());
 
         if (BisagraTapa != null)
         {
@@ -317,6 +330,7 @@ public class CraftMachine : MonoBehaviour
         // An empty NombreItemReceta marks the machine as idle. OnTriggerEnter reads it to set
         // OCUPADA.
         this.NombreItemReceta="";
+        this.OCUPADA=false;
         this.amount=0;
         this.CraftingRemainingTime=0f;
 

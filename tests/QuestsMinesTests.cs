@@ -565,6 +565,14 @@ public class QuestsMinesTests : GameTest
         Assert.Equal(1u, InventoryManager.GetItemCount(5));
         Assert.Equal("", machine.NombreItemReceta);
 
+        // Switched off and on again mid-craft, it still makes its item, once.
+        machine.IniciaProcesodeCrafting("Receta", 1, 2f, 2f);
+        EngineHost.RunSeconds(0.5f);
+        machine.gameObject.SetActive(false);
+        machine.gameObject.SetActive(true);
+        EngineHost.RunSeconds(3f);
+        Assert.Equal(2u, InventoryManager.GetItemCount(5));
+
         // A machine that drops its item at its output: the item lies there and is kept for the save.
         machine.CreaItemEnEscenario = true;
         machine.SalidaItem = new GameObject("Salida");
