@@ -109,9 +109,12 @@ public partial class CuadradoTerreno : MonoBehaviour
         
         ThirdPersonCharacter.protagonista.transform.LookAt(centro.transform);
 
-        // The return value of Fertilizas is ignored. The item in hand is removed from the skill
-        // bar and the icon is hidden even when fertilising was refused.
-        Fertilizas(fertIncrementoFruto, fertIncrementoRetencionHumedad, recorta1dia);
+        // When fertilising is refused, the item in hand stays in the skill bar and the icon is
+        // left as it is.
+        if (!Fertilizas(fertIncrementoFruto, fertIncrementoRetencionHumedad, recorta1dia))
+        {
+            return;
+        }
         uint fertilizanteid = ThirdPersonCharacter.protagonista.GetComponent<ThirdPersonCharacter>().herramientaenmano;
         VariablesGlobales.COLECCIONSKILLBAR.RemoveItem(fertilizanteid);
 
@@ -441,13 +444,13 @@ public partial class CuadradoTerreno : MonoBehaviour
 
             // INTERIORES
             case 29://Semilla de cactus
-                // recolectado is overwritten on every pass, so only the result of the last item
-                // decides between success and the full-inventory path. Items added earlier in the
+                // recolectado becomes true once any item is stored, so a partial harvest takes the
+                // success path. Items added earlier in the
                 // loop stay in the inventory either way.
                 for (int i = 0; i < semilla.var2 + f3asefertilizado; i++)//semilla.var2 = cosecha 2
                 {
                     _itemToAddToInventory = moduloscomunes.DevuelveFrutoSegunSemillaID(tipoSemillaPlantada);
-                    recolectado = RecolectasItem();
+                    recolectado |= RecolectasItem();
                 }
 
                 break;
@@ -455,21 +458,21 @@ public partial class CuadradoTerreno : MonoBehaviour
                 for (int i = 0; i < semilla.var2 + f3asefertilizado; i++)//semilla.var2 = cosecha 2
                 {
                     _itemToAddToInventory = moduloscomunes.DevuelveFrutoSegunSemillaID(tipoSemillaPlantada);
-                    recolectado = RecolectasItem();
+                    recolectado |= RecolectasItem();
                 }
                 break;
             case 31://Semilla de arbol joven
                 for (int i = 0; i < semilla.var2 + f3asefertilizado; i++)//semilla.var2 = cosecha 2
                 {
                     _itemToAddToInventory = moduloscomunes.DevuelveFrutoSegunSemillaID(tipoSemillaPlantada);
-                    recolectado = RecolectasItem();
+                    recolectado |= RecolectasItem();
                 }
                 break;
             case 32://Semilla de arbol grande
                 for (int i = 0; i < semilla.var2 + f3asefertilizado; i++)//semilla.var2 = cosecha 2
                 {
                     _itemToAddToInventory = moduloscomunes.DevuelveFrutoSegunSemillaID(tipoSemillaPlantada);
-                    recolectado = RecolectasItem();
+                    recolectado |= RecolectasItem();
                 }
                 break;
             case 33://Semilla de arbol frutal PERMANENTE
@@ -477,7 +480,7 @@ public partial class CuadradoTerreno : MonoBehaviour
                 for (int i = 0; i < semilla.var2 + f3asefertilizado; i++)//semilla.var2 = cosecha 2
                 {
                     _itemToAddToInventory = moduloscomunes.DevuelveFrutoSegunSemillaID(tipoSemillaPlantada);
-                    recolectado = RecolectasItem();
+                    recolectado |= RecolectasItem();
                 }
 
                 // Resetting both day counters here starts the growth cycle again. Only cases 33,
@@ -490,14 +493,14 @@ public partial class CuadradoTerreno : MonoBehaviour
                 for (int i = 0; i < semilla.var2 + f3asefertilizado; i++)
                 {
                     _itemToAddToInventory = moduloscomunes.DevuelveFrutoSegunSemillaID(tipoSemillaPlantada);
-                    recolectado = RecolectasItem();
+                    recolectado |= RecolectasItem();
                 }
                 break;
             case 35://Semilla de arbusto de interior
                 for (int i = 0; i < semilla.var2 + f3asefertilizado; i++)
                 {
                     _itemToAddToInventory = moduloscomunes.DevuelveFrutoSegunSemillaID(tipoSemillaPlantada);
-                    recolectado = RecolectasItem();
+                    recolectado |= RecolectasItem();
                 }
                 DIASNECESARIOSPARASEGAR = 0;
                 DIASDECRECIMIENTO = 0;
@@ -506,7 +509,7 @@ public partial class CuadradoTerreno : MonoBehaviour
                 for (int i = 0; i < semilla.var2 + f3asefertilizado; i++)
                 {
                     _itemToAddToInventory = moduloscomunes.DevuelveFrutoSegunSemillaID(tipoSemillaPlantada);
-                    recolectado = RecolectasItem();
+                    recolectado |= RecolectasItem();
 
                 }
                 break;
@@ -514,7 +517,7 @@ public partial class CuadradoTerreno : MonoBehaviour
                 for (int i = 0; i < semilla.var2 + f3asefertilizado; i++)
                 {
                     _itemToAddToInventory = moduloscomunes.DevuelveFrutoSegunSemillaID(tipoSemillaPlantada);
-                    recolectado = RecolectasItem();
+                    recolectado |= RecolectasItem();
 
                 }
                 break;
@@ -522,7 +525,7 @@ public partial class CuadradoTerreno : MonoBehaviour
                 for (int i = 0; i < semilla.var2 + f3asefertilizado; i++)
                 {
                     _itemToAddToInventory = moduloscomunes.DevuelveFrutoSegunSemillaID(tipoSemillaPlantada);
-                    recolectado = RecolectasItem();
+                    recolectado |= RecolectasItem();
                 }
 
                 DIASNECESARIOSPARASEGAR = 0;
@@ -532,14 +535,14 @@ public partial class CuadradoTerreno : MonoBehaviour
                 for (int i = 0; i < semilla.var2 + f3asefertilizado; i++)
                 {
                     _itemToAddToInventory = moduloscomunes.DevuelveFrutoSegunSemillaID(tipoSemillaPlantada);
-                    recolectado = RecolectasItem();
+                    recolectado |= RecolectasItem();
                 }
                 break;
             case 40:
                 for (int i = 0; i < semilla.var2 + f3asefertilizado; i++)
                 {
                     _itemToAddToInventory = moduloscomunes.DevuelveFrutoSegunSemillaID(tipoSemillaPlantada);
-                    recolectado = RecolectasItem();
+                    recolectado |= RecolectasItem();
                 }
                 DIASNECESARIOSPARASEGAR = 0;
                 DIASDECRECIMIENTO = 0;
@@ -548,56 +551,56 @@ public partial class CuadradoTerreno : MonoBehaviour
                 for (int i = 0; i < semilla.var2 + f3asefertilizado; i++)
                 {
                     _itemToAddToInventory = moduloscomunes.DevuelveFrutoSegunSemillaID(tipoSemillaPlantada);
-                    recolectado = RecolectasItem();
+                    recolectado |= RecolectasItem();
                 }
                 break;
             case 42://arbusto de fruto amargo Frutos secos PERMANENTE
                 for (int i = 0; i < semilla.var2 + f3asefertilizado; i++)
                 {
                     _itemToAddToInventory = moduloscomunes.DevuelveFrutoSegunSemillaID(tipoSemillaPlantada);
-                    recolectado = RecolectasItem();
+                    recolectado |= RecolectasItem();
                 }
                 break;
             case 157:// hierba aromatica en pot 
                 for (int i = 0; i < semilla.var2 + f3asefertilizado; i++)//semilla.var2 = cosecha 2
                 {
                     _itemToAddToInventory = moduloscomunes.DevuelveFrutoSegunSemillaID(tipoSemillaPlantada);
-                    recolectado = RecolectasItem();
+                    recolectado |= RecolectasItem();
                 }
                 break;
             case 158:// arbusto de aromatica en pot
                 for (int i = 0; i < semilla.var2 + f3asefertilizado; i++)//semilla.var2 = cosecha 2
                 {
                     _itemToAddToInventory = moduloscomunes.DevuelveFrutoSegunSemillaID(tipoSemillaPlantada);
-                    recolectado = RecolectasItem();
+                    recolectado |= RecolectasItem();
                 }
                 break;
             case 159:// canamo pot
                 for (int i = 0; i < semilla.var2 + f3asefertilizado; i++)//semilla.var2 = cosecha 2
                 {
                     _itemToAddToInventory = moduloscomunes.DevuelveFrutoSegunSemillaID(tipoSemillaPlantada);
-                    recolectado = RecolectasItem();
+                    recolectado |= RecolectasItem();
                 }
                 break;
             case 160:// arbusto de setas tropicopolis
                 for (int i = 0; i < semilla.var2 + f3asefertilizado; i++)//semilla.var2 = cosecha 2
                 {
                     _itemToAddToInventory = moduloscomunes.DevuelveFrutoSegunSemillaID(tipoSemillaPlantada);
-                    recolectado = RecolectasItem();
+                    recolectado |= RecolectasItem();
                 }
                 break;
             case 161:// hierba aromatica exterior
                 for (int i = 0; i < semilla.var2 + f3asefertilizado; i++)//semilla.var2 = cosecha 2
                 {
                     _itemToAddToInventory = moduloscomunes.DevuelveFrutoSegunSemillaID(tipoSemillaPlantada);
-                    recolectado = RecolectasItem();
+                    recolectado |= RecolectasItem();
                 }
                 break;
             case 163:// sunita
                 for (int i = 0; i < semilla.var2 + f3asefertilizado; i++)//semilla.var2 = cosecha 2
                 {
                     _itemToAddToInventory = moduloscomunes.DevuelveFrutoSegunSemillaID(tipoSemillaPlantada);
-                    recolectado = RecolectasItem();
+                    recolectado |= RecolectasItem();
                 }
                 break;
             //		SEMILLASC	|COLOREADOSS	| INVNOID = 100 a 115				SEMILLAID 201 a 216	PERMANENTE		FRUTOID = 271 a 286
@@ -605,112 +608,112 @@ public partial class CuadradoTerreno : MonoBehaviour
                 for (int i = 0; i < semilla.var2 + f3asefertilizado; i++)//semilla.var2 = cosecha 2
                 {
                     _itemToAddToInventory = moduloscomunes.DevuelveFrutoSegunSemillaID(tipoSemillaPlantada);
-                    recolectado = RecolectasItem();
+                    recolectado |= RecolectasItem();
                 }
                 break;
             case 202:
                 for (int i = 0; i < semilla.var2 + f3asefertilizado; i++)
                 {
                     _itemToAddToInventory = moduloscomunes.DevuelveFrutoSegunSemillaID(tipoSemillaPlantada);
-                    recolectado = RecolectasItem();
+                    recolectado |= RecolectasItem();
                 }
                 break;
             case 203:
                 for (int i = 0; i < semilla.var2 + f3asefertilizado; i++)
                 {
                     _itemToAddToInventory = moduloscomunes.DevuelveFrutoSegunSemillaID(tipoSemillaPlantada);
-                    recolectado = RecolectasItem();
+                    recolectado |= RecolectasItem();
                 }
                 break;
             case 204:
                 for (int i = 0; i < semilla.var2 + f3asefertilizado; i++)
                 {
                     _itemToAddToInventory = moduloscomunes.DevuelveFrutoSegunSemillaID(tipoSemillaPlantada);
-                    recolectado = RecolectasItem();
+                    recolectado |= RecolectasItem();
                 }
                 break;
             case 205:
                 for (int i = 0; i < semilla.var2 + f3asefertilizado; i++)
                 {
                     _itemToAddToInventory = moduloscomunes.DevuelveFrutoSegunSemillaID(tipoSemillaPlantada);
-                    recolectado = RecolectasItem();
+                    recolectado |= RecolectasItem();
                 }
                 break;
             case 206:
                 for (int i = 0; i < semilla.var2 + f3asefertilizado; i++)
                 {
                     _itemToAddToInventory = moduloscomunes.DevuelveFrutoSegunSemillaID(tipoSemillaPlantada);
-                    recolectado = RecolectasItem();
+                    recolectado |= RecolectasItem();
                 }
                 break;
             case 207:
                 for (int i = 0; i < semilla.var2 + f3asefertilizado; i++)
                 {
                     _itemToAddToInventory = moduloscomunes.DevuelveFrutoSegunSemillaID(tipoSemillaPlantada);
-                    recolectado = RecolectasItem();
+                    recolectado |= RecolectasItem();
                 }
                 break;
             case 208:
                 for (int i = 0; i < semilla.var2 + f3asefertilizado; i++)
                 {
                     _itemToAddToInventory = moduloscomunes.DevuelveFrutoSegunSemillaID(tipoSemillaPlantada);
-                    recolectado = RecolectasItem();
+                    recolectado |= RecolectasItem();
                 }
                 break;
             case 209:
                 for (int i = 0; i < semilla.var2 + f3asefertilizado; i++)
                 {
                     _itemToAddToInventory = moduloscomunes.DevuelveFrutoSegunSemillaID(tipoSemillaPlantada);
-                    recolectado = RecolectasItem();
+                    recolectado |= RecolectasItem();
                 }
                 break;
             case 210:
                 for (int i = 0; i < semilla.var2 + f3asefertilizado; i++)
                 {
                     _itemToAddToInventory = moduloscomunes.DevuelveFrutoSegunSemillaID(tipoSemillaPlantada);
-                    recolectado = RecolectasItem();
+                    recolectado |= RecolectasItem();
                 }
                 break;
             case 211:
                 for (int i = 0; i < semilla.var2 + f3asefertilizado; i++)
                 {
                     _itemToAddToInventory = moduloscomunes.DevuelveFrutoSegunSemillaID(tipoSemillaPlantada);
-                    recolectado = RecolectasItem();
+                    recolectado |= RecolectasItem();
                 }
                 break;
             case 212:
                 for (int i = 0; i < semilla.var2 + f3asefertilizado; i++)
                 {
                     _itemToAddToInventory = moduloscomunes.DevuelveFrutoSegunSemillaID(tipoSemillaPlantada);
-                    recolectado = RecolectasItem();
+                    recolectado |= RecolectasItem();
                 }
                 break;
             case 213:
                 for (int i = 0; i < semilla.var2 + f3asefertilizado; i++)
                 {
                     _itemToAddToInventory = moduloscomunes.DevuelveFrutoSegunSemillaID(tipoSemillaPlantada);
-                    recolectado = RecolectasItem();
+                    recolectado |= RecolectasItem();
                 }
                 break;
             case 214:
                 for (int i = 0; i < semilla.var2 + f3asefertilizado; i++)
                 {
                     _itemToAddToInventory = moduloscomunes.DevuelveFrutoSegunSemillaID(tipoSemillaPlantada);
-                    recolectado = RecolectasItem();
+                    recolectado |= RecolectasItem();
                 }
                 break;
             case 215:
                 for (int i = 0; i < semilla.var2 + f3asefertilizado; i++)
                 {
                     _itemToAddToInventory = moduloscomunes.DevuelveFrutoSegunSemillaID(tipoSemillaPlantada);
-                    recolectado = RecolectasItem();
+                    recolectado |= RecolectasItem();
                 }
                 break;
             case 216:
                 for (int i = 0; i < semilla.var2 + f3asefertilizado; i++)
                 {
                     _itemToAddToInventory = moduloscomunes.DevuelveFrutoSegunSemillaID(tipoSemillaPlantada);
-                    recolectado = RecolectasItem();
+                    recolectado |= RecolectasItem();
                 }
                 break;
             //	Flores y plantas insecticidas		| INVTOID = 116 a 129			SEMILLAID 217 a 227	 PERMANENTE		FRUTOID =287 a 297
@@ -718,14 +721,14 @@ public partial class CuadradoTerreno : MonoBehaviour
                 for (int i = 0; i < semilla.var2 + f3asefertilizado; i++)
                 {
                     _itemToAddToInventory = moduloscomunes.DevuelveFrutoSegunSemillaID(tipoSemillaPlantada);
-                    recolectado = RecolectasItem();
+                    recolectado |= RecolectasItem();
                 }
                 break;
             case 218:
                 for (int i = 0; i < semilla.var2 + f3asefertilizado; i++)
                 {
                     _itemToAddToInventory = moduloscomunes.DevuelveFrutoSegunSemillaID(tipoSemillaPlantada);
-                    recolectado = RecolectasItem();
+                    recolectado |= RecolectasItem();
                 }
                 break;
             //======================INSECTICIDAS=======================
@@ -733,42 +736,42 @@ public partial class CuadradoTerreno : MonoBehaviour
                 for (int i = 0; i < semilla.var2 + f3asefertilizado; i++)
                 {
                     _itemToAddToInventory = moduloscomunes.DevuelveFrutoSegunSemillaID(tipoSemillaPlantada);
-                    recolectado = RecolectasItem();
+                    recolectado |= RecolectasItem();
                 }
                 break;
             case 220:
                 for (int i = 0; i < semilla.var2 + f3asefertilizado; i++)
                 {
                     _itemToAddToInventory = moduloscomunes.DevuelveFrutoSegunSemillaID(tipoSemillaPlantada);
-                    recolectado = RecolectasItem();
+                    recolectado |= RecolectasItem();
                 }
                 break;
             case 221:
                 for (int i = 0; i < semilla.var2 + f3asefertilizado; i++)
                 {
                     _itemToAddToInventory = moduloscomunes.DevuelveFrutoSegunSemillaID(tipoSemillaPlantada);
-                    recolectado = RecolectasItem();
+                    recolectado |= RecolectasItem();
                 }
                 break;
             case 222:
                 for (int i = 0; i < semilla.var2 + f3asefertilizado; i++)
                 {
                     _itemToAddToInventory = moduloscomunes.DevuelveFrutoSegunSemillaID(tipoSemillaPlantada);
-                    recolectado = RecolectasItem();
+                    recolectado |= RecolectasItem();
                 }
                 break;
             case 223:
                 for (int i = 0; i < semilla.var2 + f3asefertilizado; i++)
                 {
                     _itemToAddToInventory = moduloscomunes.DevuelveFrutoSegunSemillaID(tipoSemillaPlantada);
-                    recolectado = RecolectasItem();
+                    recolectado |= RecolectasItem();
                 }
                 break;
             case 224:
                 for (int i = 0; i < semilla.var2 + f3asefertilizado; i++)
                 {
                     _itemToAddToInventory = moduloscomunes.DevuelveFrutoSegunSemillaID(tipoSemillaPlantada);
-                    recolectado = RecolectasItem();
+                    recolectado |= RecolectasItem();
                 }
                 break;
             case 225:
@@ -776,7 +779,7 @@ public partial class CuadradoTerreno : MonoBehaviour
                 for (int i = 0; i < semilla.var2 + f3asefertilizado; i++)
                 {
                     _itemToAddToInventory = moduloscomunes.DevuelveFrutoSegunSemillaID(tipoSemillaPlantada);
-                    recolectado = RecolectasItem();
+                    recolectado |= RecolectasItem();
                 }
                 //ADEMÁS!!! RECOGES UNA SEMILLA NORMAL PARA LA REGENERACIÓN
                 _itemToAddToInventory = ItemManager.database.items[225];// Semilla de planta verde para regeneración del ecosistema
@@ -788,14 +791,14 @@ public partial class CuadradoTerreno : MonoBehaviour
                 for (int i = 0; i < semilla.var2 + f3asefertilizado; i++)
                 {
                     _itemToAddToInventory = moduloscomunes.DevuelveFrutoSegunSemillaID(tipoSemillaPlantada);
-                    recolectado = RecolectasItem();
+                    recolectado |= RecolectasItem();
                 }
                 break;
             case 227:
                 for (int i = 0; i < semilla.var2 + f3asefertilizado; i++)
                 {
                     _itemToAddToInventory = moduloscomunes.DevuelveFrutoSegunSemillaID(tipoSemillaPlantada);
-                    recolectado = RecolectasItem();
+                    recolectado |= RecolectasItem();
                 }
                 break;
 

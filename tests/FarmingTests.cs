@@ -185,6 +185,23 @@ public class FarmingTests : GameTest, IDisposable
     }
 
     [Fact]
+    public void D1_AFertilizerRefusedStaysInTheSkillBar()
+    {
+        var player = Farm();
+        var plot = Plot();
+        plot.QuitadoDeMalasHierbas(false); plot.aradoTerreno();
+        plot.sembrarTerreno(29, 0, 0);
+        EngineHost.RunSeconds(1.6f);
+        VariablesGlobales.COLECCIONSKILLBAR.AddItem(Item(318)); VariablesGlobales.COLECCIONSKILLBAR.AddItem(Item(318));
+        player.mostrarFertilizante(318);
+        Act(player, plot);
+        Assert.Equal(1u, VariablesGlobales.COLECCIONSKILLBAR.GetItemCount(318));
+        Act(player, plot);                                          // already fertilised
+        Assert.Equal(1u, VariablesGlobales.COLECCIONSKILLBAR.GetItemCount(318));
+        NoExceptions();
+    }
+
+    [Fact]
     public void D1_UpgradedRakeAlsoWeedsTheSquaresAhead()
     {
         var player = Farm();
