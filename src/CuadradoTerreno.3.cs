@@ -41,7 +41,7 @@ public partial class CuadradoTerreno : MonoBehaviour
         StartCoroutine(ThirdPersonCharacter.protagonista.GetComponent<ThirdPersonCharacter>().DesactivaAnimatorSembrar());
         // Watering is detected only by the material name containing "Regado", so renaming that
         // material changes the resulting state.
-        if (aradorendered.material.name.Contains("Regado")){
+        if (aradorendered.sharedMaterial.name.Contains("Regado")){
             estadoTerreno = 4;
             ThirdPersonCharacter.protagonista.GetComponent<ThirdPersonCharacter>().estadoterreno = estadoTerreno;
             Debug.Log("Has plantado en un terreno que ya estaba regado y no hace falta que lo riegues de nuevo");

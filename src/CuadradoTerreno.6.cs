@@ -66,7 +66,11 @@ public partial class CuadradoTerreno : MonoBehaviour
             }
             
         }
-        // Reached even when _itemToAddToInventory is null, so the var2 read needs a non-null item.
+        if (_itemToAddToInventory == null)
+        {
+            return true;
+        }
+        // Reached only with a non-null _itemToAddToInventory, which the var2 read needs.
         // var2 == 2 counts the item as fruit, anything else as a crop, each toward its own
         // achievement counter.
         if (_itemToAddToInventory.var2 == 2)
@@ -208,7 +212,7 @@ public partial class CuadradoTerreno : MonoBehaviour
     /// </summary>
     public bool TerrenoEstaRegado()
     { 
-        if (aradorendered.material == regado)
+        if (aradorendered.sharedMaterial == regado)
         {
             return true;
         }
@@ -314,7 +318,7 @@ public partial class CuadradoTerreno : MonoBehaviour
             {
                 // Experience is given only on the first watering, since this runs every frame the
                 // tractor stays on the plot.
-                if (aradorendered.material != regado)
+                if (aradorendered.sharedMaterial != regado)
                 {
                     VariablesGlobales.protagonista.GetComponent<ThirdPersonCharacter>().FarmingStat.ChangeExperience(6F, true);
                     Debug.Log("sube experiencia Farming al regar con tractor");

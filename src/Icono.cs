@@ -384,7 +384,7 @@ public class Icono : MonoBehaviour
 
                         // A watered plot is recognised by its material name and shows the
                         // countdown instead of the watering can.
-                        if (CuadradoTerrenoo.aradorendered.material.name.Contains("Regado"))
+                        if (CuadradoTerrenoo.aradorendered.sharedMaterial.name.Contains("Regado"))
                         {
 
                             icon = null;

@@ -45,6 +45,7 @@ namespace UnityEngine
             get { if (materials.Length == 0) _materials = new[] { new Material() }; return _materials[0]; }
             set { if (materials.Length == 0) _materials = new Material[1]; _materials[0] = value; }
         }
+        public Material sharedMaterial => _materials != null && _materials.Length > 0 ? _materials[0] : null;
     }
 
     public class MeshRenderer : Renderer { }
