@@ -475,8 +475,8 @@ public partial class CuadradoTerreno : MonoBehaviour
 
                 // Maturity rises in proportion to the days grown. For example, 3 of 6 days with a
                 // maximum of 1 gives 0.5. With DIASNECESARIOSPARASEGAR at 0, as on a grown fruit
-                // tree, the value is capped just below.
-                madurezPlanta = DIASDECRECIMIENTO * crecimientoMaximo / DIASNECESARIOSPARASEGAR;
+                // tree, the tree is treated as full size.
+                madurezPlanta = DIASNECESARIOSPARASEGAR == 0 ? crecimientoMaximo : DIASDECRECIMIENTO * crecimientoMaximo / DIASNECESARIOSPARASEGAR;
             }
             else
             {
