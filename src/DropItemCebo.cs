@@ -136,9 +136,10 @@ public class DropItemCebo : MonoBehaviour, IDropHandler, IPointerEnterHandler, I
     public void OnDrop(PointerEventData data)
     {
 
-        // Only a drop on an Image showing the container's sprite, with a dragged item named like
+        // Only a drop on (or inside) an Image showing the container's sprite, with a dragged item named like
         // PrefabItem, refills; the highlight is reset either way.
-        Sprite dropSprite = data.pointerEnter.GetComponent<Image>().sprite;
+        Image dropImage = data.pointerEnter.GetComponentInParent<Image>();
+        Sprite dropSprite = dropImage != null ? dropImage.sprite : null;
         if (dropSprite != null)
         {
             if (dropSprite!=null && dropSprite == containerImage.sprite)
