@@ -12,8 +12,8 @@ using Toast = EasyUI.Toast.Toast;
 
 /// <summary>
 /// Drop zone for a feeder or water trough: the player drags the matching item in, the target's
-/// content goes up by the dragged amount (capped at its maximum), and one unit of the item leaves
-/// the inventory.
+/// content goes up by the dragged amount (capped at its maximum), and the amount added leaves the
+/// inventory (one unit when the item fills everything or is a bucket).
 /// </summary>
 [RequireComponent(typeof(Image))]
 public class DropItemEnAlimentador : MonoBehaviour, IDropHandler, IPointerEnterHandler, IPointerExitHandler
@@ -215,9 +215,9 @@ public class DropItemEnAlimentador : MonoBehaviour, IDropHandler, IPointerEnterH
                 ActualizaTextoCantidadItem(tienesitem, contenidomax);
 
                 Debug.Log("añadido item " + PrefabItem.name);
-                // Only one unit is removed however much was added; it runs 0.2 s later against
-                // whatever is being dragged at that time.
-                StartCoroutine(RestaItem(1));
+                // Removes the amount added (one unit for fill-all or bucket items); it runs 0.2 s
+                // later against whatever is being dragged at that time.
+                StartCoroutine(RestaItem((ITEMRELLENATODO || COMPRUEBASSICUBOESTALLENO) ? 1 : itemsumado));
 
                 if (COMPRUEBASSICUBOESTALLENO == true)
                 {

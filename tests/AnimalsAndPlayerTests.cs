@@ -604,7 +604,7 @@ public class AnimalsAndPlayerTests : GameTest
         EngineHost.RunSeconds(0.3f);
 
         Assert.Equal(15, feeder.contenido);
-        Assert.Equal(4u, inv.GetItemCount(48));
+        Assert.Equal(0u, inv.GetItemCount(48));
     }
 
     [Fact]
