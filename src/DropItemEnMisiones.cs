@@ -57,9 +57,12 @@ public class DropItemEnMisiones : MonoBehaviour, IDropHandler, IPointerEnterHand
         {
             if (isApplicationQuitting == false)
             {
-                // The global open-window flag is cleared by a coroutine instead of right here, and
-                // only while the player object still exists.
-                StartCoroutine(moduloscomunes.DisableDragItemWindowOpen());
+                // The global open-window flag is cleared by a coroutine while this object is still
+                // active, and right here otherwise, and only while the player object still exists.
+                if (gameObject.activeInHierarchy)
+                    StartCoroutine(moduloscomunes.DisableDragItemWindowOpen());
+                else
+                    VariablesGlobales.DragItemWindowOpen = null;
             }            
         }
     }
