@@ -23,6 +23,13 @@ public class DropItemEnReciclador : MonoBehaviour, IDropHandler, IEventSystemHan
 	public GameObject APARATO;
 	private Alimentador APARATOSCRIPT;
 	public Color highlightColor = Color.yellow;
+	private void Awake()
+	{
+		if (this.containerImage != null)
+		{
+			this.normalColor = this.containerImage.color;
+		}
+	}
 	public void OnEnable()
 	{
 		Debug.Log("Ejecuta OnEnable DropItemEnReciclador--------------------");
@@ -36,9 +43,8 @@ public class DropItemEnReciclador : MonoBehaviour, IDropHandler, IEventSystemHan
 	}
 	public void OnDrop(PointerEventData data)
 	{
-		// Reads the sprite of whatever UI element is under the pointer; that element must carry an
-		// Image or this throws.
-		Sprite sprite = data.pointerEnter.GetComponent<Image>().sprite;
+		// Reads the icon of the item being dragged.
+		Sprite sprite = VariablesGlobales.itemdragging.icon;
 		if (sprite != null && VariablesGlobales.itemdragging.var3 == 12u)
 		{
 			Debug.Log(string.Concat(new object[]
