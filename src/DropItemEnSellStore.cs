@@ -78,6 +78,11 @@ public class DropItemEnSellStore : MonoBehaviour, IDropHandler, IEventSystemHand
 	public void OnDisable()
 	{
 		VariablesGlobales.DragItemWindowOpen = null;
+		if (this.vendes && VariablesGlobales.itemdragging != null)
+		{
+			base.StopAllCoroutines();
+			this.RestaItem((float)VariablesGlobales.itemamountdragging);
+		}
 		if (this.APARATO != null && this.APARATOSCRIPT != null)
 		{
 			this.APARATOSCRIPT.guiON = true;
@@ -243,6 +248,7 @@ public class DropItemEnSellStore : MonoBehaviour, IDropHandler, IEventSystemHand
 	private void RestaItem(float totalitemasumar)
 	{
 		this.BLOQUEADO = false;
+		this.vendes = false;
 		// Removes from the collection the drag started in, then resets the shared drag state.
 		VariablesGlobales.itemdraggingcollection.RemoveItem(VariablesGlobales.itemdragging.ID, (uint)totalitemasumar);
 		VariablesGlobales.itemdragging = null;
@@ -304,6 +310,11 @@ public class DropItemEnSellStore : MonoBehaviour, IDropHandler, IEventSystemHand
 		else
 		{
 			// Outside a shop the preview shows the full price, without the NPC percentage.
+			if (VariablesGlobales.itemdragging.sellPrice == null)
+			{
+				this.cantidaditem.text = "";
+				return;
+			}
 			this.cantidaditem.text = (VariablesGlobales.itemamountdragging * VariablesGlobales.itemdragging.sellPrice.amount).ToString() + " " + VariablesGlobales.TEXT[118];
 		}
 	}

@@ -268,7 +268,7 @@ public class FarmingTests : GameTest, IDisposable
     {
         Farm();
         Inventory.AddItem(Item(13)); Inventory.AddItem(Item(14));
-        SellSlot(true);
+        var slot = SellSlot(true);
 
         moduloscomunes.ArrastraItemaDragandDropWindow(Inventory.Find(13), Inventory); // within 0.5 s of opening
         EngineHost.RunSeconds(0.6f);
@@ -283,6 +283,13 @@ public class FarmingTests : GameTest, IDisposable
         EngineHost.RunSeconds(0.2f);
         Assert.Equal(0u, Inventory.GetItemCount(13));
         Assert.Equal(1f, InventoryManager.GetCurrencyCount(1));
+
+        Inventory.AddItem(Item(13));                               // sold, and the window closed at once
+        moduloscomunes.ArrastraItemaDragandDropWindow(Inventory.Find(13), Inventory);
+        slot.gameObject.SetActive(false);
+        EngineHost.RunSeconds(0.2f);
+        Assert.Equal(0u, Inventory.GetItemCount(13));
+        Assert.Equal(2f, InventoryManager.GetCurrencyCount(1));
         NoExceptions();
     }
 
