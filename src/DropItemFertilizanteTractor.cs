@@ -115,9 +115,13 @@ public class DropItemFertilizanteTractor : MonoBehaviour, IDropHandler, IPointer
                     int tipodestino = 1;
                     if (!CanAddItemsToInventory(PrefabItem, contenidoactual))//inventario
                     {
-                        // The skill bar check uses the item's current stack size, not the loaded
-                        // amount.
-                        if (VariablesGlobales.COLECCIONSKILLBAR.CanAddItem(PrefabItem))//skillbar
+                        // The skill bar check uses the loaded amount as the stack size, then puts
+                        // the old size back.
+                        uint laquehabia = PrefabItem.currentStackSize;
+                        PrefabItem.currentStackSize = contenidoactual;
+                        bool cabeenskillbar = VariablesGlobales.COLECCIONSKILLBAR.CanAddItem(PrefabItem);
+                        PrefabItem.currentStackSize = laquehabia;
+                        if (cabeenskillbar)//skillbar
                         {
 
                             tipodestino = 2;
@@ -277,14 +281,15 @@ public class DropItemFertilizanteTractor : MonoBehaviour, IDropHandler, IPointer
 
     /// <summary>
     /// Removes from the inventory first; if fewer came out than asked, the skill bar is asked for
-    /// the full amount again.
+    /// the rest.
     /// </summary>
     IEnumerator RestaItem(float totalitemasumar)
     {
         yield return new WaitForSeconds(0.2f);
-        if (VariablesGlobales.COLECCIONINVENTARIO.RemoveItem(PrefabItem.ID, (uint)totalitemasumar) < totalitemasumar)
+        var quitados = VariablesGlobales.COLECCIONINVENTARIO.RemoveItem(PrefabItem.ID, (uint)totalitemasumar);
+        if (quitados < totalitemasumar)
         {
-            VariablesGlobales.COLECCIONSKILLBAR.RemoveItem(PrefabItem.ID, (uint)totalitemasumar);
+            VariablesGlobales.COLECCIONSKILLBAR.RemoveItem(PrefabItem.ID, (uint)(totalitemasumar - quitados));
         }
 
 
