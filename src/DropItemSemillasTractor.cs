@@ -99,10 +99,14 @@ public class DropItemSemillasTractor : MonoBehaviour, IDropHandler, IPointerEnte
                 Debug.Log("OnDrop SEMILLAS diferente al cargado");
                 int tipodestino = 1;
                 // Inventory is tried first with the whole loaded amount; the skill bar is checked
-                // only for the item's current stack.
+                // for the whole loaded amount too.
                 if (!CanAddItemsToInventory(PrefabItem, contenidoactual))//inventario
                 {
-                    if (VariablesGlobales.COLECCIONSKILLBAR.CanAddItem(PrefabItem))//skillbar
+                    uint stackprevio = PrefabItem.currentStackSize;
+                    PrefabItem.currentStackSize = contenidoactual;
+                    bool cabeenskillbar = VariablesGlobales.COLECCIONSKILLBAR.CanAddItem(PrefabItem);
+                    PrefabItem.currentStackSize = stackprevio;
+                    if (cabeenskillbar)//skillbar
                     {
 
                         tipodestino = 2;
@@ -253,14 +257,15 @@ public class DropItemSemillasTractor : MonoBehaviour, IDropHandler, IPointerEnte
     }
 
     /// <summary>
-    /// Inventory is tried first; on a shortfall the skill bar is asked for the full amount.
+    /// Inventory is tried first; on a shortfall the skill bar is asked for the remainder.
     /// </summary>
     IEnumerator RestaItem(float totalitemasumar)
     {
         yield return new WaitForSeconds(0.2f);
-        if (VariablesGlobales.COLECCIONINVENTARIO.RemoveItem(PrefabItem.ID, (uint)totalitemasumar) < totalitemasumar)
+        uint quitadosinventario = VariablesGlobales.COLECCIONINVENTARIO.RemoveItem(PrefabItem.ID, (uint)totalitemasumar);
+        if (quitadosinventario < totalitemasumar)
         {
-            VariablesGlobales.COLECCIONSKILLBAR.RemoveItem(PrefabItem.ID, (uint)totalitemasumar);
+            VariablesGlobales.COLECCIONSKILLBAR.RemoveItem(PrefabItem.ID, (uint)totalitemasumar - quitadosinventario);
         }
 
     
