@@ -36,9 +36,16 @@ public class EditordePersonajeMALE : MonoBehaviour {
     public GameObject gafa;
     public GameObject EJEcejaI;
     public GameObject EJEcejaD;
+    private Vector3[] POScejasI;
+    private Vector3[] POScejasD;
+    private Quaternion ROTEJEcejaI;
+    private Quaternion ROTEJEcejaD;
+    private Vector3[] POSbigotes;
+    private Vector3[] POSojosI;
+    private Vector3[] POSojosD;
     /// <summary>
-    /// Indices start at 0 to match the parts Start activates; CreaPersonajeAleatorio does not
-    /// update them, so cycling after randomising steps from these stored indices.
+    /// Indices start at 0 to match the parts Start activates; CreaPersonajeAleatorio stores the
+    /// moustache, eye and brow indices it draws, so cycling after randomising steps from those.
     /// </summary>
     private int IDcaras = 0;
     private int IDcabellos = 0;
@@ -89,6 +96,18 @@ public class EditordePersonajeMALE : MonoBehaviour {
     /// </summary>
     void Start() {
         OcultaPartes();
+        POScejasI = new Vector3[cejasI.Length];
+        POScejasD = new Vector3[cejasD.Length];
+        for (int i = 0; i < cejasI.Length; i++) POScejasI[i] = cejasI[i].transform.localPosition;
+        for (int i = 0; i < cejasD.Length; i++) POScejasD[i] = cejasD[i].transform.localPosition;
+        ROTEJEcejaI = EJEcejaI.transform.localRotation;
+        ROTEJEcejaD = EJEcejaD.transform.localRotation;
+        POSbigotes = new Vector3[bigotes.Length];
+        POSojosI = new Vector3[ojosI.Length];
+        POSojosD = new Vector3[ojosD.Length];
+        for (int i = 0; i < bigotes.Length; i++) POSbigotes[i] = bigotes[i].transform.localPosition;
+        for (int i = 0; i < ojosI.Length; i++) POSojosI[i] = ojosI[i].transform.localPosition;
+        for (int i = 0; i < ojosD.Length; i++) POSojosD[i] = ojosD[i].transform.localPosition;
         //cuerpo
         cuerpo = cuerpos[0];
         cuerpo.SetActive(true);
@@ -165,8 +184,10 @@ public class EditordePersonajeMALE : MonoBehaviour {
         //bigote
         int idbigote = Random.Range(0, bigotes.Length);
         bigote = bigotes[idbigote];
+        IDbigotes = idbigote;
         bigote.SetActive(true);
         bigote.GetComponent<Renderer>().material.color = rgb;
+        bigote.transform.localPosition = POSbigotes[idbigote];
         // Integer range again excludes the top, giving -5 to 4. Only the sign of the result
         // reaches SubeBajaBigote, which moves by the product, for example 3 * 0.003 = 0.009, and
         // changes the counter by a single step.
@@ -180,9 +201,12 @@ public class EditordePersonajeMALE : MonoBehaviour {
         //ojos
         int idojos = Random.Range(0, ojosI.Length);
         ojoI = ojosI[idojos];
+        IDojos = idojos;
         ojoI.SetActive(true);
         ojoD = ojosD[idojos];
         ojoD.SetActive(true);
+        ojoI.transform.localPosition = POSojosI[idojos];
+        ojoD.transform.localPosition = POSojosD[idojos];
         TOPojos = Random.Range(-TOPEMOVIMIENTOS, TOPEMOVIMIENTOS);
         SubeBajaOjos(TOPojos * 0.003f);
         TOPSEPARACIONojos = Random.Range(-TOPEMOVIMIENTOS, TOPEMOVIMIENTOS);
@@ -196,11 +220,16 @@ public class EditordePersonajeMALE : MonoBehaviour {
         //cejas
         int idcejas = Random.Range(0, cejasI.Length);
         cejaI = cejasI[idcejas];
+        IDcejas = idcejas;
         cejaI.SetActive(true);
         cejaD = cejasD[idcejas];
         cejaD.SetActive(true);
         cejaI.GetComponent<Renderer>().material.color = rgb;
         cejaD.GetComponent<Renderer>().material.color = rgb;
+        cejaI.transform.localPosition = POScejasI[idcejas];
+        cejaD.transform.localPosition = POScejasD[idcejas];
+        EJEcejaI.transform.localRotation = ROTEJEcejaI;
+        EJEcejaD.transform.localRotation = ROTEJEcejaD;
         TOPcejas = Random.Range(-TOPEMOVIMIENTOS, TOPEMOVIMIENTOS);
         SubeBajaCejas(TOPcejas * 0.003f);
         TOPSEPARACIONcejas = Random.Range(-TOPEMOVIMIENTOS, TOPEMOVIMIENTOS);
