@@ -161,7 +161,7 @@ public class Enemigo : MonoBehaviour
 
     private void Camina()
     {
-        if (estado != 1)
+        if (estado != 1 && estado != 99)
         {
             estado = 1;//le paso el estado caminar
             // Clears leftover attack or hit triggers so they do not fire once walking starts.
@@ -329,8 +329,12 @@ public class Enemigo : MonoBehaviour
             //posibilidad de camviar de fase si es un enemigo volador
             if (ESENEMIGOAEREO && !ESMURCIELAGO)
             {
-                // When this is 1 nothing is called, so estado stays as it was.
-                if (Random.Range(0, 2) == 0)
+                // When this is 1 the enemy rests without changing phase.
+                if (Random.Range(0, 2) != 0)
+                {
+                    Rest();
+                }
+                else
                 {
                     if (ENELSUELO)
                     {
@@ -361,6 +365,7 @@ public class Enemigo : MonoBehaviour
 
     public void Rest()
     {
+        if (estado == 99) { return; }
         ResetAllAnimatorTriggers(anim);
         anim.SetFloat("locomotion", 0);
         estado = 0;
@@ -378,7 +383,7 @@ public class Enemigo : MonoBehaviour
         if (other.gameObject.tag == "Player")
         {
             playerInTerritory = true;
-            if (ESMURCIELAGO)
+            if (ESMURCIELAGO && estado != 99)
             {
                 anim.SetTrigger("WakeUp");
                 // 97 blocks MoveToPlayer until ActivaCamina sets walking after 1 s.
