@@ -47,6 +47,8 @@ public class Escudo : MonoBehaviour
     /// so scaling always applies to the piece that block just created.
     /// </summary>
     private GameObject objetoroto;
+    // Marca que RestaEscudo ya ha llamado a DestruyeObjeto
+    private bool destruido;
 
     // Método llamado al inicio del script
     public void Start()
@@ -322,12 +324,14 @@ public class Escudo : MonoBehaviour
     // Método para restar la resistencia del escudo
     public void RestaEscudo(int damage)
     {
+        if (destruido) return;
         escudo = escudo - damage;  // Reducir la resistencia del escudo
         // Any damage that takes the shield to zero or below destroys at once; negative damage
         // raises escudo with no cap at escudomaximo.
         if (escudo <= 0)
         {
             // No AplicaDany runs on this path, since DestruyeObjeto hides every effect itself.
+            destruido = true;
             DestruyeObjeto();  // Destruir el objeto si el escudo se reduce a cero
         }
         else
@@ -343,6 +347,7 @@ public class Escudo : MonoBehaviour
         // Only the value is reset; the visible effects stay until AplicaDany next runs, which here
         // only happens after a later non-lethal hit.
         escudo = escudomaximo;  // Restaurar la resistencia del escudo al máximo
+        destruido = false;
     }
 
     /// <summary>
@@ -351,8 +356,8 @@ public class Escudo : MonoBehaviour
     /// </summary>
     public bool escalaobjetoadestruir = true;
     /// <summary>
-    /// Called again on an already destroyed object, the same pieces would spawn twice, since
-    /// nothing marks the object as destroyed.
+    /// RestaEscudo calls this once only, as destruido marks the object as destroyed until
+    /// RestituyeEscudo.
     /// </summary>
     public void DestruyeObjeto()
     {
