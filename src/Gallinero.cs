@@ -382,7 +382,7 @@ public class Gallinero : MonoBehaviour
 			//sitio del huevo embrion
 
 			int poolsdisponibles = 0;
-			for (int i = 0; i < slotsocupados.Length; i++) { if (slotsocupados[i] == false) { poolsdisponibles++; } }
+			for (int i = 0; i < subslotsocupados.Length; i++) { if (subslotsocupados[i] == false) { poolsdisponibles++; } }
 
 			Debug.Log("nidos gallinero libres: " + poolsdisponibles);
 
@@ -390,17 +390,17 @@ public class Gallinero : MonoBehaviour
 			{
 
 				int cuentageneral = Random.Range(0, poolsdisponibles);
-				Debug.Log("elige nido gallinero libre: " + cuentageneral + " de " + slotsocupados.Length);
+				Debug.Log("elige nido gallinero libre: " + cuentageneral + " de " + subslotsocupados.Length);
 
 				int numerodisponible = 0;
-				for (int i = 0; i < slotsocupados.Length; i++)
+				for (int i = 0; i < subslotsocupados.Length; i++)
 				{
-					if (slotsocupados[i] == false)
+					if (subslotsocupados[i] == false)
 					{
 						if (numerodisponible == cuentageneral)
 						{
-							slotsocupados[i] = true;
-							return slots[i];
+							subslotsocupados[i] = true;
+							return subslots[i];
 						}
 						else
 						{
