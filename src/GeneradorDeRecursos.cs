@@ -25,8 +25,8 @@ public class GeneradorDeRecursos : MonoBehaviour {
 
 
     /// <summary>
-    /// One array per resource slot (1 to 4). Each is rebuilt with the season's quantity on every
-    /// spawn, so instances from earlier spawns stop being tracked here.
+    /// One array per resource slot (1 to 4). Each is resized to the season's quantity on every
+    /// spawn, so instances from earlier spawns stay tracked here.
     /// </summary>
     public GameObject[] Prefab;
     public GameObject[] Prefab2;
@@ -133,12 +133,12 @@ public class GeneradorDeRecursos : MonoBehaviour {
                 break;
 
             case 1: //spring.
-                // Fresh arrays mean every slot starts empty, so each pass of the loop below fills
-                // the next slot. A quantity of 0 gives empty arrays and no spawns.
-                Prefab = new GameObject[cantidadrecursoSpring];
-                Prefab2 = new GameObject[cantidadrecursoSpring];
-                Prefab3 = new GameObject[cantidadrecursoSpring];
-                Prefab4 = new GameObject[cantidadrecursoSpring];
+                // Resized arrays keep the instances already tracked, so each pass of the loop below
+                // fills the next missing slot. A quantity of 0 gives empty arrays and no spawns.
+                System.Array.Resize(ref Prefab, cantidadrecursoSpring);
+                System.Array.Resize(ref Prefab2, cantidadrecursoSpring);
+                System.Array.Resize(ref Prefab3, cantidadrecursoSpring);
+                System.Array.Resize(ref Prefab4, cantidadrecursoSpring);
                 for (int a = 0; a < cantidadrecursoSpring; a++)
                 {
                     // A season slot left empty in the inspector is skipped. Its array stays full
@@ -167,10 +167,10 @@ public class GeneradorDeRecursos : MonoBehaviour {
                 break;
 
             case 2: //Summer.
-                Prefab = new GameObject[cantidadrecursoSummer];
-                Prefab2 = new GameObject[cantidadrecursoSummer];
-                Prefab3 = new GameObject[cantidadrecursoSummer];
-                Prefab4 = new GameObject[cantidadrecursoSummer];
+                System.Array.Resize(ref Prefab, cantidadrecursoSummer);
+                System.Array.Resize(ref Prefab2, cantidadrecursoSummer);
+                System.Array.Resize(ref Prefab3, cantidadrecursoSummer);
+                System.Array.Resize(ref Prefab4, cantidadrecursoSummer);
                 for (int a = 0; a < cantidadrecursoSummer; a++)
                 {
                     if (recursoSummer != null)
@@ -197,10 +197,10 @@ public class GeneradorDeRecursos : MonoBehaviour {
                 break;
 
             case 3: //Fall.
-                Prefab = new GameObject[cantidadrecursoFall];
-                Prefab2 = new GameObject[cantidadrecursoFall];
-                Prefab3 = new GameObject[cantidadrecursoFall];
-                Prefab4 = new GameObject[cantidadrecursoFall];
+                System.Array.Resize(ref Prefab, cantidadrecursoFall);
+                System.Array.Resize(ref Prefab2, cantidadrecursoFall);
+                System.Array.Resize(ref Prefab3, cantidadrecursoFall);
+                System.Array.Resize(ref Prefab4, cantidadrecursoFall);
                 for (int a = 0; a < cantidadrecursoFall; a++)
                 {
                     if (recursoFall != null)
@@ -227,10 +227,10 @@ public class GeneradorDeRecursos : MonoBehaviour {
                 break;
 
             case 4: //winter.
-                Prefab = new GameObject[cantidadrecursoWinter];
-                Prefab2 = new GameObject[cantidadrecursoWinter];
-                Prefab3 = new GameObject[cantidadrecursoWinter];
-                Prefab4 = new GameObject[cantidadrecursoWinter];
+                System.Array.Resize(ref Prefab, cantidadrecursoWinter);
+                System.Array.Resize(ref Prefab2, cantidadrecursoWinter);
+                System.Array.Resize(ref Prefab3, cantidadrecursoWinter);
+                System.Array.Resize(ref Prefab4, cantidadrecursoWinter);
                 for (int a = 0; a < cantidadrecursoWinter; a++)
                 {
                     if (recursoWinter != null)
@@ -322,9 +322,9 @@ public class GeneradorDeRecursos : MonoBehaviour {
                 }
 
                 float alturaterreno = DevuelvePosicionYTerrain(Prefab[a].transform.position, subeunpoco);
-                // A height of 0 is treated as "no terrain below". The new instance is destroyed
+                // A height of NaN means "no terrain below". The new instance is destroyed
                 // and the call ends without trying another slot.
-                if (alturaterreno == 0)
+                if (float.IsNaN(alturaterreno))
                 {
                     Destroy(Prefab[a]);
                     return;
@@ -333,11 +333,11 @@ public class GeneradorDeRecursos : MonoBehaviour {
                 Prefab[a].transform.position = new Vector3(Prefab[a].transform.position.x, alturaterreno, Prefab[a].transform.position.z);
                 if (rotarecursosaleatoriamente)
                 {
-                    Prefab[a].transform.rotation = new Quaternion(Random.Range(0, 360), Random.Range(0, 360), Random.Range(0, 360), 0);
+                    Prefab[a].transform.rotation = Quaternion.Euler(Random.Range(0, 360), Random.Range(0, 360), Random.Range(0, 360));
                 }
                 else
                 {
-                    Prefab[a].transform.rotation = new Quaternion(0, Random.Range(0, 360), 0, 0);
+                    Prefab[a].transform.rotation = Quaternion.Euler(0, Random.Range(0, 360), 0);
                 }
                 // Requires an object named LevelControl with a moduloscomunes component. Parenting
                 // comes after alignment so this slot counts as occupied from now on.
@@ -402,7 +402,7 @@ public class GeneradorDeRecursos : MonoBehaviour {
                 }
 
                 float alturaterreno = DevuelvePosicionYTerrain(Prefab2[a].transform.position, subeunpoco);
-                if (alturaterreno == 0)
+                if (float.IsNaN(alturaterreno))
                 {
                     Destroy(Prefab2[a]);
                     return;
@@ -411,11 +411,11 @@ public class GeneradorDeRecursos : MonoBehaviour {
                 Prefab2[a].transform.position = new Vector3(Prefab2[a].transform.position.x, alturaterreno, Prefab2[a].transform.position.z);
                 if (rotarecursosaleatoriamente)
                 {
-                    Prefab2[a].transform.rotation = new Quaternion(Random.Range(0, 360), Random.Range(0, 360), Random.Range(0, 360), 0);
+                    Prefab2[a].transform.rotation = Quaternion.Euler(Random.Range(0, 360), Random.Range(0, 360), Random.Range(0, 360));
                 }
                 else
                 {
-                    Prefab2[a].transform.rotation = new Quaternion(0, Random.Range(0, 360), 0, 0);
+                    Prefab2[a].transform.rotation = Quaternion.Euler(0, Random.Range(0, 360), 0);
                 }
                 GameObject.Find("LevelControl").GetComponent<moduloscomunes>().AlineaAlTerreno(Prefab2[a]);
                 Prefab2[a].transform.SetParent(this.gameObject.transform);
@@ -478,7 +478,7 @@ public class GeneradorDeRecursos : MonoBehaviour {
                 }
 
                 float alturaterreno = DevuelvePosicionYTerrain(Prefab3[a].transform.position, subeunpoco);
-                if (alturaterreno == 0)
+                if (float.IsNaN(alturaterreno))
                 {
                     Destroy(Prefab3[a]);
                     return;
@@ -487,11 +487,11 @@ public class GeneradorDeRecursos : MonoBehaviour {
                 Prefab3[a].transform.position = new Vector3(Prefab3[a].transform.position.x, alturaterreno, Prefab3[a].transform.position.z);
                 if (rotarecursosaleatoriamente)
                 {
-                    Prefab3[a].transform.rotation = new Quaternion(Random.Range(0, 360), Random.Range(0, 360), Random.Range(0, 360), 0);
+                    Prefab3[a].transform.rotation = Quaternion.Euler(Random.Range(0, 360), Random.Range(0, 360), Random.Range(0, 360));
                 }
                 else
                 {
-                    Prefab3[a].transform.rotation = new Quaternion(0, Random.Range(0, 360), 0, 0);
+                    Prefab3[a].transform.rotation = Quaternion.Euler(0, Random.Range(0, 360), 0);
                 }
                 GameObject.Find("LevelControl").GetComponent<moduloscomunes>().AlineaAlTerreno(Prefab3[a]);
                 Prefab3[a].transform.SetParent(this.gameObject.transform);
@@ -554,7 +554,7 @@ public class GeneradorDeRecursos : MonoBehaviour {
 				}
 
 				float alturaterreno = DevuelvePosicionYTerrain(Prefab4[a].transform.position, subeunpoco);
-				if (alturaterreno == 0)
+				if (float.IsNaN(alturaterreno))
 				{
 					Destroy(Prefab4[a]);
 					return;
@@ -563,11 +563,11 @@ public class GeneradorDeRecursos : MonoBehaviour {
 				Prefab4[a].transform.position = new Vector3(Prefab4[a].transform.position.x, alturaterreno, Prefab4[a].transform.position.z);
 				if (rotarecursosaleatoriamente)
 				{
-					Prefab4[a].transform.rotation = new Quaternion(Random.Range(0, 360), Random.Range(0, 360), Random.Range(0, 360), 0);
+					Prefab4[a].transform.rotation = Quaternion.Euler(Random.Range(0, 360), Random.Range(0, 360), Random.Range(0, 360));
 				}
 				else
 				{
-					Prefab4[a].transform.rotation = new Quaternion(0, Random.Range(0, 360), 0, 0);
+					Prefab4[a].transform.rotation = Quaternion.Euler(0, Random.Range(0, 360), 0);
 				}
 				GameObject.Find("LevelControl").GetComponent<moduloscomunes>().AlineaAlTerreno(Prefab4[a]);
 				Prefab4[a].transform.SetParent(this.gameObject.transform);
@@ -578,7 +578,7 @@ public class GeneradorDeRecursos : MonoBehaviour {
 
 	/// <summary>
 	/// Casts straight down from 30 units above the position for 100 units, so it reaches ground
-	/// from 30 above to 70 below. It returns the ground height, plus 0.2 when lifting, or 0 when
+	/// from 30 above to 70 below. It returns the ground height, plus 0.2 when lifting, or NaN when
 	/// nothing is hit.
 	/// </summary>
 	private float DevuelvePosicionYTerrain(Vector3 posicion, bool losubeunpoco)
@@ -605,7 +605,7 @@ public class GeneradorDeRecursos : MonoBehaviour {
             }
             return miy;
         }
-        return 0;
+        return float.NaN;
     }
 
     private int indiceobjetooculto;

@@ -569,7 +569,7 @@ public class FarmingTests : GameTest, IDisposable
         GeneradorDeRecursos generator = null;
         EngineHost.Build(() =>
         {
-            // The terrain (layer 11) under the generator, on a hill: the generator reads a ground height of 0 as no ground.
+            // The terrain (layer 11) under the generator, on a hill.
             var terrain = Scenes.Make("Terrain Grande");
             terrain.layer = 11;
             terrain.transform.position = new Vector3(0, 3, 0);
@@ -585,6 +585,10 @@ public class FarmingTests : GameTest, IDisposable
         moduloscomunes.ActualizaGeneradoresdeRecursos(); // a day later it is still there, on the ground
         EngineHost.Step();
         Assert.Equal(3f, GameObject.Find("Seta(Clone)").transform.position.y);
+        moduloscomunes.ActualizaGeneradoresdeRecursos();
+        moduloscomunes.ActualizaGeneradoresdeRecursos();          // the one still standing keeps its place
+        EngineHost.Step();
+        Assert.Single(UnityEngine.Object.FindObjectsOfType<Transform>(), t => t.name == "Seta(Clone)");
         NoExceptions();
     }
 }
