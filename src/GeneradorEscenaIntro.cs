@@ -23,8 +23,8 @@ public class GeneradorEscenaIntro : MonoBehaviour {
 
     // Use this for initialization
     void Start () {
-        // Looked up by name once at start. Either object may be missing from the scene, but only
-        // TUCAMA is checked for null before use.
+        // Looked up by name once at start. Either object may be missing from the scene, so both
+        // are checked for null before use.
         TUCAMA = GameObject.Find("TUCAMA");
         objetocamaraprincipal = GameObject.Find("FreeLookCameraRig");
     }
@@ -37,7 +37,10 @@ public class GeneradorEscenaIntro : MonoBehaviour {
             {
                 ACTIVADO=true;
                 camarapath.SetActive(true);
-                objetocamaraprincipal.SetActive(false);
+                if (objetocamaraprincipal != null)
+                {
+                    objetocamaraprincipal.SetActive(false);
+                }
                 for (int a=0;a<muestraobjetos.Length;a++)
                 {
                     // Each object appears after its own delay. Pressing F3 again before the delays
@@ -55,7 +58,14 @@ public class GeneradorEscenaIntro : MonoBehaviour {
             } else
             {
                 ACTIVADO = false;
-                objetocamaraprincipal.SetActive(true);
+                if (objetocamaraprincipal != null)
+                {
+                    objetocamaraprincipal.SetActive(true);
+                }
+                if (TUCAMA != null)
+                {
+                    TUCAMA.SetActive(true);
+                }
                 camarapath.SetActive(false);
                 for (int a = 0; a < muestraobjetos.Length; a++)
                 {
