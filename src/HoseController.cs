@@ -113,12 +113,12 @@ public class HoseController : MonoBehaviour
             m_TargetAngles.x += inputV * rotationSpeed;
         }
 
-        // Clamped to half the range each side, e.g. 70 gives -35..35, then the initial offset is
-        // added.
-        m_TargetAngles.y = Mathf.Clamp(m_TargetAngles.y, -rotationRange.y * 0.5f, rotationRange.y * 0.5f);
+        // Clamped to half the range each side of the initial offset, e.g. 70 gives -35..35 around
+        // it.
+        m_TargetAngles.y = Mathf.Clamp(m_TargetAngles.y - rotationInitialRange.y, -rotationRange.y * 0.5f, rotationRange.y * 0.5f);
         m_TargetAngles.y += rotationInitialRange.y;
 
-        m_TargetAngles.x = Mathf.Clamp(m_TargetAngles.x, -rotationRange.x * 0.5f, rotationRange.x * 0.5f);
+        m_TargetAngles.x = Mathf.Clamp(m_TargetAngles.x - rotationInitialRange.x, -rotationRange.x * 0.5f, rotationRange.x * 0.5f);
         m_TargetAngles.x += rotationInitialRange.x;
 
         m_FollowAngles = Vector3.SmoothDamp(m_FollowAngles, m_TargetAngles, ref m_FollowVelocity, dampingTime);
@@ -158,12 +158,17 @@ public class HoseController : MonoBehaviour
                 colider.enabled = true;
 
                 VariablesGlobales.protagonista.GetComponent<Animator>().SetBool("regandomanguera", false);
+                hosescript.DetieneManguera();
+                miaudiosource.Stop();
                 VariablesGlobales.protagonista.GetComponent<ThirdPersonCharacter>().manguera.SetActive(false);
             }
             
-            // Still runs on the release frame, so length and water update once more.
+            // Length still updates once more on the release frame.
             ActualizaLongitudManguera(1.0f);
-            ActualizaActivacionAguaManguera();
+            if (CONTROLADOPORPLAYER)
+            {
+                ActualizaActivacionAguaManguera();
+            }
         }
         else
         {
@@ -254,8 +259,8 @@ public class HoseController : MonoBehaviour
     public void ActualizaLongitudManguera(float velocidadlongitud=1.0f)
     {
         
-        // The 0.1 dead band: the rope grows only if the distance rose by more than 0.1 since last
-        // frame, and shrinks only if it fell by more than 0.1 while above the minimum. The rate is
+        // The 0.1 dead band: the rope grows only while the distance is more than 0.1 above
+        // olddistance, and shrinks only while it is more than 0.1 below it and above the minimum. The rate is
         // velocidadlongitud per second, e.g. 1.0 at 60 fps is about 0.017 per frame.
         distanciaabasemanguera = Vector3.Distance(basemanguera.transform.position, manguera.transform.position);
         if (distanciaabasemanguera> olddistance+0.1f )
@@ -268,8 +273,9 @@ public class HoseController : MonoBehaviour
             cursor.ChangeLength(rope.restLength - velocidadlongitud * Time.deltaTime);
             RotaManibelas(-velocidadlongitud);
         }
-        // Refreshed every frame, so the dead band compares consecutive frames.
-        olddistance = Vector3.Distance(basemanguera.transform.position, manguera.transform.position);
+        // Kept within 0.1 of the current distance, so the rope keeps moving while the distance keeps
+        // changing in one direction.
+        olddistance = Mathf.Clamp(olddistance, distanciaabasemanguera - 0.1f, distanciaabasemanguera + 0.1f);
         
     }
 
