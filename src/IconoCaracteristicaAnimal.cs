@@ -140,6 +140,10 @@ public class IconoCaracteristicaAnimal : MonoBehaviour
 			}
 
 			position = Camera.main.WorldToScreenPoint(base.gameObject.transform.position + Vector3.up * distanciay);
+			if (position.z < 0f)
+			{
+				return;
+			}
 			mascotascript.CalculaGradodeAlimentacion();
 			progressH = mascotascript.gradodealimentacion;
 			// The boxes sit at -(width+10), 0 and +(width+10). With width 50 the centres are at
