@@ -39,6 +39,7 @@ public class IconoFertilizante : MonoBehaviour
 	private GameObject miicono;
 	private RawImage miicon;
 	private TextMeshProUGUI mitexto;
+	private bool ocultoTrasCamara;
 
 	private void Start()
 	{
@@ -56,6 +57,7 @@ public class IconoFertilizante : MonoBehaviour
 			// before a new one is made.
 			Destroy(miicono);
         }
+		ocultoTrasCamara = false;
 		miicono = Instantiate(Resources.Load("IconoFertilizanteHarvestDaysNEW"), Vector3.zero, Quaternion.identity) as GameObject;
 		miicono.transform.SetParent(VariablesGlobales.canvas3d.transform);
 		// The prefab must contain children named "Icono" and "Text", or Find returns null and this
@@ -149,6 +151,7 @@ public class IconoFertilizante : MonoBehaviour
 		if (position.z < 0f)
 		{
 			OcultaIcono3d();
+			ocultoTrasCamara = true;
 			guiON = true;
 		}
 		else if (gameObject.transform.parent.GetComponent<CuadradoTerreno>().fertilizanteTerreno == 1f)
@@ -332,6 +335,10 @@ public class IconoFertilizante : MonoBehaviour
 			if (VariablesGlobales.protagonista.GetComponent<ThirdPersonCharacter>().vehiculoenelquevasmontado == null)
 			{
 				ActualizaIcono3d();
+				if (miicono == null && ocultoTrasCamara && guiON && Camera.main.WorldToScreenPoint(transform.position + Vector3.up * distanciay).z >= 0f)
+				{
+					MuestraIcono3d();
+				}
 			}
 		}
 	}
