@@ -91,7 +91,7 @@ public class IconoMascota : MonoBehaviour {
 		textaffinity = miicono.transform.Find ("TextAffinity").GetComponent<TextMeshProUGUI> ();
 		textprogress = miicono.transform.Find ("progress").GetComponent<TextMeshProUGUI> ();
 		// The value read here is replaced two lines below by the controller icon.
-		icon = miicono.transform.Find ("acariable/Icono").GetComponent<Texture2D> ();
+		icon = miicono.transform.Find ("acariable/Icono").GetComponent<RawImage> ().texture as Texture2D;
 		miicon = miicono.transform.Find ("acariable/Icono").GetComponent<RawImage> ();
 
 		icon = moduloscomunes.ActualizaIconoSegunController ("X");
@@ -205,8 +205,11 @@ public class IconoMascota : MonoBehaviour {
 						break;
 					}
 				} else {
-					// The adult branch reads mimascota, which is only set in OnTriggerEnter when
-					// ANIMALTRIGGER is this object.
+					// The adult branch reads mimascota, which is set in OnTriggerEnter when
+					// ANIMALTRIGGER is this object, or here from this object if still unset.
+					if (mimascota == null) {
+						mimascota = GetComponent<Mascota> ();
+					}
 					textprogress.text ="";
 					if (mimascota.estado == 9) {
 						//mascota durmiendo
