@@ -157,17 +157,17 @@ public class IconoTrufar : MonoBehaviour
             mitexto.text = "";
         }
         
-        // A negative z means the point is behind the camera, so the icon is cleared.
+        // A negative z means the point is behind the camera, so the icon is hidden.
         if (position.z < 0)
         {
-            icon = null;
-            guiON = true;
+            if (miicon != null) miicon.enabled = false;
+            guiON = false;
             return;
         }
 
         if (icon == null)
         {
-            miicon.enabled = false;
+            if (miicon != null) miicon.enabled = false;
             return;
         }
 
