@@ -16,7 +16,7 @@ public class IncluyePesca : MonoBehaviour
         GameObject parabolaTypes = Instantiate(Resources.Load("pescadoRoot"), VariablesGlobales.boya.transform.position, Quaternion.identity) as GameObject;
 
         parabolaTypes.transform.LookAt(VariablesGlobales.protagonista.transform);
-        parabolaTypes.transform.rotation = new Quaternion(0, parabolaTypes.transform.rotation.y, 0, 0);
+        parabolaTypes.transform.rotation = Quaternion.Euler(0, parabolaTypes.transform.eulerAngles.y, 0);
         
         
         gameObject.GetComponent<ParabolaController>().ParabolaRoot = parabolaTypes;
