@@ -120,6 +120,8 @@ public class LanzaFuegosArtificiales : MonoBehaviour
     IEnumerator FindeFiesta()
     {
 
+        tracaTerminada = false;
+        contadortraca = 0;
         yield return new WaitForSeconds(retardo);
         // The finale shares contador with Update and fires when it passes frecuencialanzamiento.
         // The loop ends after the second volley, when contadortraca reaches 2.
