@@ -62,6 +62,8 @@ public class MaquinaGancho : MonoBehaviour
                 (1, precio);
             moduloscomunes.PlaySoundMonedas();
             ACTIVADO = true;
+            barraEnSuDestino = false;
+            ganchoEnSuDestino = false;
             // Target positions are local coordinates: the bar stops at a z between -0.3 and -0.05,
             // and the claw at an x between 0 and 0.3.
             float objetivo = UnityEngine.Random.Range(-0.3f, -0.05f);
