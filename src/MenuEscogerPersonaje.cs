@@ -76,7 +76,7 @@ public class MenuEscogerPersonaje : MonoBehaviour
             // When selection is shown, the camera is placed at the menu view far above the play
             // area.
             camaraprincipal.transform.position = new Vector3(-1.456f, 12002.23f, -1.33f);
-            camaraprincipal.transform.rotation = new Quaternion(14.58f, 132.92f, 0f, 0f);
+            camaraprincipal.transform.rotation = Quaternion.Euler(14.58f, 132.92f, 0f);
         }
 
 
