@@ -8,10 +8,10 @@ using Steamworks;
 
 public class MenuPrincipal : MonoBehaviour
 {
-    private GameObject BLOQUE1;
-    private GameObject BLOQUE2;
-    private GameObject BLOQUE3;
-    private GameObject CREDITS;
+    [SerializeField] private GameObject BLOQUE1;
+    [SerializeField] private GameObject BLOQUE2;
+    [SerializeField] private GameObject BLOQUE3;
+    [SerializeField] private GameObject CREDITS;
     private GameObject SETTINGS;
 
     public Text textoplay;
