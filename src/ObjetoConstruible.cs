@@ -131,8 +131,11 @@ public class ObjetoConstruible : MonoBehaviour
         Debug.Log("old: " + VariablesGlobales.OBJETOSCONSTRUIDOS);
         // Remove plus Insert replaces exactly one character. A count of 10 or more writes two and
         // shifts every later object's digit.
-        VariablesGlobales.OBJETOSCONSTRUIDOS = VariablesGlobales.OBJETOSCONSTRUIDOS.Remove(IDCONSTRUCCION, 1);
-        VariablesGlobales.OBJETOSCONSTRUIDOS = VariablesGlobales.OBJETOSCONSTRUIDOS.Insert(IDCONSTRUCCION, fasesconstruidas.ToString());
+        if (IDCONSTRUCCION > -1)
+        {
+            VariablesGlobales.OBJETOSCONSTRUIDOS = VariablesGlobales.OBJETOSCONSTRUIDOS.Remove(IDCONSTRUCCION, 1);
+            VariablesGlobales.OBJETOSCONSTRUIDOS = VariablesGlobales.OBJETOSCONSTRUIDOS.Insert(IDCONSTRUCCION, fasesconstruidas.ToString());
+        }
         Debug.Log("new: " + VariablesGlobales.OBJETOSCONSTRUIDOS);
 
         if (fasesconstruidas >= fasesnecesarias)
@@ -436,7 +439,7 @@ public class ObjetoConstruible : MonoBehaviour
             }
             ActualizaIcono3d();
 
-            if (VariablesGlobales.m_MangueraPulsada)
+            if (VariablesGlobales.m_MangueraPulsada && !BLOQUEADO)
             {
                 if (VariablesGlobales.protagonista.GetComponent<ThirdPersonCharacter>().TieneselMartilloenlaMano())
                 {
