@@ -137,6 +137,9 @@ public class OutlineActivator : MonoBehaviour
     {
         ActivaOutline(false);
         personajedentro = null;
-        VariablesGlobales.TERRENOactivado = null;
+        if (VariablesGlobales.TERRENOactivado == gameObject)
+        {
+            VariablesGlobales.TERRENOactivado = null;
+        }
     }
 }
