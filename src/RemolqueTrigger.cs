@@ -94,7 +94,7 @@ objectToFollow=col.gameObject.transform;
  void OnGUI() 
 {
 	if ((guiON)) {
-	if (icon!=null) {
+	{
 		if (ENGANCHADO) {
 		icon=iconodesenganchado;
 		}
