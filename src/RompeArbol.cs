@@ -219,7 +219,6 @@ public class RompeArbol : MonoBehaviour {
 				if (padre.transform.parent.gameObject!=null) {
 					if (rocarota!=null)
 					rocarota.transform.localScale=new Vector3(this.transform.parent.localScale.x*this.transform.parent.parent.localScale.x,this.transform.parent.localScale.y*this.transform.parent.parent.localScale.y,this.transform.parent.localScale.z*this.transform.parent.parent.localScale.z);
-					OcultaRecurso();
 			}
 			}
 			else 	
