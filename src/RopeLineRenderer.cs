@@ -32,7 +32,7 @@ public class RopeLineRenderer : MonoBehaviour
     {
         this.lineRenderer = this.GetComponent<LineRenderer>();
 
-        Vector3 ropeStartPoint = Camera.main.ScreenToWorldPoint(ANCLAJE.transform.position);
+        Vector3 ropeStartPoint = ANCLAJE.transform.position;
         // Points start stacked straight down, ropeSegLen apart. With 15 points and 0.25, that
         // gives 14 gaps, so the rope hangs 3.5 units long.
         for (int i = 0; i < segmentLength; i++)
