@@ -3,12 +3,13 @@ using UnityEngine;
 public class Scooter : MonoBehaviour {
     public bool ESUSO;
     void Start () {
-        // Has no break, so it fills every empty slot of the shared array with this object.
+        // Places this object in the first empty slot of the shared array.
         for (int i = 0; i < VariablesGlobales.scooters.Length; i++)
         {
             if (VariablesGlobales.scooters[i] == null)
             {
                 VariablesGlobales.scooters[i] = this.gameObject;
+                break;
             }
         }
 
