@@ -41,7 +41,7 @@ public class ScooterTrigger : MonoBehaviour
 
     void OnTriggerEnter(Collider col)
     {
-        if (col.gameObject.tag == "Player")
+        if (col.gameObject.tag == "Player" && col.gameObject.name != "TriggerPlayer")
         {
             guiON = true;
             if (guiON)
@@ -61,10 +61,10 @@ public class ScooterTrigger : MonoBehaviour
         if (col.gameObject.tag == "Player" && col.gameObject.name != "TriggerPlayer" )
         {
             guiON = false;
+            // Hidden and deselected only when the player exits.
+            OcultaIcono3d();
+            VariablesGlobales.SELECTEDTRIGGERRANGERHANDLER = null;
         }
-        // Hidden and deselected when any collider exits, not only the player.
-        OcultaIcono3d();
-        VariablesGlobales.SELECTEDTRIGGERRANGERHANDLER = null;
     }
 
     IEnumerator Desbloquea()
@@ -183,7 +183,7 @@ public class ScooterTrigger : MonoBehaviour
 
         if (icon == null)
         {
-            miicon.enabled = false;
+            if (miicon != null) miicon.enabled = false;
             return;
         }
 
