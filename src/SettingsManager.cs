@@ -396,12 +396,12 @@ public class SettingsManager : MonoBehaviour
 
     }
     /// <summary>
-    /// Clears the debounce flag after 0.2 s of scaled time; if timeScale is zero while the menu is
-    /// open this wait does not finish and tab switching stays blocked.
+    /// Clears the debounce flag after 0.2 s of unscaled time, so it also finishes while the game is
+    /// paused with timeScale at zero.
     /// </summary>
     IEnumerator DesbloqueaBoton()
     {
-        yield return new WaitForSeconds(0.2f);
+        yield return new WaitForSecondsRealtime(0.2f);
         botonPulsado = false;
     }
     public void SeleccionBotonPorDefecto(GameObject go)
