@@ -93,6 +93,7 @@ public class TriggerEstructuraEBS : MonoBehaviour
                     {
                         if (transform.parent.GetComponent<CraftMachine>().NombreItemReceta == "")
                         {
+                            OCUPADA = false;
                             MuestraIcono3d();
                         }
                         else
@@ -110,7 +111,7 @@ public class TriggerEstructuraEBS : MonoBehaviour
     }
     void OnTriggerExit(Collider col)
     {
-        if ((col.gameObject.tag == "Player") && (col.gameObject).name != "TriggerPlayer" && VariablesGlobales.protagonistamontadoacaballo == null && VariablesGlobales.protagonista.GetComponent<ThirdPersonCharacter>().vehiculoenelquevasmontado == null)
+        if ((col.gameObject.tag == "Player") && (col.gameObject).name != "TriggerPlayer")
         {
             guiON = false;
             OcultaIcono3d();
@@ -218,22 +219,22 @@ public class TriggerEstructuraEBS : MonoBehaviour
                   {
                    if (restauracuadradosterrenos)
                    {
-                    // Finds the terrain-square restorer on the selected handler, then on a parent,
+                    // Finds the terrain-square restorer on this object, then on a parent,
                     // then on a sibling under the parent.
-                    if (VariablesGlobales.SELECTEDTRIGGERRANGERHANDLER.GetComponentInChildren<EliminaCuadradoTerrenoEBS>() != null)
+                    if (this.gameObject.GetComponentInChildren<EliminaCuadradoTerrenoEBS>() != null)
                     {
                      Debug.Log("muestra cuadradosterreno ocultos");
-                     VariablesGlobales.SELECTEDTRIGGERRANGERHANDLER.GetComponentInChildren<EliminaCuadradoTerrenoEBS>().RestauraCuadradosTerreno();
+                     this.gameObject.GetComponentInChildren<EliminaCuadradoTerrenoEBS>().RestauraCuadradosTerreno();
                     }
-                    else if (VariablesGlobales.SELECTEDTRIGGERRANGERHANDLER.GetComponentInParent<EliminaCuadradoTerrenoEBS>() != null)
+                    else if (this.gameObject.GetComponentInParent<EliminaCuadradoTerrenoEBS>() != null)
                     {
                      Debug.Log("muestra cuadradosterreno ocultos");
-                     VariablesGlobales.SELECTEDTRIGGERRANGERHANDLER.GetComponentInParent<EliminaCuadradoTerrenoEBS>().RestauraCuadradosTerreno();
+                     this.gameObject.GetComponentInParent<EliminaCuadradoTerrenoEBS>().RestauraCuadradosTerreno();
                     }
-                    else if (VariablesGlobales.SELECTEDTRIGGERRANGERHANDLER.transform.parent!=null && VariablesGlobales.SELECTEDTRIGGERRANGERHANDLER.transform.parent.GetComponentInChildren<EliminaCuadradoTerrenoEBS>() != null)
+                    else if (this.gameObject.transform.parent!=null && this.gameObject.transform.parent.GetComponentInChildren<EliminaCuadradoTerrenoEBS>() != null)
                     {
                      Debug.Log("muestra cuadradosterreno ocultos");
-                     VariablesGlobales.SELECTEDTRIGGERRANGERHANDLER.transform.parent.GetComponentInChildren<EliminaCuadradoTerrenoEBS>().RestauraCuadradosTerreno();
+                     this.gameObject.transform.parent.GetComponentInChildren<EliminaCuadradoTerrenoEBS>().RestauraCuadradosTerreno();
                     }
                    }
                    OcultaIcono3d();
