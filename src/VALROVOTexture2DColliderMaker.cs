@@ -27,10 +27,10 @@ public class VALROVOTexture2DColliderMaker : MonoBehaviour {
                 // the previous pixel instead of being part of the shape.
                 if (pix[y * texture.width + x].a != 205) //QUITAMOS LOS CUADRADOS TRASPARENTES DE DIBUJO
                 {
-                    // The column pass also forces a point at the first and last row, so shapes
+                    // The column pass also forces a point at the last row while inside, so shapes
                     // touching the edge are closed; the row pass does not.
                     if ((pix[y * texture.width + x].a > 0 && !inside) ||
-                        (((pix[y * texture.width + x].a == 0 & inside) || y == 0 || y == texture.height - 1)))
+                        (((pix[y * texture.width + x].a == 0 & inside) || (y == texture.height - 1 && inside))))
                     {
                         pixels.Add(new Vector2(x, y));
 
@@ -90,10 +90,12 @@ public class VALROVOTexture2DColliderMaker : MonoBehaviour {
             }
         }
 
-        // Points are deduplicated then sorted by angle around (0,0), the texture's bottom-left
-        // corner, not the shape's centre; concave outlines can come out self-crossing.
+        // Points are deduplicated then sorted by angle around the points' centre; concave
+        // outlines can come out self-crossing.
         pixels = pixels.Distinct().ToList();
-        pixels.Sort(new ClockwiseComparer(Vector2.zero));
+        Vector2 centre = Vector2.zero;
+        foreach (Vector2 p in pixels) centre += p;
+        pixels.Sort(new ClockwiseComparer(centre / pixels.Count));
         foreach (Vector2 v in pixels)
 		{
 		// Marks every edge point white on the texture itself, so the source texture is modified.
