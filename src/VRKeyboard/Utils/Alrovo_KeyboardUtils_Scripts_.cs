@@ -62,6 +62,8 @@ namespace VRKeyboard.Utils
         /// </summary>
         public override void ShiftKey()
         {
+            if (subscript == null)
+                return;
             string text = key.text;
             key.text = subscript.text;
             subscript.text = text;
