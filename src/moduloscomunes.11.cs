@@ -339,26 +339,34 @@ public partial class moduloscomunes : MonoBehaviour
 
 
                 // Reverses the newline escaping applied when the text was saved.
-                string t2 = VariablesGlobales.datosficherosave[2].Replace("\\n", "\n");
+                string t2 = VariablesGlobales.datosficherosave[3].Replace("\\n", "\n");
                 VariablesGlobales.MISIONESSEC[i].GetComponent<MISIONSECUNDARIA>().NPCTEXTOMISION = t2;
                 Debug.Log("carga texto mision sec: " + t2);
 
                 if (correccionarchivostexto > 0)
                 {
                     // With the offset, the three lines are joined with no separator between them.
-                    VariablesGlobales.MISIONESSEC[i].GetComponent<MISIONSECUNDARIA>().NPCTEXTOMISION1linea = VariablesGlobales.datosficherosave[3] + VariablesGlobales.datosficherosave[4] + VariablesGlobales.datosficherosave[5];
+                    VariablesGlobales.MISIONESSEC[i].GetComponent<MISIONSECUNDARIA>().NPCTEXTOMISION = (VariablesGlobales.datosficherosave[3] + VariablesGlobales.datosficherosave[4] + VariablesGlobales.datosficherosave[5]).Replace("\\n", "\n");
+                    VariablesGlobales.MISIONESSEC[i].GetComponent<MISIONSECUNDARIA>().NPCTEXTOMISION1linea = VariablesGlobales.datosficherosave[2];
                     Debug.Log("carga texto mision1linea sec: " + VariablesGlobales.MISIONESSEC[i].GetComponent<MISIONSECUNDARIA>().NPCTEXTOMISION1linea);
                 }
                 else
                 {
-                    VariablesGlobales.MISIONESSEC[i].GetComponent<MISIONSECUNDARIA>().NPCTEXTOMISION1linea = VariablesGlobales.datosficherosave[3];
-                    Debug.Log("carga texto mision1linea sec: " + VariablesGlobales.datosficherosave[3]);
+                    VariablesGlobales.MISIONESSEC[i].GetComponent<MISIONSECUNDARIA>().NPCTEXTOMISION1linea = VariablesGlobales.datosficherosave[2];
+                    Debug.Log("carga texto mision1linea sec: " + VariablesGlobales.datosficherosave[2]);
                 }
                 Debug.Log("carga texto mision1linea2 sec: " + VariablesGlobales.datosficherosave[4 + correccionarchivostexto]);
 
                 Debug.Log("mision secundaria busca a " + VariablesGlobales.datosficherosave[5 + correccionarchivostexto]);
                 NPC persona = DevuelveNPCpornombre(VariablesGlobales.datosficherosave[5 + correccionarchivostexto]);
                 Debug.Log("person " + persona);
+                if (persona == null)
+                {
+                    Destroy(VariablesGlobales.MISIONESSEC[i]);
+                    VariablesGlobales.MISIONESSEC[i] = null;
+                    Debug.Log("sale de cargado mision secundaria");
+                    yield break;
+                }
                 // NPCOBJETO is set only when an NPC with the saved name is found.
                 if (persona != null) { VariablesGlobales.MISIONESSEC[i].GetComponent<MISIONSECUNDARIA>().NPCOBJETO = persona.NPCobjecto; Debug.Log("NPC objeto " + VariablesGlobales.MISIONESSEC[i].GetComponent<MISIONSECUNDARIA>().NPCOBJETO); }
                 VariablesGlobales.MISIONESSEC[i].GetComponent<MISIONSECUNDARIA>().NPCIMAGEN = null;
