@@ -75,8 +75,9 @@ public partial class moduloscomunes : MonoBehaviour
     public static IEnumerator OcultaoMuestraMercadillos()
     {
         yield return new WaitForSeconds(0.5f);
-        // Both markets are found once and cached; they are hidden every day and only one is shown
-        // on its own day: the flea market on day 10, the artisan market on day 24.
+        // Both markets are found once and cached; they are hidden every day (the flea market stays
+        // shown while market recording is on) and only one is shown on its own day: the flea
+        // market on day 10, the artisan market on day 24.
         if (VariablesGlobales.MERCADOMEDIEVAL == null)
         {
             VariablesGlobales.MERCADOMEDIEVAL = GameObject.Find("ARTISANMARKET");
@@ -87,7 +88,7 @@ public partial class moduloscomunes : MonoBehaviour
         {
             VariablesGlobales.MERCADILLO = GameObject.Find("MERCADILLO");
         }
-        VariablesGlobales.MERCADILLO.SetActive(false);
+        VariablesGlobales.MERCADILLO.SetActive(VariablesGlobales.ACTIVAELEMENTOSPARAGRABARMERCADILLOS == true);
         if (VariablesGlobales.DIAMESGAME == 10)
         {
             VariablesGlobales.MERCADILLO.SetActive(true);
@@ -129,7 +130,7 @@ public partial class moduloscomunes : MonoBehaviour
         THISMODULOSCOMUNES.GetComponent<moduloscomunes>().StartCoroutine(OcultaoMuestraMercadillos());
         // MERCADILLO is cached only after the coroutine's half-second delay, so on the first call
         // this line runs while it may still be null.
-        if (VariablesGlobales.ACTIVAELEMENTOSPARAGRABARMERCADILLOS == true)
+        if (VariablesGlobales.ACTIVAELEMENTOSPARAGRABARMERCADILLOS == true && VariablesGlobales.MERCADILLO != null)
 
         {
             VariablesGlobales.MERCADILLO.SetActive(true);
