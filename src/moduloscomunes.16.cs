@@ -253,11 +253,13 @@ public partial class moduloscomunes : MonoBehaviour
             {
 
                 // The first two characters of every file name, other than files containing
-                // "autocloud", must be a number; int.Parse throws on a non-numeric prefix and a
-                // name shorter than two characters makes Substring throw, which aborts the whole
-                // search. For example "03-CONFIG.txt" belongs to save 3.
+                // "autocloud", give the save number; a name shorter than two characters or with
+                // a non-numeric prefix is skipped and the search goes on. For example
+                // "03-CONFIG.txt" belongs to save 3.
+                if (f.Name.Length < 2) continue;
                 prefijofilename = f.Name.Substring(0, 2);
-                if (int.Parse(prefijofilename) == indicepart)
+                int prefijonumero;
+                if (int.TryParse(prefijofilename, out prefijonumero) && prefijonumero == indicepart)
                 {
                     string ext = Path.GetExtension(f.Name);
                     string sFileName = Path.GetFileNameWithoutExtension(f.Name);
