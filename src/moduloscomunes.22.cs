@@ -786,7 +786,7 @@ public partial class moduloscomunes : MonoBehaviour
                 Debug.Log("desproporcionada: " + aux);
                 // The first two characters of the printed scale are kept and scaled by 0.1, so a
                 // saved 35.2 becomes "35", 35 and then 3.5; a value like 2.5 gives "2." and 0.2.
-                aux = aux.Substring(0, 2);
+                aux = aux.Substring(0, Mathf.Min(2, aux.Length));
                 Debug.Log("desproporcionada: " + aux);
                 float nuevavalorescalaanimal = float.Parse(aux);
                 Debug.Log("desproporcionada: " + nuevavalorescalaanimal);
