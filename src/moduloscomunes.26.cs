@@ -650,6 +650,7 @@ public partial class moduloscomunes : MonoBehaviour
                 {
                     writer.Write(objeto.GetComponent<CABALLOscript>().migallinero.name);
                 }
+                else { writer.Write(""); }
             }
 
             string datos = "-";
