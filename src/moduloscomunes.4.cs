@@ -349,10 +349,9 @@ public static IEnumerator ArrancasQuest( uint ID)
                 break;
         }
 
-        // This passes the argument, not VariablesGlobales.IDIOMA. When called with -1, the file
-        // texts come from the stored language, but no case matches -1, so the dialogue language of
-        // the quest system stays as it was.
-        StartCoroutine(SetLanguageDialogos(idioma));
+        // This passes VariablesGlobales.IDIOMA, not the argument. When called with -1, the file
+        // texts and the dialogue language of the quest system both come from the stored language.
+        StartCoroutine(SetLanguageDialogos(VariablesGlobales.IDIOMA));
 
         //enviar una llamada para que pase del logo en ENGLISH al logo en ENGLISH CHINO
         if (GameObject.Find("LogoEnglish") != null && GameObject.Find("LogoChinese") != null)
