@@ -240,6 +240,7 @@ public partial class moduloscomunes : MonoBehaviour
         {
             if (VariablesGlobales.objetosocultos[i] != null)
             {
+                vecesqueencuentranulyvacioseguidonado = 0;
                 // A hidden resource comes back only once more than DIASDEREGENERACIONRECURSOS days
                 // have passed. For example, hidden on day 10 with 3 regeneration days, it
                 // reappears when DIAGAME is 14, not on day 13.
@@ -252,7 +253,7 @@ public partial class moduloscomunes : MonoBehaviour
             }
             else
             {
-                // This counter is never reset, so it counts empty slots in total, not in a row.
+                // This counter is reset at each filled slot, so it counts empty slots in a row.
                 // After 31 empty slots the scan stops, and later entries wait for another call.
                 vecesqueencuentranulyvacioseguidonado = vecesqueencuentranulyvacioseguidonado + 1;
                 if (vecesqueencuentranulyvacioseguidonado > 30)
@@ -521,7 +522,7 @@ public partial class moduloscomunes : MonoBehaviour
             //borra el contenido
 
             Debug.Log("Vaciado de directorio: " + target);
-            Directory.Delete(target);
+            Directory.Delete(target, true);
             Directory.CreateDirectory(target);
         }
         foreach (string file in Directory.GetFiles(path))
