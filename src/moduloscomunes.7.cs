@@ -232,7 +232,7 @@ public void MuestraAmpliacionCasa()
 public static bool ComprarAmpliacion(int recurso1, int cantidadrecurso1)
 	{
 	// Money is only checked here, not taken; it is removed together with the materials below. When
-	// recurso1 is negative the method returns true without charging anything.
+	// recurso1 is negative only the money is charged.
 	if(InventoryManager.CanRemoveCurrency(1,VariablesGlobales.AMPLIACIONPRECIO,true)==false)
 		{
 		//no puede comprar la ampliacion (no tiene dinero)
@@ -256,6 +256,11 @@ public static bool ComprarAmpliacion(int recurso1, int cantidadrecurso1)
 			PlaySoundFailed();
 			return false;
 			}
+		}
+	else
+		{
+		InventoryManager.RemoveCurrency(1,VariablesGlobales.AMPLIACIONPRECIO);
+		PlaySoundMonedas();
 		}
 	return true;
 	}
