@@ -439,10 +439,10 @@ public partial class moduloscomunes : MonoBehaviour
                 tempobj.transform.position = VariablesGlobales.protagonista.transform.position;
                 tempobj.transform.rotation = VariablesGlobales.protagonista.transform.rotation;
                 tempobj.transform.LookAt(VariablesGlobales.RECURSOCERCANO.transform);
-                VariablesGlobales.protagonista.transform.rotation = new Quaternion(
-                    VariablesGlobales.protagonista.transform.rotation.x,
-                    tempobj.transform.rotation.y,
-                    VariablesGlobales.protagonista.transform.rotation.z, 0);
+                VariablesGlobales.protagonista.transform.rotation = Quaternion.Euler(
+                    VariablesGlobales.protagonista.transform.eulerAngles.x,
+                    tempobj.transform.eulerAngles.y,
+                    VariablesGlobales.protagonista.transform.eulerAngles.z);
 
                 Destroy(tempobj);
             }
