@@ -112,6 +112,15 @@ public void AjustaHora (int hora, int minuto)
 	{
 	objetosol.SetActive (true);
 		}
+	else
+	{
+	if (moon==null)
+	{
+	moon=transform.Find("moon").gameObject;
+		}
+	moon.SetActive (true);
+	objetosol.GetComponent<Light>().flare = null;
+		}
 	}
 	// Update is called once per frame
 	void FixedUpdate () {
@@ -247,6 +256,15 @@ public void AjustaHora (int hora, int minuto)
 	else {
 
 			rotaciontotal-=rotacionframe;
+			if (rotaciontotal < 0f)
+			{
+				rotaciontotal = 0f;
+				DAY = true;
+				sol.flare = guardaflare;
+				moonlight.intensity = maximaluzMoon;
+				moon.SetActive (false);
+				atardecer.SetActive (false);
+			}
 	transform.eulerAngles = new Vector3(rotaciontotal, 0f, 0f);
 
 	horascompletas=(int)((180-rotaciontotal)/gradosporhora);
