@@ -148,7 +148,8 @@ public class DropItemEnAlimentador : MonoBehaviour, IDropHandler, IPointerEnterH
         // Accepts the drop only when the sprite under the pointer equals the zone's sprite, so a
         // zone whose sprite was never set (water branch) matches nothing but a null-free identical
         // sprite.
-        Sprite dropSprite = data.pointerEnter.GetComponent<Image>().sprite;
+        Image dropImage = data.pointerEnter.GetComponentInParent<Image>();
+        Sprite dropSprite = dropImage != null ? dropImage.sprite : null;
 
         if (dropSprite != null)
         {

@@ -106,7 +106,8 @@ public class DropItemEnMisiones : MonoBehaviour, IDropHandler, IPointerEnterHand
     }
     public void OnDrop(PointerEventData data)
     {        
-        Sprite dropSprite = data.pointerEnter.GetComponent<Image>().sprite;
+        Image dropImage = data.pointerEnter.GetComponentInParent<Image>();
+        Sprite dropSprite = dropImage != null ? dropImage.sprite : null;
 
         if (dropSprite != null)
         {

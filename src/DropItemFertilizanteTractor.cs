@@ -71,7 +71,8 @@ public class DropItemFertilizanteTractor : MonoBehaviour, IDropHandler, IPointer
     {
         // Only a drop over an element whose Image has a sprite counts; the container colour is
         // reset in every case.
-        if (data.pointerEnter.GetComponent<Image>().sprite != null)
+        Image dropImage = data.pointerEnter.GetComponentInParent<Image>();
+        if (dropImage != null && dropImage.sprite != null)
         {
             Debug.Log("OnDrop ITEM " + VariablesGlobales.itemdragging.name);
 

@@ -68,7 +68,8 @@ public class DropItemSemillasTractor : MonoBehaviour, IDropHandler, IPointerEnte
 
     public void OnDrop(PointerEventData data)
     {
-        if (data.pointerEnter.GetComponent<Image>().sprite != null)
+        Image dropImage = data.pointerEnter.GetComponentInParent<Image>();
+        if (dropImage != null && dropImage.sprite != null)
         {
             Debug.Log("OnDrop ITEM " + VariablesGlobales.itemdragging.name);
 
