@@ -17,6 +17,7 @@ public class DropItemEnObjetosPerdidos : MonoBehaviour, IDropHandler, IPointerEn
     public Image receivingImage;
         
     Color normalColor;
+    bool restapendiente;
     
     public UnityEngine.UI.Text Titulo;    
     public UnityEngine.UI.Text TextoTYPOITEM;   
@@ -48,6 +49,12 @@ public class DropItemEnObjetosPerdidos : MonoBehaviour, IDropHandler, IPointerEn
     public void OnDisable()
     {
         VariablesGlobales.DragItemWindowOpen = null;
+        if (restapendiente)
+        {
+            StopAllCoroutines();
+            restapendiente = false;
+            VariablesGlobales.itemdraggingcollection.RemoveItem(VariablesGlobales.itemdragging.ID, 1);
+        }
     }
     public void OnDrop(PointerEventData data)
     {
@@ -73,6 +80,7 @@ public class DropItemEnObjetosPerdidos : MonoBehaviour, IDropHandler, IPointerEn
             VariablesGlobales.RECOMPENSAOBJETOSPERDIDOS = VariablesGlobales.RECOMPENSAOBJETOSPERDIDOS + (int)VariablesGlobales.itemdragging.var1;
             VariablesGlobales.OBJETOPERDIDO = VariablesGlobales.itemdragging.name;
 
+            restapendiente = true;
             StartCoroutine(RestaItem(1));
 
             Debug.Log("devuelves objeto perdido " + VariablesGlobales.OBJETOPERDIDO);
@@ -125,6 +133,7 @@ public class DropItemEnObjetosPerdidos : MonoBehaviour, IDropHandler, IPointerEn
     private IEnumerator RestaItem(float totalitemasumar)
     {
         yield return new WaitForSeconds(0.2f);
+        restapendiente = false;
         VariablesGlobales.itemdraggingcollection.RemoveItem(VariablesGlobales.itemdragging.ID, (uint)totalitemasumar);
     }
     

@@ -23,6 +23,7 @@ public class DropItemEnReciclador : MonoBehaviour, IDropHandler, IEventSystemHan
 	public GameObject APARATO;
 	private Alimentador APARATOSCRIPT;
 	public Color highlightColor = Color.yellow;
+	private bool restapendiente;
 	private void Awake()
 	{
 		if (this.containerImage != null)
@@ -40,6 +41,12 @@ public class DropItemEnReciclador : MonoBehaviour, IDropHandler, IEventSystemHan
 	{
 		Debug.Log("disable DragItemWindowOpen");
 		VariablesGlobales.DragItemWindowOpen = null;
+		if (this.restapendiente)
+		{
+			base.StopAllCoroutines();
+			this.restapendiente = false;
+			VariablesGlobales.itemdraggingcollection.RemoveItem(VariablesGlobales.itemdragging.ID, VariablesGlobales.itemamountdragging);
+		}
 	}
 	public void OnDrop(PointerEventData data)
 	{
@@ -85,6 +92,7 @@ public class DropItemEnReciclador : MonoBehaviour, IDropHandler, IEventSystemHan
 		{
 			// Removal waits 0.2 seconds, so itemdragging and itemamountdragging must still hold
 			// this drop when the coroutine runs.
+			this.restapendiente = true;
 			base.StartCoroutine(this.RestaItem((float)VariablesGlobales.itemamountdragging));
 			Debug.Log("Has reciclado: " + this.PrefabItem.name + " x" + VariablesGlobales.itemamountdragging);
 			// Pays 2 of currency 1 per unit, for example 7 items give 14.
@@ -146,6 +154,7 @@ public class DropItemEnReciclador : MonoBehaviour, IDropHandler, IEventSystemHan
 	private IEnumerator RestaItem(float totalitemasumar)
 	{
 		yield return new WaitForSeconds(0.2f);
+		this.restapendiente = false;
 		VariablesGlobales.itemdraggingcollection.RemoveItem(VariablesGlobales.itemdragging.ID, (uint)totalitemasumar);
 		yield break;
 	}
