@@ -141,10 +141,6 @@ public class WaterTrigger : MonoBehaviour {
 	void ActualizaIcono()
 	{
 		position = Camera.main.WorldToScreenPoint(this.gameObject.transform.position + Vector3.up*distanciay);
-		// A negative z means the point is behind the camera; the icon is then cleared and never
-		// restored.
-		if (position.z < 0)
-			icon = null; // icon is not visible
 		guiON = true;
 	}
 
@@ -163,6 +159,8 @@ public class WaterTrigger : MonoBehaviour {
 			if (icon!=null)
 			{
 				position = Camera.main.WorldToScreenPoint(this.gameObject.transform.position+ Vector3.up*distanciay);
+				// A negative z means the point is behind the camera, so nothing is drawn this time.
+				if (position.z < 0) return;
 				// GUI's y axis runs downward, so the screen y is flipped and the box centred on
 				// the point; with BoxSize 50x50 at (400, 300) on a 1080-high screen the group
 				// starts at (375, 755).
