@@ -383,8 +383,12 @@ public partial class moduloscomunes : MonoBehaviour {
                     Debug.Log("mision secundaria busca a " + NPCNOMBRE);
                     NPC person = DevuelveNPCpornombre(NPCNOMBRE);
                     Debug.Log("person " + person);
-                    // A missing NPC leaves NPCOBJETO unset, and the ActivarMision call further
-                    // down then dereferences it.
+                    if (person == null)
+                    {
+                        Destroy(VariablesGlobales.MISIONESSEC[i]);
+                        VariablesGlobales.MISIONESSEC[i] = null;
+                        break;
+                    }
                     if (person != null)
                     {
                         VariablesGlobales.MISIONESSEC[i].GetComponent<MISIONSECUNDARIA>().NPCOBJETO = person.NPCobjecto;
