@@ -55,7 +55,7 @@ public class Cartel : MonoBehaviour
 
     private void OnTriggerEnter(Collider col)
     {
-        if (col.gameObject.tag == "Player")
+        if (col.gameObject.tag == "Player" && col.gameObject.name != "TriggerPlayer")
         {
             StartCoroutine(Actualizaiconocontroller());
             guiON = true;
@@ -73,8 +73,6 @@ public class Cartel : MonoBehaviour
 
     private void OnTriggerExit(Collider col)
     {
-        // Enter does not exclude "TriggerPlayer" but exit and stay do, so that collider can select
-        // the sign and never deselect it.
         if (col.gameObject.tag == "Player" && col.gameObject.name != "TriggerPlayer")
         {
             guiON = false;
