@@ -56,7 +56,7 @@ public class ActivaTriggerWindowMenu : MonoBehaviour {
 	}
 	void OnTriggerEnter(Collider col)
 	{
-		if (col.gameObject.tag == "Player")
+		if (col.gameObject.tag == "Player" && col.gameObject.name != "TriggerPlayer")
 		{
 			guiON = true;
 			if(guiON)
@@ -70,10 +70,8 @@ public class ActivaTriggerWindowMenu : MonoBehaviour {
 		if (col.gameObject.tag == "Player" && col.gameObject.name != "TriggerPlayer")
 		{
 			guiON = false;
+			OcultaIcono3d();
 		}
-		// Runs for any collider leaving, so a non-player exit also hides the icon while the player
-		// is still inside.
-		OcultaIcono3d();
 	}
 	IEnumerator Desbloquea()
 	{

@@ -602,7 +602,7 @@ public class ColmenadeAbejasTrigger : MonoBehaviour {
 
     void OnTriggerEnter (Collider col){
 
-        if (col.gameObject.tag == "Player")
+        if (col.gameObject.tag == "Player" && col.gameObject.name != "TriggerPlayer")
         {
 
             guiON = true;			
@@ -636,22 +636,20 @@ public class ColmenadeAbejasTrigger : MonoBehaviour {
 
             	guiON = false;
 
+				OcultaIcono3d();
+
+				if (VariablesGlobales.VENTANANombreCartelWindow.GetComponent<UIWindow>().isVisible == true)
+					VariablesGlobales.VENTANANombreCartelWindow.GetComponent<UIWindow>().Hide();
+
+				//EasyBuildSystem
+				if (VariablesGlobales.SELECTEDTRIGGERRANGERHANDLER == gameObject){
+					VariablesGlobales.SELECTEDTRIGGERRANGERHANDLER = null;
+					Debug.Log("sales de trigger " + gameObject.name);
+				}
 
 			}
 
         }
-
-		// Hides the icon on any collider exit, not only on the player's.
-		OcultaIcono3d();
-
-		if (VariablesGlobales.VENTANANombreCartelWindow.GetComponent<UIWindow>().isVisible == true)
-			VariablesGlobales.VENTANANombreCartelWindow.GetComponent<UIWindow>().Hide();
-
-		//EasyBuildSystem
-		if (VariablesGlobales.SELECTEDTRIGGERRANGERHANDLER == gameObject){
-			VariablesGlobales.SELECTEDTRIGGERRANGERHANDLER = null;
-			Debug.Log("sales de trigger " + gameObject.name);
-		}
 
     }
 

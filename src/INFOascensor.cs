@@ -165,7 +165,7 @@ public class INFOascensor : MonoBehaviour
     void OnTriggerEnter(Collider col)
     {
 
-        if (col.gameObject.tag == "Player")
+        if (col.gameObject.tag == "Player" && col.gameObject.name != "TriggerPlayer")
         {
 
             guiON = true;
@@ -197,17 +197,14 @@ public class INFOascensor : MonoBehaviour
     void OnTriggerExit(Collider col)
     {
 
-        // The exit below hides the icon and clears the selection even for colliders that are not
-        // the player.
         if (col.gameObject.tag == "Player" && col.gameObject.name != "TriggerPlayer")
         {
 
             guiON = false;
 
+            OcultaIcono3d();
+            VariablesGlobales.SELECTEDTRIGGERRANGERHANDLER = null;
         }
-
-        OcultaIcono3d();
-        VariablesGlobales.SELECTEDTRIGGERRANGERHANDLER = null;
 
     }
 

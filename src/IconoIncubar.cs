@@ -202,11 +202,8 @@ public class IconoIncubar : MonoBehaviour
 		if (col.gameObject.tag == "Player" && col.gameObject.name != "TriggerPlayer")
 		{
 			guiON = false;
+			OcultaIcono3d();
 		}
-
-		// Runs for any collider leaving, not just the player, so the 3D icon is destroyed on every
-		// exit.
-		OcultaIcono3d();
 	}
 
 	private void OnTriggerStay(Collider col)

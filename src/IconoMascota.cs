@@ -391,9 +391,8 @@ public class IconoMascota : MonoBehaviour {
 	{
 		if (col.gameObject.tag == "Player" && col.gameObject.name!="TriggerPlayer") {
 			guiON = false;
+			OcultaIcono3d ();
 		}
-		// Runs for any collider that leaves, not only the player, so any exit hides the panel.
-		OcultaIcono3d ();
 	}
 
 	private void OnTriggerStay(Collider col) 

@@ -243,10 +243,8 @@ public class IconoTrufar : MonoBehaviour
         if (col.gameObject.tag == "Player" && col.gameObject.name != "TriggerPlayer")
         {
             guiON = false;
+            OcultaIcono3d();
         }
-
-      // Any collider leaving hides the icon, not only the player.
-      OcultaIcono3d();
     }
 
     private void OnTriggerStay(Collider col)
