@@ -266,15 +266,17 @@ public class AsientoSofaTrigger : MonoBehaviour
     {
         position = Camera.main.WorldToScreenPoint((gameObject.transform.position) + Vector3.up * distanciay);
         if(mitexto!=null) { mitexto.text = ""; }
-        // A negative z means the point is behind the camera. The icon is then cleared.
+        // A negative z means the point is behind the camera. The icon is then hidden.
         if (position.z < 0)
         {
-            icon = null; GUION = true;
+            miicon.enabled = false; GUION = true;
+            return;
         }
         if (icon == null)
         {
             miicon.enabled = false;
         }else{
+            miicon.enabled = true;
             if (GUION)
             {
                 if (miicon == null)
