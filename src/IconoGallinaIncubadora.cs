@@ -122,6 +122,10 @@ public class IconoGallinaIncubadora : MonoBehaviour
 			GUI.skin = customSkin;
 		}
 		position = Camera.main.WorldToScreenPoint(base.gameObject.transform.position + Vector3.up * distanciay);
+		if (position.z < 0f)
+		{
+			return;
+		}
 		GUI.BeginGroup(new Rect(position.x - BoxSize.width / 2f, (float)Screen.height - position.y - BoxSize.height / 2f, BoxSize.width, BoxSize.height));
 		GUI.Box(BoxSize, new GUIContent("", icon));
 		if (textoAccion != "")
