@@ -6,9 +6,7 @@ public partial class CuadradoTerreno : MonoBehaviour
 {
     Quaternion DevuelveRotacionAleatoria()
     {
-        // Unity rotations expect a normalised quaternion. Here x, z and w are zero and y is a
-        // degree count up to 359, so the value is not a unit quaternion.
-        return new Quaternion(0, Random.Range(0, 360), 0, 0);
+        return Quaternion.Euler(0, Random.Range(0, 360), 0);
     }
 
 

@@ -105,7 +105,7 @@ public class RompeArbol : MonoBehaviour {
 		GameObject obj1= Instantiate(recurso1);
 		// Random up offset 1–3. Integer Range(-3,3) gives whole steps -3..2 sideways and forward.
 		obj1.transform.position=transform.position+Vector3.up*Random.Range(1f,3f)+Vector3.left*Random.Range(-3,3)+Vector3.forward*Random.Range(-3,3);
-		obj1.transform.rotation=new Quaternion(Random.Range(0,360),Random.Range(0,360),Random.Range(0,360),0);
+		obj1.transform.rotation=Quaternion.Euler(Random.Range(0,360),Random.Range(0,360),Random.Range(0,360));
 		}
 	}
 
@@ -113,7 +113,7 @@ public class RompeArbol : MonoBehaviour {
 		for (int f = 0; f<cantidadrecurso2; f++) {
 		GameObject obj2= Instantiate(recurso2);
 		obj2.transform.position=transform.position+Vector3.up*Random.Range(1f,3f)+Vector3.left*Random.Range(-3,3)+Vector3.forward*Random.Range(-3,3);
-		obj2.transform.rotation=new Quaternion(Random.Range(0,360),Random.Range(0,360),Random.Range(0,360),0);
+		obj2.transform.rotation=Quaternion.Euler(Random.Range(0,360),Random.Range(0,360),Random.Range(0,360));
 		}
 	}
 	
@@ -121,7 +121,7 @@ public class RompeArbol : MonoBehaviour {
 		for (int f = 0; f<cantidadrecurso3; f++) {
 		GameObject obj3= Instantiate(recurso3);
 		obj3.transform.position=transform.position+Vector3.up*Random.Range(1f,3f)+Vector3.left*Random.Range(-3,3)+Vector3.forward*Random.Range(-3,3);
-		obj3.transform.rotation=new Quaternion(Random.Range(0,360),Random.Range(0,360),Random.Range(0,360),0);
+		obj3.transform.rotation=Quaternion.Euler(Random.Range(0,360),Random.Range(0,360),Random.Range(0,360));
 		}
 	}
 
@@ -129,7 +129,7 @@ public class RompeArbol : MonoBehaviour {
 		for (int f = 0; f<cantidadrecurso4; f++) {
 		GameObject obj4= Instantiate(recurso4);
 		obj4.transform.position=transform.position+Vector3.up*Random.Range(1f,3f)+Vector3.left*Random.Range(-3,3)+Vector3.forward*Random.Range(-3,3);
-		obj4.transform.rotation=new Quaternion(Random.Range(0,360),Random.Range(0,360),Random.Range(0,360),0);
+		obj4.transform.rotation=Quaternion.Euler(Random.Range(0,360),Random.Range(0,360),Random.Range(0,360));
 
 		}
 	}
@@ -150,7 +150,7 @@ public class RompeArbol : MonoBehaviour {
 		objadicional = Instantiate(recursosadicionales[h]);
 
 		objadicional.transform.position=transform.position+Vector3.up*Random.Range(1f,3f)+Vector3.left*Random.Range(-3,3)+Vector3.forward*Random.Range(-3,3);
-		objadicional.transform.rotation=new Quaternion(Random.Range(0,360),Random.Range(0,360),Random.Range(0,360),0);
+		objadicional.transform.rotation=Quaternion.Euler(Random.Range(0,360),Random.Range(0,360),Random.Range(0,360));
 		// Made non-kinematic so the drop falls.
 		if (objadicional.GetComponent<Rigidbody>()!=null) objadicional.GetComponent<Rigidbody>().isKinematic=false;
 		
@@ -166,7 +166,7 @@ public class RompeArbol : MonoBehaviour {
 	
 	if (this.gameObject.tag=="ARBOL" && Random.Range(0,10)==0 && this.gameObject.GetComponent<Icono>().nivelnecesario==1) {
 	//generamos un pajaro
-	Object.Instantiate(Resources.Load("Parrot"), transform.position+Vector3.up*2, new Quaternion(0, Random.Range(0,360),0,0));
+	Object.Instantiate(Resources.Load("Parrot"), transform.position+Vector3.up*2, Quaternion.Euler(0, Random.Range(0,360),0));
 	//ponemos un huevo
  	InventoryItemBase huevo= Instantiate(VariablesGlobales.huevopajaro);
 		// Level-1 trees only, with a 1 in 10 chance: a parrot at 2 units up and an egg just below
