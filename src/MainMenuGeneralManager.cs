@@ -284,8 +284,9 @@ public class MainMenuGeneralManager : MonoBehaviour
 				{
 					// Save files are expected to start with a two-digit slot number, so "01..."
 					// matches slot 1. A name shorter than 2 characters or a non-numeric prefix
-					// throws here and stops the remaining copies.
-					if (int.Parse(fic.Name.Substring(0, 2)) == slot)
+					// is skipped.
+					int prefijonumero;
+					if (fic.Name.Length >= 2 && int.TryParse(fic.Name.Substring(0, 2), out prefijonumero) && prefijonumero == slot)
 					{
 						Debug.Log("copia fichero: " + fic.FullName);
 						Debug.Log("a fichero: " + pathbackup + fic.Name);

@@ -480,10 +480,10 @@ public partial class moduloscomunes : MonoBehaviour
         Debug.Log("copia ficheros de: " + rutafilesave + " en " + currentpatchbackup1);
         foreach (FileInfo file in fileInfo)
         {
-            // The first two characters of every file name must form a number. A shorter or
-            // non-numeric name throws FormatException and stops the loop. Only files of this slot,
-            // for example "03-..." for slot 3, are copied.
-            if (int.Parse(file.Name.Substring(0, 2)) == partidaprincipal)
+            // Only files whose first two characters form this slot's number, for example "03-..."
+            // for slot 3, are copied; a shorter or non-numeric name is skipped.
+            int prefijonumero;
+            if (file.Name.Length >= 2 && int.TryParse(file.Name.Substring(0, 2), out prefijonumero) && prefijonumero == partidaprincipal)
             {
                 Debug.Log("copia fichero: " + file.FullName);
                 Debug.Log("a fichero: " + currentpatchbackup1 + file.Name);

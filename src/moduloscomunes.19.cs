@@ -298,13 +298,14 @@ public partial class moduloscomunes : MonoBehaviour
         foreach (var f in fileInfo)
         {
             // The first two characters of every file name are parsed as the slot number. A name
-            // that doesn't start with two digits makes int.Parse throw outside the try block,
-            // which stops the whole load.
+            // that doesn't start with two digits is skipped.
+            if (f.Name.Length < 2) continue;
             partidacargada = f.Name.Substring(0, 2);
 
             Debug.Log("partida: " + partidacargada + " - fichero: " + f.Name + " IDPARTIDA: " +
                       VariablesGlobales.IDPARTIDA);
-            if (f.Name.Contains("binary") && int.Parse(partidacargada) == VariablesGlobales.IDPARTIDA)
+            int prefijonumero;
+            if (f.Name.Contains("binary") && int.TryParse(partidacargada, out prefijonumero) && prefijonumero == VariablesGlobales.IDPARTIDA)
             {
                 var extension = Path.GetExtension(f.Name);
                 UnityEngine.Debug.Log("file: " + Path.GetFileNameWithoutExtension(f.Name) + " extension: " +
@@ -527,9 +528,11 @@ public partial class moduloscomunes : MonoBehaviour
             // current slot are read.
             if (!f.Name.Contains("autocloud") && !f.Name.Contains("binary"))
             {
+                if (f.Name.Length < 2) continue;
                 partidacargada = f.Name.Substring(0, 2);
 
-                if (int.Parse(partidacargada) == VariablesGlobales.IDPARTIDA)
+                int prefijonumero;
+                if (int.TryParse(partidacargada, out prefijonumero) && prefijonumero == VariablesGlobales.IDPARTIDA)
                 {
                     var extension = Path.GetExtension(f.Name);
 

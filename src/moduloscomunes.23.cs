@@ -137,10 +137,12 @@ public partial class moduloscomunes : MonoBehaviour
                 // Files whose name contains "autocloud" are skipped before the prefix is parsed.
                 if (fileInfo2.Name.Contains("autocloud") == false)
                 {
-                    // Every other file in the save folder must start with two digits. int.Parse
-                    // throws on any other prefix, and the exception is not caught in this method.
+                    // Every other file in the save folder that doesn't start with two digits is
+                    // skipped.
+                    if (fileInfo2.Name.Length < 2) continue;
                     strfichero2 = fileInfo2.Name.Substring(0, 2);
-                    if (int.Parse(strfichero2) == indicepart)
+                    int prefijonumero;
+                    if (int.TryParse(strfichero2, out prefijonumero) && prefijonumero == indicepart)
                     {
                         if (System.IO.Path.GetExtension(fileInfo2.Name) == ".txt")
                         {
@@ -349,7 +351,7 @@ public partial class moduloscomunes : MonoBehaviour
 
         DirectoryInfo dir = new DirectoryInfo(thisPath);
         // Every file in the save folder is listed. The same two-digit prefix rule as in
-        // CargarTextosdePartida applies here: int.Parse throws on any other prefix.
+        // CargarTextosdePartida applies here: any other prefix is skipped.
         FileInfo[] fileInf2 = dir.GetFiles("*.*");
 
         string txt_fichero = "";
@@ -358,8 +360,10 @@ public partial class moduloscomunes : MonoBehaviour
         {
             if (fileInfo2.Name.Contains("autocloud") == false)
             {
+                if (fileInfo2.Name.Length < 2) continue;
                 txt_fichero = fileInfo2.Name.Substring(0, 2);
-                if (int.Parse(txt_fichero) == indicepart)
+                int prefijonumero;
+                if (int.TryParse(txt_fichero, out prefijonumero) && prefijonumero == indicepart)
                 {
                     //primero comprobamos si existe version .txt
                     if (System.IO.Path.GetExtension(fileInfo2.Name) == ".txt")

@@ -442,9 +442,9 @@ public partial class moduloscomunes : MonoBehaviour
         foreach (FileInfo f in info)
         {
             // Only files whose name starts with this game's two-digit id are copied, and files
-            // named "autocloud" are skipped. Every file in the save folder must begin with two
-            // digits, or int.Parse throws and the backup stops partway.
-            if ((!f.Name.Contains("autocloud")) && (int.Parse(f.Name.Substring(0, 2)) == VariablesGlobales.IDPARTIDA))
+            // named "autocloud" are skipped, as are names that don't begin with two digits.
+            int prefijonumero;
+            if ((!f.Name.Contains("autocloud")) && f.Name.Length >= 2 && int.TryParse(f.Name.Substring(0, 2), out prefijonumero) && prefijonumero == VariablesGlobales.IDPARTIDA)
             {
                 Debug.Log("copia fichero: " + f.FullName);
                 Debug.Log("a fichero: " + PATH + f.Name);

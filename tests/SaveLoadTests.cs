@@ -226,6 +226,7 @@ public class SaveLoadTests : GameTest
         var (coop, _) = PlayAndSave();
         File.WriteAllBytes(Save("01-CyberCarbinary"), new byte[0]);
         File.SetLastWriteTime(Save("01-ATRACSAVED.txt"), File.GetLastWriteTime(Save("01-CONFIGbinary")).AddDays(-1));
+        File.WriteAllText(Save("notes.txt"), "");                   // a file that is no record is passed over
         Continue(1);
 
         Assert.NotNull(GameObject.Find(coop));
