@@ -485,10 +485,9 @@ public partial class moduloscomunes : MonoBehaviour
                 String desproporcionada = FloatParseConComa(VariablesGlobales.datosficherosave[9]).ToString();
                 Debug.Log("desproporcionada: " + desproporcionada);
                 // Worked example for a saved scale of 12.5: the string is "12.5", its first two
-                // characters "12" parse to 12, and 12 * 0.1 gives a uniform scale of 1.2. This
-                // takes the first two characters of the string, so the string must be at least two
-                // characters long or Substring throws.
-                desproporcionada = desproporcionada.Substring(0, 2);
+                // characters "12" parse to 12, and 12 * 0.1 gives a uniform scale of 1.2. A
+                // one-character string such as "3" is kept whole.
+                desproporcionada = desproporcionada.Substring(0, Mathf.Min(2, desproporcionada.Length));
                 Debug.Log("desproporcionada: " + desproporcionada);
                 float desproporcionadanum = float.Parse(desproporcionada);
                 Debug.Log("desproporcionada: " + desproporcionadanum);
