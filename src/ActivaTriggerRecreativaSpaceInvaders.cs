@@ -96,7 +96,7 @@ public class ActivaTriggerRecreativaSpaceInvaders : MonoBehaviour {
 	}
 	void OnTriggerExit(Collider col)
 	{
-		if (col.gameObject.tag == "Player" && VariablesGlobales.protagonistamontadoacaballo==null && col.gameObject.name != "TriggerPlayer")
+		if (col.gameObject.tag == "Player" && col.gameObject.name != "TriggerPlayer")
 		{
 			GUION = false;
 			ACTIVADA = false;

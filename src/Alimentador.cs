@@ -375,7 +375,7 @@ public class Alimentador : MonoBehaviour
 
     void OnTriggerExit(Collider col)
     {
-        if (col.gameObject.tag == "Player" && VariablesGlobales.protagonistamontadoacaballo == null && col.gameObject.name != "TriggerPlayer")
+        if (col.gameObject.tag == "Player" && col.gameObject.name != "TriggerPlayer")
         {
             guiON = false;
             // Puts the counter back above the 2-second threshold, so the next refresh takes effect

@@ -4146,28 +4146,24 @@ public class Mascota : MonoBehaviour {
 
 	private void OnTriggerExit(Collider col){
 		if (col.gameObject.tag == "Player") {
-			if (VariablesGlobales.protagonistamontadoacaballo == null) {					
-				if (col.name != "TriggerPlayer") {
-					if (VariablesGlobales.protagonista.GetComponent<ThirdPersonCharacter> ().vehiculoenelquevasmontado == null) {
-						if (ESMASCOTADECOMPAÑIA == true) {
-							if (emisordecorazones != null) {
-								emisordecorazones.Stop ();
-							}
-						}
-
-						// When the player leaves, the GUI closes. On the navmesh, the inactivity
-						// counter is set high so the stuck check gives the animal a new path at
-						// once.
-						GuiOn = false;
-						if (agent.isOnNavMesh == true) {
-							agent.isStopped = false;
-							contadorinactividad = 50;
-						}
-
-						if (VariablesGlobales.ANIMALTRIGGER == this.gameObject) {
-							VariablesGlobales.ANIMALTRIGGER = null;
-						}
+			if (col.name != "TriggerPlayer") {
+				if (ESMASCOTADECOMPAÑIA == true) {
+					if (emisordecorazones != null) {
+						emisordecorazones.Stop ();
 					}
+				}
+
+				// When the player leaves, the GUI closes. On the navmesh, the inactivity
+				// counter is set high so the stuck check gives the animal a new path at
+				// once.
+				GuiOn = false;
+				if (agent.isOnNavMesh == true) {
+					agent.isStopped = false;
+					contadorinactividad = 50;
+				}
+
+				if (VariablesGlobales.ANIMALTRIGGER == this.gameObject) {
+					VariablesGlobales.ANIMALTRIGGER = null;
 				}
 			}
 		}	

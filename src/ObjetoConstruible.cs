@@ -256,7 +256,7 @@ public class ObjetoConstruible : MonoBehaviour
 
     void OnTriggerExit(Collider col)
     {
-        if (col.gameObject.tag == "Player" && VariablesGlobales.protagonista.GetComponent<ThirdPersonCharacter>().vehiculoenelquevasmontado == null && VariablesGlobales.protagonistamontadoacaballo == null)
+        if (col.gameObject.tag == "Player")
         {
             guiON = false;
             OcultaIcono3d();

@@ -173,8 +173,7 @@ public class ParcelaNPCIA : MonoBehaviour {
 	
 	
 	private void OnTriggerExit(Collider col) {
-	if (col.gameObject.tag =="Player" && VariablesGlobales.protagonistamontadoacaballo==null && col.gameObject.name!="TriggerPlayer") {
-	if (VariablesGlobales.protagonista.GetComponent <ThirdPersonCharacter>().vehiculoenelquevasmontado!=null) return;
+	if (col.gameObject.tag =="Player" && col.gameObject.name!="TriggerPlayer") {
 	StartNavMesh();
 
 		PLAYERONTRIGGER=false;

@@ -183,7 +183,7 @@ public class WaterTrigger : MonoBehaviour {
 
 	void OnTriggerExit (Collider col)
 	{
-		if ((col.gameObject.tag == "Player")&&(VariablesGlobales.protagonistamontadoacaballo==null)&&(col.gameObject.name!="TriggerPlayer"))
+		if ((col.gameObject.tag == "Player")&&(col.gameObject.name!="TriggerPlayer"))
 		{
 			guiON = false;
 			VariablesGlobales.protagonista.GetComponent<ThirdPersonCharacter> ().dentrodeagua = false;
