@@ -389,11 +389,8 @@ public partial class moduloscomunes : MonoBehaviour {
                         VariablesGlobales.MISIONESSEC[i] = null;
                         break;
                     }
-                    if (person != null)
-                    {
-                        VariablesGlobales.MISIONESSEC[i].GetComponent<MISIONSECUNDARIA>().NPCOBJETO = person.NPCobjecto;
-                        Debug.Log("NPC objeto " + VariablesGlobales.MISIONESSEC[i].GetComponent<MISIONSECUNDARIA>().NPCOBJETO);
-                    }
+                    VariablesGlobales.MISIONESSEC[i].GetComponent<MISIONSECUNDARIA>().NPCOBJETO = person.NPCobjecto;
+                    Debug.Log("NPC objeto " + VariablesGlobales.MISIONESSEC[i].GetComponent<MISIONSECUNDARIA>().NPCOBJETO);
 
                     VariablesGlobales.MISIONESSEC[i].GetComponent<MISIONSECUNDARIA>().NPCIMAGEN = null;
                     VariablesGlobales.MISIONESSEC[i].GetComponent<MISIONSECUNDARIA>().NPCNOMBRE = NPCNOMBRE;
