@@ -458,9 +458,9 @@ public partial class moduloscomunes : MonoBehaviour {
         Debug.Log("sale de cargado mision secundaria");
     }
     /// <summary>
-    /// Reads one letter record from a stream shared with other records. The reads below must match
-    /// the write order field by field. When no letter object is created, the record body is not
-    /// consumed, and later reads start inside it.
+    /// Reads one letter record from its save file, which holds that record alone. The reads below
+    /// must match the write order field by field. When no letter object is created, the rest of
+    /// the record is left unread.
     /// </summary>
     public static void LoadCARTAReader(BinaryReader reader)
     {
@@ -602,8 +602,7 @@ public partial class moduloscomunes : MonoBehaviour {
             VariablesGlobales.idCARTA = VariablesGlobales.idCARTA - 1;
 
             // These sixteen reserved values (four strings, four ints, four floats and four bools)
-            // must still be read in this exact order. This keeps the reader aligned with the next
-            // record in the shared stream.
+            // are read in the order they are written.
             reader.ReadString();
             reader.ReadString();
             reader.ReadString();
@@ -640,8 +639,8 @@ public partial class moduloscomunes : MonoBehaviour {
 
     }
     /// <summary>
-    /// Reads one land plot record from a shared stream. Fields are consumed only when the scene
-    /// object named with the "PARCELAENVENTA" suffix is found.
+    /// Reads one land plot record from its save file, which holds that record alone. Fields are
+    /// read only when the scene object named with the "PARCELAENVENTA" suffix is found.
     /// </summary>
     public static void LoadPARCELAReader(BinaryReader reader)
     {
