@@ -94,12 +94,10 @@ objectToFollow=col.gameObject.transform;
  void OnGUI() 
 {
 	if ((guiON)) {
-	{
 		if (ENGANCHADO) {
 		icon=iconodesenganchado;
 		}
 		else 	icon=iconoenganchado;
-		}
 	
 	
 	if (!ICONOFIJO) {
