@@ -135,7 +135,7 @@ public void AjustaHora (int hora, int minuto)
 		{
 			VariablesGlobales.SALEOTRAVEZELSOL = false;
 			DAY = true; 
-			rotaciontotal = 0; //mediodía
+			rotaciontotal = 0; //amanecer (6:00)
 			objetosol.SetActive (true);
 			sol.flare = guardaflare;
 			moonlight.intensity = maximaluzMoon; 
