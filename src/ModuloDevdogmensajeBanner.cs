@@ -1,5 +1,5 @@
 /// <summary>
-/// Named only in `using static ModuloDevdogmensajeBanner;` (moduloscomunes.9.cs); nothing of it is used.
+/// Named only in `using static ModuloDevdogmensajeBanner;` (moduloscomunes.ResourcesFaintingAndDaySummary.cs); nothing of it is used.
 /// </summary>
 public class ModuloDevdogmensajeBanner
 {
