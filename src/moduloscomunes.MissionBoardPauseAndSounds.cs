@@ -89,7 +89,7 @@ public partial class moduloscomunes : MonoBehaviour
 
         // Builds the reward line from the number plus two trimmed text entries, for example "240 "
         // followed by both entries, each with its last character dropped by R.
-        string recompensa = VariablesGlobales.NPCRECOMPENSA.ToString() + espacio + R(VariablesGlobales.TEXT[118]) + espacio + R(VariablesGlobales.TEXT[134]);
+        string recompensa = VariablesGlobales.NPCRECOMPENSA.ToString() + espacio + QuitaUltimoCaracter(VariablesGlobales.TEXT[118]) + espacio + QuitaUltimoCaracter(VariablesGlobales.TEXT[134]);
         // This entry is used whole, unlike the ones passed through R, so it keeps its last
         // character.
         string limite = VariablesGlobales.NPCDIALIMITE + espacio + VariablesGlobales.TEXT[136];
@@ -102,22 +102,22 @@ public partial class moduloscomunes : MonoBehaviour
         // ActualizaTablondeMisiones; any other value leaves the opening sentence empty.
         switch (VariablesGlobales.NPCTEXTOMISION)
         {
-            case 0: mostrardialogomision = R(VariablesGlobales.TEXT[132]); break;
-            case 1: mostrardialogomision = R(VariablesGlobales.TEXT[158]); break;
-            case 2: mostrardialogomision = R(VariablesGlobales.TEXT[159]); break;
-            case 3: mostrardialogomision = R(VariablesGlobales.TEXT[160]); break;
-            case 4: mostrardialogomision = R(VariablesGlobales.TEXT[161]); break;
-            case 5: mostrardialogomision = R(VariablesGlobales.TEXT[162]); break;
-            case 6: mostrardialogomision = R(VariablesGlobales.TEXT[163]); break;
+            case 0: mostrardialogomision = QuitaUltimoCaracter(VariablesGlobales.TEXT[132]); break;
+            case 1: mostrardialogomision = QuitaUltimoCaracter(VariablesGlobales.TEXT[158]); break;
+            case 2: mostrardialogomision = QuitaUltimoCaracter(VariablesGlobales.TEXT[159]); break;
+            case 3: mostrardialogomision = QuitaUltimoCaracter(VariablesGlobales.TEXT[160]); break;
+            case 4: mostrardialogomision = QuitaUltimoCaracter(VariablesGlobales.TEXT[161]); break;
+            case 5: mostrardialogomision = QuitaUltimoCaracter(VariablesGlobales.TEXT[162]); break;
+            case 6: mostrardialogomision = QuitaUltimoCaracter(VariablesGlobales.TEXT[163]); break;
             default: break;
         }
-        dialogov0 = R(VariablesGlobales.TEXT[133]);
+        dialogov0 = QuitaUltimoCaracter(VariablesGlobales.TEXT[133]);
         dialogov2 = "";
         // The affinity sentence is added only when the request creates affinity; otherwise
         // dialogov2 stays empty and the text shows an empty line in its place.
         if (VariablesGlobales.NPCCREAAFINIDAD)
         {
-            dialogov1 = R(VariablesGlobales.TEXT[135]);
+            dialogov1 = QuitaUltimoCaracter(VariablesGlobales.TEXT[135]);
             dialogov2 = saltoDeLinea + VariablesGlobales.NPCNOMBRE + " " + dialogov1;
         }
 
@@ -129,7 +129,7 @@ public partial class moduloscomunes : MonoBehaviour
         Debug.Log("VariablesGlobales.TEXTOMISIONTABLON1linea: " + VariablesGlobales.TEXTOMISIONTABLON1linea);
     }
 
-    public static string R(string  texto)
+    public static string QuitaUltimoCaracter(string  texto)
     {
         string nuevostring;
        // Returns the text without its last character, so "ABCD" gives "ABC"; the text must hold at
