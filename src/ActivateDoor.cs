@@ -504,17 +504,13 @@ public class ActivateDoor : MonoBehaviour
 	{
 		if (estado != 1 && estado != 2)
 		{
-			bool desdecerrada = estado == 0;
-			estado = 1;
-			if (desdecerrada)
+			if (estado == 0)
 			{
 				contadorgiro = 0;
-			}
-			Instantiate(FXdoor, transform.position, Quaternion.identity);
-			if (desdecerrada)
-			{
 				CalculaSentidodeGiro(col);
 			}
+			estado = 1;
+			Instantiate(FXdoor, transform.position, Quaternion.identity);
 		}
 	}
 
@@ -539,18 +535,14 @@ public class ActivateDoor : MonoBehaviour
 	{
 		if (estado != 1 && estado != 2)
 		{
-			bool desdecerrada = estado == 0;
-			estado = 1;
-			if (desdecerrada)
+			if (estado == 0)
 			{
 				contadorgiro = 0;
-			}
-			contadorseguridadcierre = 15f;
-			Instantiate(FXdoor, transform.position, Quaternion.identity);
-			if (desdecerrada)
-			{
 				CalculaSentidodeGiro(col);
 			}
+			estado = 1;
+			contadorseguridadcierre = 15f;
+			Instantiate(FXdoor, transform.position, Quaternion.identity);
 			StartCoroutine(NPCcierrapuerta(10f));
 		}
 	}
