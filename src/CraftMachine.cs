@@ -110,12 +110,20 @@ public class CraftMachine : MonoBehaviour
         }
         else
         {
-            if (contador != null)
-            {
-                StopCoroutine(contador);
-            }
-            contador = StartCoroutine(IniciaContador());
+            ArrancaContador();
         }
+    }
+
+    /// <summary>
+    /// Starts the countdown, stopping the one already running, so only one counts at a time.
+    /// </summary>
+    private void ArrancaContador()
+    {
+        if (contador != null)
+        {
+            StopCoroutine(contador);
+        }
+        contador = StartCoroutine(IniciaContador());
     }
 
     IEnumerator Actualizaiconocontroller()
@@ -229,11 +237,7 @@ public class CraftMachine : MonoBehaviour
             miaudio.Play();
         }
         
-        if (contador != null)
-        {
-            StopCoroutine(contador);
-        }
-        contador = StartCoroutine(IniciaContador());
+        ArrancaContador();
 
         if (BisagraTapa != null)
         {
