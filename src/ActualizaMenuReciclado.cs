@@ -45,13 +45,14 @@ public class ActualizaMenuReciclado : MonoBehaviour
         pc3.SetActive(false);           
         controller.SetActive(false);
 
-        // Every input branch enables the same controller panel and stores it in
-        // DragItemWindowOpen; if no flag is set, the panel stays hidden and DragItemWindowOpen
-        // keeps its old value.
+        // Keyboard and mouse get the three PC panels, each controller the controller panel,
+        // stored in DragItemWindowOpen; if no flag is set, the panels stay hidden and
+        // DragItemWindowOpen keeps its old value.
         if (commonManager.playerIsUsingKeyboardAndMouse)
         {
-            controller.SetActive(true);
-            VariablesGlobales.DragItemWindowOpen = controller;
+            pc1.SetActive(true);
+            pc2.SetActive(true);
+            pc3.SetActive(true);
         }
         if (commonManager.playerIsUsingPlayStationController)
         {

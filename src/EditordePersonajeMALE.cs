@@ -188,11 +188,11 @@ public class EditordePersonajeMALE : MonoBehaviour {
         bigote.SetActive(true);
         bigote.GetComponent<Renderer>().material.color = rgb;
         bigote.transform.localPosition = POSbigotes[idbigote];
-        // Integer range again excludes the top, giving -5 to 4. Only the sign of the result
-        // reaches SubeBajaBigote, which moves by the product, for example 3 * 0.003 = 0.009, and
-        // changes the counter by a single step.
+        // Integer range again excludes the top, giving -5 to 4. The part moves that many steps of
+        // 0.003 from its stored position, for example 3 * 0.003 = 0.009, and the counter keeps
+        // the drawn value, so the buttons' limits still hold.
         TOPbigote = Random.Range(-TOPEMOVIMIENTOS, TOPEMOVIMIENTOS);
-        SubeBajaBigote(TOPbigote * 0.003f);
+        bigote.transform.Translate(Vector3.up * TOPbigote * 0.003f);
         //barba
         int idbarba = Random.Range(0, barbas.Length);
         barba = barbas[idbarba];
@@ -208,9 +208,11 @@ public class EditordePersonajeMALE : MonoBehaviour {
         ojoI.transform.localPosition = POSojosI[idojos];
         ojoD.transform.localPosition = POSojosD[idojos];
         TOPojos = Random.Range(-TOPEMOVIMIENTOS, TOPEMOVIMIENTOS);
-        SubeBajaOjos(TOPojos * 0.003f);
+        ojoI.transform.Translate(Vector3.up * TOPojos * 0.003f);
+        ojoD.transform.Translate(Vector3.up * TOPojos * 0.003f);
         TOPSEPARACIONojos = Random.Range(-TOPEMOVIMIENTOS, TOPEMOVIMIENTOS);
-        SeparaJuntaOjos(TOPSEPARACIONojos * 0.003f);
+        ojoI.transform.Translate(Vector3.left * TOPSEPARACIONojos * 0.003f);
+        ojoD.transform.Translate(Vector3.right * TOPSEPARACIONojos * 0.003f);
         r = Random.Range(0f, 1f);
         g = Random.Range(0f, 1f);
         b = Random.Range(0f, 1f);
@@ -231,12 +233,15 @@ public class EditordePersonajeMALE : MonoBehaviour {
         EJEcejaI.transform.localRotation = ROTEJEcejaI;
         EJEcejaD.transform.localRotation = ROTEJEcejaD;
         TOPcejas = Random.Range(-TOPEMOVIMIENTOS, TOPEMOVIMIENTOS);
-        SubeBajaCejas(TOPcejas * 0.003f);
+        cejaI.transform.Translate(Vector3.up * TOPcejas * 0.003f);
+        cejaD.transform.Translate(Vector3.up * TOPcejas * 0.003f);
         TOPSEPARACIONcejas = Random.Range(-TOPEMOVIMIENTOS, TOPEMOVIMIENTOS);
-        SeparaJuntaCejas(TOPSEPARACIONcejas * 0.003f);
+        cejaI.transform.Translate(Vector3.left * TOPSEPARACIONcejas * 0.003f);
+        cejaD.transform.Translate(Vector3.right * TOPSEPARACIONcejas * 0.003f);
         TOPROTACIONcejas = Random.Range(-TOPEMOVIMIENTOS, TOPEMOVIMIENTOS);
         // The brow angle is counter times 5 degrees, for example -4 gives -20.
-        RotaCejas(TOPROTACIONcejas * 5);
+        EJEcejaI.transform.Rotate(Vector3.forward * TOPROTACIONcejas * 5, Space.World);
+        EJEcejaD.transform.Rotate(Vector3.back * TOPROTACIONcejas * 5, Space.World);
         //sombrero
         int idsombrero = Random.Range(0, sombreros.Length);
         sombrero = sombreros[idsombrero];

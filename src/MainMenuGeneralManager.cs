@@ -152,10 +152,8 @@ public class MainMenuGeneralManager : MonoBehaviour
 	public void Settings(InputAction.CallbackContext context)
 	{
 		// Toggle: a second press of the same action closes the settings panel instead of opening
-		// it again.
-		commonManager.optionSelectedIsSettings = !commonManager.optionSelectedIsSettings;
-
-		if (commonManager.optionSelectedIsSettings)
+		// it again. The open and close methods set the flag themselves.
+		if (!commonManager.optionSelectedIsSettings)
 		{
 			Debug.Log("llega a ActivateSettingsMenu");
 			commonManager.ActivateSettingsMenu();
@@ -169,11 +167,9 @@ public class MainMenuGeneralManager : MonoBehaviour
 	public void Achievements(InputAction.CallbackContext context)
 	{
 		Debug.Log("llega a Achievements");
-		// Toggling the flag first means ActivateAchievementsMenu sets it true again and
-		// DeactivateAchievementsMenu sees it already false and skips closing the panel.
-		commonManager.optionSelectedIsAchievements = !commonManager.optionSelectedIsAchievements;
-
-		if (commonManager.optionSelectedIsAchievements)
+		// Same toggle as Settings: DeactivateAchievementsMenu closes the panel only while its flag
+		// is still set.
+		if (!commonManager.optionSelectedIsAchievements)
 		{
 			ActivateAchievementsMenu();
 		}
@@ -185,11 +181,8 @@ public class MainMenuGeneralManager : MonoBehaviour
 
 	public void Credits(InputAction.CallbackContext context)
 	{
-		// Same toggle order as Achievements: when closing, the flag is cleared before
-		// DeactivateCreditsMenu checks it, so the panel stays active.
-		commonManager.optionSelectedIsCredits = !commonManager.optionSelectedIsCredits;
-
-		if (commonManager.optionSelectedIsCredits)
+		// Same toggle as Settings.
+		if (!commonManager.optionSelectedIsCredits)
 		{
 			ActivateCreditsMenu();
 		}

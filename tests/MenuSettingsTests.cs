@@ -73,7 +73,7 @@ public class MenuSettingsTests : GameTest
         settings.sliderSoundMusicVolume.value = 0.5f;
         Assert.Equal(0.4f, VariablesGlobales.VOLUMEGLOBAL);
 
-        common.DeactivateSettingsMenu();
+        Object.FindObjectOfType<MainMenuGeneralManager>().Settings(default);   // the menu's settings action closes it
         Assert.False(common.settingsMenu.activeSelf);
         Assert.True(File.Exists(Path.Combine(DataPath, "Resources/save/00-CONFIGb")));
         VariablesGlobales.VOLUMEGLOBAL = 1f;
@@ -87,6 +87,7 @@ public class MenuSettingsTests : GameTest
         VariablesGlobales.MOUSESENSITIVITY = 0.75f; // the rotation sensitivity of the shared settings
         CommonManager common = null;
         TecladoControllerManager keyboard = null;
+        ActualizaMenuReciclado recycler = null;
         EngineHost.Build(() =>
         {
             Scenes.Make("EventSystem").AddComponent<EventSystem>();
@@ -102,12 +103,17 @@ public class MenuSettingsTests : GameTest
             manager.AddComponent<ControllerManager>();
             keyboard = Scenes.Make("NameEntry").AddComponent<TecladoControllerManager>();
             Scenes.Wire(keyboard);
+            recycler = Scenes.Make("Canvas/RecicladorWindow").AddComponent<ActualizaMenuReciclado>();
+            Scenes.Wire(recycler);
         });
         EngineHost.RunSeconds(0.3f);
         // No pad at start: keyboard and mouse, no prompt, no on-screen keyboard.
         Assert.True(common.playerIsUsingKeyboardAndMouse);
         Assert.False(common.selectKeyboardOrGamepadMenu.activeSelf);
         Assert.False(keyboard.teclado.activeSelf);
+        recycler.ActualizaDatosMenuReciclado();      // the recycler window shows the mouse's three bins
+        Assert.True(recycler.pc1.activeSelf && recycler.pc2.activeSelf && recycler.pc3.activeSelf);
+        Assert.False(recycler.controller.activeSelf);
 
         InputSystem.HostConnectGamepad("XInputControllerWindows");
         Assert.True(common.selectKeyboardOrGamepadMenu.activeSelf);
@@ -326,6 +332,37 @@ public class MenuSettingsTests : GameTest
         Assert.Equal("TEXT 3400 2 / 53", menu.achievementsTitle.text);
         Assert.True(menu.lineasachievements[52].transform.Find("cross").gameObject.activeSelf);
         Assert.False(menu.lineasachievements[51].transform.Find("cross").gameObject.activeSelf);
+        // The menu's achievements action closes the list; the credits action opens the credits and closes them.
+        menu.Achievements(default);
+        Assert.False(menu.AchievementsMenu.activeSelf);
+        menu.Credits(default);
+        Assert.True(menu.creditsMenu.activeSelf);
+        menu.Credits(default);
+        Assert.False(menu.creditsMenu.activeSelf);
+    }
+
+    [Fact]
+    public void A12_ARandomFaceKeepsTheEditorsMoveLimits()
+    {
+        EditordePersonajeMALE editor = null;
+        EngineHost.Build(() =>
+        {
+            editor = new GameObject("EditorMALE").AddComponent<EditordePersonajeMALE>();
+            foreach (var field in typeof(EditordePersonajeMALE).GetFields())
+                if (field.FieldType == typeof(GameObject[]))
+                {
+                    var part = Scenes.Make(field.Name, editor.transform);
+                    part.AddComponent<MeshRenderer>();
+                    field.SetValue(editor, new[] { part });
+                }
+            editor.EJEcejaI = Scenes.Make("EJEcejaI", editor.transform);
+            editor.EJEcejaD = Scenes.Make("EJEcejaD", editor.transform);
+        });
+        EngineHost.Step(1);
+
+        editor.CreaPersonajeAleatorio();
+        for (int i = 0; i < 12; i++) editor.SubeBajaBigote(0.003f);
+        Assert.Equal(5 * 0.003f, editor.bigote.transform.localPosition.y, 4);   // five steps up at most
     }
 
     [Fact]
