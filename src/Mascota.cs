@@ -1287,7 +1287,7 @@ public class Mascota : MonoBehaviour {
                 return;
             }
         }
-        if (afinidad < 100f) {
+        if (afinidad < afinidadMAXIMO) {
             moduloscomunes.MuestraMensajeInfoAfinidadInsuficiente ();
             return;
         }
@@ -1361,7 +1361,7 @@ public class Mascota : MonoBehaviour {
                 return;
             }
         }
-        if (afinidad < 100f) {
+        if (afinidad < afinidadMAXIMO) {
             moduloscomunes.MuestraMensajeInfoAfinidadInsuficiente ();
             return;
         }
@@ -3902,8 +3902,8 @@ public class Mascota : MonoBehaviour {
 
 	/// <summary>
 	/// The player coming close greets the animal once per day: it follows, or for a pet it shows
-	/// hearts, and young become frightened. The animal then stops and opens its GUI. ANIMALTRIGGER
-	/// stays pointed at the animal nearest the player.
+	/// hearts, and young become frightened. One that does not start following then stops. Its GUI
+	/// opens, and ANIMALTRIGGER stays pointed at the animal nearest the player.
 	/// </summary>
 	private void OnTriggerEnter(Collider col){
 
@@ -3958,6 +3958,8 @@ public class Mascota : MonoBehaviour {
 						}
 
 
+						// A farm animal that has just started following is not stopped.
+						if (estado != 10 || ESMASCOTADECOMPAÑIA == true) {
 						if (agent.isOnNavMesh == true) {
 							agent.isStopped = true;
 							estado = 0;
@@ -3972,6 +3974,7 @@ public class Mascota : MonoBehaviour {
                             CalculaVelocidad();
                             AnimacionSegunEstado();
                         }
+						}
                         if (ESTAENPERRERA == false)
                         {
                             GuiOn = true;

@@ -424,6 +424,45 @@ public class AnimalsAndPlayerTests : GameTest
         Assert.Equal(0.55f, hen.afinidad, 3);
     }
 
+    [Fact]
+    public void E4_AFarmAnimalGreetedForTheFirstTimeTodayFollows()
+    {
+        var prefab = AnimalPrefab("Toon Chickenita", "GALLINA");
+        prefab.EdadAdulta = true;
+        Collider body = null;
+        EngineHost.Build(() => { CameraRig(); Level(); Protagonist(); body = PlayerBody(); });
+        var hen = ((GameObject)Object.Instantiate(Resources.Load("Toon Chickenita"))).GetComponent<Mascota>();
+        EngineHost.Step(1);
+        VariablesGlobales.DIAGAME++;   // a day after the hen's last greeting
+
+        EngineHost.Send(hen.gameObject, "OnTriggerEnter", body);
+        Assert.Equal(10, hen.estado);
+        Assert.False(hen.GetComponent<UnityEngine.AI.NavMeshAgent>().isStopped);
+    }
+
+    [Fact]
+    public void E4_APigAtFullAffinityHuntsTrufflesFromItsRadialMenu()
+    {
+        var prefab = AnimalPrefab("Pig", "CERDO");
+        prefab.EdadAdulta = true;
+        prefab.afinidad = 1f;
+        prefab.gameObject.AddComponent<menuanimal>().CERDO = true;
+        EngineHost.Build(() =>
+        {
+            Level();
+            Scenes.Make("PiUIManager/Pi Menu Cerdo").AddComponent<PiUI>();
+            GameObject.Find("PiUIManager").AddComponent<PiUIManager>();
+        });
+        var pig = ((GameObject)Object.Instantiate(Resources.Load("Pig"))).GetComponent<Mascota>();
+        EngineHost.Step(1);
+        VariablesGlobales.CURSOROCULTO = true;
+
+        pig.GetComponent<menuanimal>().AbreMenu();
+        EngineHost.RunSeconds(0.2f);
+        Object.FindObjectOfType<PiUIManager>().GetPiUIOf("Pi Menu Cerdo").piData[6].onSlicePressed.Invoke();
+        Assert.Equal(9, pig.estado);
+    }
+
     // ---- E5 structure upgrade ----
     static (Gallinero, ActualizaMenuComprarMejoraEstructura) Upgrade(float money, uint wood)
     {
