@@ -82,6 +82,8 @@ public class ParcelaNPCIA : MonoBehaviour {
 		if (!ACTIVADO) {
 			if (ActualizaContador(3f) && CheckDistance(200)) {
 			ACTIVADO=true;
+			// A villager stopped mid-walk sets off again towards its point.
+			if (!DURMIENDO && !PAUSANDO) { StartNavMesh(); navMeshAgent.SetDestination(destino); }
 			}
 			return;
 		}
@@ -198,9 +200,9 @@ public class ParcelaNPCIA : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// After 5 seconds: past hour 18 it goes home, but only if the player is over 50 units away.
-	/// Otherwise it picks a new point, or waits another 5 seconds while the player is still in the
-	/// trigger.
+	/// After 5 seconds: past hour 18 it goes home, but only if the player is over 50 units away,
+	/// else it waits another 5 seconds. Before that hour it picks a new point, or waits another 5
+	/// seconds while the player is still in the trigger.
 	/// </summary>
 	IEnumerator EsperaMoverNPCParcela() {
     yield return new WaitForSeconds(5);
@@ -212,6 +214,7 @@ public class ParcelaNPCIA : MonoBehaviour {
 			Debug.Log("NPC parcela entra en casa");
 			DURMIENDO=true;
 			}
+			else StartCoroutine(EsperaMoverNPCParcela());
 		}
 		
 		else {

@@ -323,7 +323,7 @@ public class ShopsTests : GameTest
     [Fact]
     public void F4_TenantGoesOutByDayAndHomeAtNight()
     {
-        Protagonista();
+        var jugador = Protagonista();
         ParcelaNPCIA inquilino = null;
         EngineHost.Build(() =>
         {
@@ -331,19 +331,38 @@ public class ShopsTests : GameTest
             casa.transform.position = new Vector3(100, 0, 0);
             var patio = new GameObject("Patio");
             patio.transform.position = new Vector3(120, 0, 0);
+            var campo = new GameObject("Campo");
+            campo.transform.position = new Vector3(140, 0, 0);
             var npc = new GameObject("Inquilino", typeof(UnityEngine.AI.NavMeshAgent));
             npc.transform.position = casa.transform.position;
             inquilino = npc.AddComponent<ParcelaNPCIA>();
-            inquilino.posiciones = new[] { casa.transform, patio.transform };
+            inquilino.posiciones = new[] { casa.transform, patio.transform, campo.transform };
         });
+        var agente = inquilino.GetComponent<UnityEngine.AI.NavMeshAgent>();
         VariablesGlobales.HORAGAME = 8;
         EngineHost.Step(2);
         Assert.False(inquilino.DURMIENDO);
         Assert.Equal(new Vector3(120, 0, 0), inquilino.transform.position);
+        // In the evening it waits while the player stands by, and goes home once he has left.
+        jugador.transform.position = new Vector3(110, 0, 0);
         VariablesGlobales.HORAGAME = 19;
-        EngineHost.RunSeconds(11f);
+        EngineHost.RunSeconds(6f);
+        Assert.False(inquilino.DURMIENDO);
+        jugador.transform.position = Vector3.zero;
+        EngineHost.RunSeconds(6f);
         Assert.True(inquilino.DURMIENDO);
         Assert.Equal(new Vector3(100, 0, 0), inquilino.transform.position);
+
+        // Next morning, walking to the field: the player goes far off and comes back, and it walks on.
+        VariablesGlobales.HORAGAME = 8;
+        for (int frame = 0; frame < 60 * 120 && (inquilino.PAUSANDO || inquilino.destino != new Vector3(140, 0, 0)); frame++) EngineHost.Step(1);
+        jugador.transform.position = new Vector3(400, 0, 0);
+        EngineHost.Step(1);
+        Assert.False(agente.enabled);
+        jugador.transform.position = Vector3.zero;
+        EngineHost.RunSeconds(3.5f);
+        Assert.True(agente.enabled);
+        Assert.Equal(new Vector3(140, 0, 0), agente.destination);
     }
 
     /// <summary>A vehicle prefab as ComprarVehiculo loads it: tagged Vehiculo, the player's, with its seat.</summary>
