@@ -541,16 +541,15 @@ public partial class moduloscomunes : MonoBehaviour
                         var ultimaescritura = f.LastWriteTime;
                         UnityEngine.Debug.Log("fecha del fichero: " + ultimaescritura);
 
-                        var date = ultimaescritura.Day;
+                        var diferencia = ultimaescritura - dt;
 
-                        // Text files must come from the same day of the month as the config file
-                        // and be within 5 minutes of it. Any other text file of this slot is
-                        // deleted. Only the Day and Minute fields are compared: 10:58 against
-                        // 11:02 gives a difference of 56, not 4.
-                        if (date.Equals(dt.Day))
+                        // Text files must be written within 5 minutes of the config file, whole
+                        // times compared, so 10:58 against 11:02 is 4 minutes. Any other text file
+                        // of this slot is deleted.
+                        if (Math.Abs(diferencia.TotalDays) < 1)
                         {
                             //el fichero es del día de hoy
-                            var diffmins = Math.Abs(ultimaescritura.Minute - dt.Minute);
+                            var diffmins = Math.Abs(diferencia.TotalMinutes);
 
                             if (diffmins <= 5)
                             {

@@ -221,6 +221,19 @@ public class SaveLoadTests : GameTest
     }
 
     [Fact]
+    public void C3_ATextRecordSavedAcrossTheHourIsLoaded()
+    {
+        PlayAndSave();
+        var hora = File.GetLastWriteTime(Save("01-CONFIGbinary")).Date.AddHours(10);
+        File.SetLastWriteTime(Save("01-CONFIGbinary"), hora.AddMinutes(-2));
+        File.SetLastWriteTime(Save("01-ATRACSAVED.txt"), hora.AddMinutes(2));
+        Continue(1);
+
+        Assert.True(File.Exists(Save("01-ATRACSAVED.txt")));
+        Assert.Equal(new[] { "cartaNPCPeterDia01Primavera", "CartaMarcus", "" }, Letters());
+    }
+
+    [Fact]
     public void C3_ABrokenOrStaleRecordIsSkippedAndAnEmptySlotStartsNew()
     {
         var (coop, _) = PlayAndSave();
