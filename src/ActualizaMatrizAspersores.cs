@@ -33,12 +33,11 @@ public class ActualizaMatrizAspersores : MonoBehaviour
 	}
 	public void BorraAspersor()
     {
-		// Only a running sprinkler is removed from the shared list; one that is already off stays
-		// registered.
+		// A running sprinkler is switched off first; on or off, it leaves the shared list.
 		if (ENCENDIDO) {
 			ApagaAspersor();
-			moduloscomunes.BorraAspersorenMatrizAspersores(this.gameObject);
 		}
+		moduloscomunes.BorraAspersorenMatrizAspersores(this.gameObject);
     }
 	public void ApagaAspersor()
 	{

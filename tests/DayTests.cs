@@ -214,12 +214,13 @@ public class DayTests : GameTest
     {
         Farm();
         var tpc = Protagonist();
-        GameObject luz = null, otra = null; ActualizaMatrizAspersores aspersor = null; CuadradoTerreno plot = null;
+        GameObject luz = null, otra = null; ActualizaMatrizAspersores aspersor = null, apagado = null; CuadradoTerreno plot = null;
         EngineHost.Build(() =>
         {
             luz = Make("Farola"); luz.AddComponent<ActualizaMatrizLuces>();
             otra = Make("Farola2"); otra.AddComponent<ActualizaMatrizLuces>();
             aspersor = Make("Parcela/Aspersor").AddComponent<ActualizaMatrizAspersores>();
+            apagado = Make("Parcela2/Aspersor").AddComponent<ActualizaMatrizAspersores>();
             plot = Plot();
         });
         EngineHost.Step();
@@ -231,10 +232,13 @@ public class DayTests : GameTest
         moduloscomunes.EnciendeTodosLosAspersores();
         EngineHost.RunSeconds(6);
         Assert.Equal("regado", plot.aradorendered.material.name);
-        Assert.Equal(6, tpc.FarmingStat.currentExperience);
+        Assert.Equal(12, tpc.FarmingStat.currentExperience);   // 6 from each sprinkler
         aspersor.BorraAspersor();
+        moduloscomunes.ApagaTodosLosAspersores();
+        apagado.BorraAspersor();                // stored while off: it leaves the list too
         moduloscomunes.EnciendeTodosLosAspersores();
         Assert.False(aspersor.ENCENDIDO);
+        Assert.False(apagado.ENCENDIDO);
     }
 
     [Fact]
