@@ -288,8 +288,15 @@ public class CraftMachine : MonoBehaviour
             
             // The uint id is used directly as an index into the item database list.
             InventoryItemBase itemabuscar = ItemManager.database.items[(int)this.IDitemcrafting];
-            // The inventory is tried first and the skill bar second. If neither has room, no item
-            // is given, but the machine still resets to idle below.
+            // The inventory is tried first and the skill bar second. While neither has room, the
+            // machine keeps the item: it stays busy and counts one more second, which a save and
+            // a re-enable resume like any craft.
+            if (!InventoryManager.CanAddItem(itemabuscar) && !VariablesGlobales.COLECCIONSKILLBAR.CanAddItem(itemabuscar))
+            {
+                this.CraftingRemainingTime = 1f;
+                contador = StartCoroutine(IniciaContador());
+                yield break;
+            }
             if (InventoryManager.CanAddItem(itemabuscar) == true || VariablesGlobales.COLECCIONSKILLBAR.CanAddItem(itemabuscar)==true)
             {
                

@@ -573,6 +573,19 @@ public class QuestsMinesTests : GameTest
         EngineHost.RunSeconds(3f);
         Assert.Equal(2u, InventoryManager.GetItemCount(5));
 
+        // With the inventory and the skill bar full, the machine keeps its item until there is room.
+        var barra = Scenes.Make("Canvas/Skillbar").AddComponent<SkillbarUI>();
+        VariablesGlobales.VENTANASKILLBAR = barra.gameObject;      // as CargaSkillBar finds them
+        VariablesGlobales.COLECCIONSKILLBAR = barra;
+        for (int i = 0; i < 40; i++) { barra.AddItem(ItemManager.database.items[1]); InventoryManager.AddItem(ItemManager.database.items[1]); }
+        machine.IniciaProcesodeCrafting("Receta", 1, 1f, 1f);
+        EngineHost.RunSeconds(2f);
+        Assert.Equal("Receta", machine.NombreItemReceta);
+        barra.RemoveItem(1, 1);
+        EngineHost.RunSeconds(1.5f);
+        Assert.Equal(1u, barra.GetItemCount(5));
+        Assert.Equal("", machine.NombreItemReceta);
+
         // A machine that drops its item at its output: the item lies there and is kept for the save.
         machine.CreaItemEnEscenario = true;
         machine.SalidaItem = new GameObject("Salida");
