@@ -45,9 +45,9 @@ public class ActualizaMenuReciclado : MonoBehaviour
         pc3.SetActive(false);           
         controller.SetActive(false);
 
-        // Keyboard and mouse get the three PC panels, each controller the controller panel,
-        // stored in DragItemWindowOpen; if no flag is set, the panels stay hidden and
-        // DragItemWindowOpen keeps its old value.
+        // Keyboard and mouse get the three PC panels, whose drop zones record themselves when
+        // enabled; each controller gets the controller panel, stored in DragItemWindowOpen. If no
+        // flag is set, the panels stay hidden and DragItemWindowOpen keeps its old value.
         if (commonManager.playerIsUsingKeyboardAndMouse)
         {
             pc1.SetActive(true);
