@@ -393,26 +393,33 @@ public class AnimalsAndPlayerTests : GameTest
         Assert.Equal(0.51f, dog.afinidad, 3);
     }
 
-    [Fact]
-    public void E4_TheHenFollowsFromItsRadialMenu()
+    /// <summary>An adult animal of the prefab at the given affinity, with its radial menu (a PiUI under the
+    /// PiUIManager, as the scene holds it) opened.</summary>
+    static (Mascota, PiUI) OpenRadialMenu(string path, string species, string menuName, float afinidad, System.Action<menuanimal> kind)
     {
-        var prefab = AnimalPrefab("Toon Chickenita", "GALLINA");
+        var prefab = AnimalPrefab(path, species);
         prefab.EdadAdulta = true;
-        prefab.afinidad = 0.5f;
-        prefab.gameObject.AddComponent<menuanimal>().GALLINA = true;
+        prefab.afinidad = afinidad;
+        kind(prefab.gameObject.AddComponent<menuanimal>());
         EngineHost.Build(() =>
         {
             Level();
-            Scenes.Make("PiUIManager/Pi Menu Gallina").AddComponent<PiUI>();
+            Scenes.Make("PiUIManager/" + menuName).AddComponent<PiUI>();
             GameObject.Find("PiUIManager").AddComponent<PiUIManager>();
         });
-        var hen = ((GameObject)Object.Instantiate(Resources.Load("Toon Chickenita"))).GetComponent<Mascota>();
+        var animal = ((GameObject)Object.Instantiate(Resources.Load(path))).GetComponent<Mascota>();
         EngineHost.Step(1);
         VariablesGlobales.CURSOROCULTO = true;
 
-        hen.GetComponent<menuanimal>().AbreMenu();
+        animal.GetComponent<menuanimal>().AbreMenu();
         EngineHost.RunSeconds(0.2f);
-        var menu = Object.FindObjectOfType<PiUIManager>().GetPiUIOf("Pi Menu Gallina");
+        return (animal, Object.FindObjectOfType<PiUIManager>().GetPiUIOf(menuName));
+    }
+
+    [Fact]
+    public void E4_TheHenFollowsFromItsRadialMenu()
+    {
+        var (hen, menu) = OpenRadialMenu("Toon Chickenita", "GALLINA", "Pi Menu Gallina", 0.5f, m => m.GALLINA = true);
         Assert.True(menu.openedMenu);
         Assert.Equal("Follow me", menu.piData[0].sliceLabel);
         menu.piData[0].onSlicePressed.Invoke();
@@ -443,23 +450,8 @@ public class AnimalsAndPlayerTests : GameTest
     [Fact]
     public void E4_APigAtFullAffinityHuntsTrufflesFromItsRadialMenu()
     {
-        var prefab = AnimalPrefab("Pig", "CERDO");
-        prefab.EdadAdulta = true;
-        prefab.afinidad = 1f;
-        prefab.gameObject.AddComponent<menuanimal>().CERDO = true;
-        EngineHost.Build(() =>
-        {
-            Level();
-            Scenes.Make("PiUIManager/Pi Menu Cerdo").AddComponent<PiUI>();
-            GameObject.Find("PiUIManager").AddComponent<PiUIManager>();
-        });
-        var pig = ((GameObject)Object.Instantiate(Resources.Load("Pig"))).GetComponent<Mascota>();
-        EngineHost.Step(1);
-        VariablesGlobales.CURSOROCULTO = true;
-
-        pig.GetComponent<menuanimal>().AbreMenu();
-        EngineHost.RunSeconds(0.2f);
-        Object.FindObjectOfType<PiUIManager>().GetPiUIOf("Pi Menu Cerdo").piData[6].onSlicePressed.Invoke();
+        var (pig, menu) = OpenRadialMenu("Pig", "CERDO", "Pi Menu Cerdo", 1f, m => m.CERDO = true);
+        menu.piData[6].onSlicePressed.Invoke();
         Assert.Equal(9, pig.estado);
     }
 
